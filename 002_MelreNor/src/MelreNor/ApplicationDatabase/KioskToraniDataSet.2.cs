@@ -1,0 +1,4 @@
+namespace MelreNor.ApplicationDatabase {
+    public partial class KioskToraniDataSet {
+    }
+}

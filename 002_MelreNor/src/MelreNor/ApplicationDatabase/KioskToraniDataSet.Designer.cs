@@ -1,0 +1,8 @@
+#pragma warning disable 1591
+
+namespace MelreNor.ApplicationDatabase {
+    
+    
+}
+
+#pragma warning restore 1591

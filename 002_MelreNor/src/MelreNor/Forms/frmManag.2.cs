@@ -1,0 +1,487 @@
+using System;
+using System.Management;
+using System.Threading;
+using System.Windows.Forms;
+using MelreNor.Classes;
+using MelreNor.UserControls;
+using Microsoft.Win32;
+using MelreNor.ClassesNewPrinter;
+using KioskStartup;
+using Licensing.Crypto;
+using Logging;
+using WindowsSessionControl;
+
+namespace MelreNor.Forms;
+
+public partial class frmManag : Form
+{
+	private void SaveButtonClick(object sender, EventArgs e)
+	{
+		if (!ValidatePage()) return;
+		KioskApp.AppSettings.EmailAddress = txtEmail.Text;
+		KioskApp.AppSettings.ImageForCover = txtPicForCover.Text;
+		KioskApp.AppSettings.ManagerPassword = txtManagPassword.Text;
+		// The numeric box holds minutes and the setting holds seconds: 5 in the box is stored as
+		// 300.
+		KioskApp.AppSettings.SecondsToAutoLogout = (int)numExitInMin.Value * 60;
+		KioskApp.AppSettings.FreeUserCode = txtFreeUsercode.Text;
+		KioskApp.AppSettings.FreeUserPassword = txtFreePassword.Text;
+		// When the timeout box is unchecked, a timeout of 1 is stored instead of the numeric
+		// value, so the setting never ends up zero or empty.
+		KioskApp.AppSettings.TimeOut = (chkTimeOut.Checked) ? (int)numTimeOut.Value : 1;
+		KioskApp.AppSettings.AlwaysPaidMode = chkAlwaysPaidMode.Checked;
+		KioskApp.AppSettings.ResetOnLock = chkResetOnLock.Checked;
+		KioskApp.AppSettings.EnablePrint = chkEnablePrint.Checked;
+		KioskApp.AppSettings.RunOsk = chkRunOsk.Checked;		
+		KioskApp.AppSettings.ShutDownComputerInShabet = chkShutDownComputer.Checked;
+		KioskApp.AppSettings.ShutDownScreenInShabet = chkShutDownScreen.Checked;
+		KioskApp.AppSettings.HibernateInShabet = chkHibernete.Checked;
+		KioskApp.AppSettings.SuspendInShabet = chkSuspend.Checked;
+		KioskApp.AppSettings.MosadCode = txtMosadAccount.Text;
+		KioskApp.AppSettings.PageCost = (int)numCostPerPage.Value;
+		KioskApp.AppSettings.SaferServerUrl = txtSaferServerUrl.Text;
+		KioskApp.AppSettings.LocalServerAddress = txtLocalServerAddress.Text;
+		// If the port text is not a whole number, the previously stored port stays unchanged and
+		// no error is shown.
+		if (int.TryParse(txtLocalServerPort.Text, out int n0)) KioskApp.AppSettings.LocalServerPort = n0;
+		KioskApp.AppSettings.AllowedPrinters.Clear();
+
+		foreach (var item in clbAvailablePrinters.CheckedItems)
+		{
+			KioskApp.AppSettings.AllowedPrinters.Add(item.ToString());
+		}
+
+		KioskApp.AppSettings.RealPrinters.Clear();
+		foreach (var item in clbRealPrinters.CheckedItems)
+		{
+			KioskApp.AppSettings.RealPrinters.Add(item.ToString());
+		}
+
+		KioskApp.AppSettings.HiddenPrinters.Clear();
+		foreach (var item in clbHiddenPriners.CheckedItems)
+		{
+			KioskApp.AppSettings.HiddenPrinters.Add(item.ToString());
+		}
+		KioskApp.AppSettings.CoverTimes.Clear();
+		// Every control in this panel is cast to FromToTime, so the panel must hold only
+		// FromToTime controls or the cast throws. Each range is copied into a new object rather
+		// than stored as the control itself.
+		foreach (FromToTime item in pnlCOVERTimes.Controls)
+		{
+			KioskApp.AppSettings.CoverTimes.Add(new FromToTime() { From = item.From, To = item.To});
+		}
+		KioskApp.AppSettings.PaidUsageTimes.Clear();
+		foreach (FromToTime item in pnlUSAGETimes.Controls)
+		{
+			KioskApp.AppSettings.PaidUsageTimes.Add(new FromToTime() { From = item.From, To = item.To });
+		}
+		// The radio checks run in order and a later checked one overrides an earlier one. If none
+		// is checked, the stored printer type keeps its old value.
+		if (rdbNormalPrinters.Checked)
+			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UseBuiltInPrinters;
+		if (rdbPostcriptPrinter.Checked)
+			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UsePostScriptPrinter;
+		if (rdbVirtual.Checked)
+			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UseVirtualPrinter;
+		if (rdbPrintMonitor.Checked)
+			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UsePrinterMonitor;
+		KioskApp.AppSettings.RealPrinterName = txtRealPrinterName.Text;
+		KioskApp.AppSettings.VirtualPrinterName = txtVirtualPrinterName.Text;
+		KioskApp.AppSettings.UseLPR = chkUseLpr.Checked;
+		KioskApp.AppSettings.UseLocalServerLoginMethode = rdbLocalServerLoginMethode.Checked;
+		KioskApp.AppSettings.UseNedarimLoginMethode = rdbNedarimLoginMethode.Checked;
+		KioskApp.AppSettings.ShowClock = chkShowClock.Checked;
+		KioskApp.AppSettings.ShowUserName = chkShowUserName.Checked;
+		KioskApp.AppSettings.BlockOtzar = chkBlockOtzar.Checked;
+		KioskApp.AppSettings.UseNewPrintMethod = chkUseNewPrintMethode.Checked;
+		try
+		{
+			// The confirmation only appears if this call does not throw. The extra text is added
+			// only when a change that needs a restart was made.
+			KioskApp.EnsureDataFolder();
+			MessageBox.Show(CryptoHelper.DecryptResourceString(43962) + (needToExit ? CryptoHelper.DecryptResourceString(44010) : ""));
+		}
+		catch (Exception error)
+		{
+			MessageBox.Show(this, CryptoHelper.DecryptResourceString(44100));
+			FileLogger.LogException(CryptoHelper.DecryptResourceString(26438), error);
+		}
+		// The form closes whether or not the save succeeded.
+		Close();
+	}
+
+	private void ShowPasswordMouseDown(object sender, MouseEventArgs e)
+	{
+		// The password is shown only while the mouse button is held down and is masked again on
+		// release.
+		txtManagPassword.UseSystemPasswordChar = false;
+	}
+
+	private void HidePasswordMouseUp(object sender, MouseEventArgs e)
+	{
+		txtManagPassword.UseSystemPasswordChar = true;
+	}
+
+	private void SettingChangedHandler(object sender, EventArgs e)
+	{
+		IsChanged = true;
+		needToExit = true;
+	}
+
+	private void ToggleAutoLogoutControls(object sender, EventArgs e)
+	{
+		lblTimeOut.Enabled = numTimeOut.Enabled = chkTimeOut.Checked;
+		IsChanged = true;
+	}
+
+	private void NoOpPanelHandler(object sender, EventArgs e)
+	{
+	}
+
+	private void PrinterItemChecked(object sender, ItemCheckedEventArgs e)
+	{
+		(e.Item.Tag as ProgramItem).Enable = e.Item.Checked;
+		needToExit = true;
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterEdit(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterSelect(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterCheck(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterRowState(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterChange(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterGridRowState(object sender, DataGridViewRowStateChangedEventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void CancelButtonClick(object sender, EventArgs e)
+	{
+		Close();
+	}
+
+	private void StartBackgroundTaskOnLoad(object sender, EventArgs e)
+	{
+		// A background thread does not keep the process alive when the form and application close.
+		new Thread(ShowSearchDialog) { IsBackground = true }.Start();
+	}
+
+	private void NoOpFormLoadHandler(object sender, EventArgs e)
+	{
+	}
+
+	private void NoOpTabPageHandler(object sender, EventArgs e)
+	{
+	}
+
+	private void NoOpGroupHandler(object sender, EventArgs e)
+	{
+	}
+
+	private void TogglePrintControls(object sender, EventArgs e)
+	{
+		pnlVirtualPrinter.Enabled = chkEnablePrint.Checked;
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterToggle(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterInput(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterSelection(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void MarkDirtyAfterCommit(object sender, EventArgs e)
+	{
+		IsChanged = true;
+	}
+
+	private void ConfirmPowerActions(object sender, EventArgs e)
+	{
+		// Each checked power option is confirmed separately and in this order. After a resume from
+		// suspend, the code continues to the hibernate and screen prompts.
+		if (chkSuspend.Checked)
+		{
+			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44158), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				// The second argument forces the power change. The third disables wake events.
+				Application.SetSuspendState(PowerState.Suspend, true, true);
+			}
+		}
+		if (chkHibernete.Checked)
+		{
+			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44392), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				Application.SetSuspendState(PowerState.Hibernate, true, true);
+			}
+		}
+		if (chkShutDownScreen.Checked)
+		{
+			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44630), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
+			{
+				Services.DataRefresher.HideScreen();
+				new Thread(DelayThenRefresh) { IsBackground = true }.Start();
+			}
+		}
+	}
+
+	private void EnableUserAutoStartClick(object sender, EventArgs e)
+	{
+		SetUserAutoStart(true);
+	}
+
+	private void DisableUserAutoStartClick(object sender, EventArgs e)
+	{
+		SetUserAutoStart(false);
+	}
+
+	private void EnableStartupEntryClick(object sender, EventArgs e)
+	{
+		SetStartupEntry(true);
+	}
+
+	private void DisableStartupEntryClick(object sender, EventArgs e)
+	{
+		SetStartupEntry(false);
+	}
+
+	private void DisableLocalPolicyClick(object sender, EventArgs e)
+	{
+		SetLocalMachinePolicy(false);
+	}
+
+	private void EnableLocalPolicyClick(object sender, EventArgs e)
+	{
+		SetLocalMachinePolicy(true);
+	}
+
+	private void SetLocalMachinePolicy(bool isBlock)
+	{
+		if (!IsAdminMode())
+		{
+			MessageBox.Show(CryptoHelper.DecryptResourceString(44792));
+		}
+		else
+		{
+			try
+			{
+				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(44826));
+				// Blocking writes 0 and unblocking writes 1. The buttons are switched only after
+				// the write succeeds, so on failure they keep their previous state.
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(44944), isBlock ? 0 : 1);
+				btnEnableCTRL_ALT_DEL.Enabled = !isBlock;
+				btnDisableCTRL_ALT_DEL.Enabled = isBlock;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				MessageBox.Show(CryptoHelper.DecryptResourceString(44988));
+			}
+			// This second write is attempted even if the first one failed.
+			try
+			{
+				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45024));
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45198), CryptoHelper.DecryptResourceString(45218));
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message + CryptoHelper.DecryptResourceString(45244));
+			}
+		}
+	}
+
+	private void SetUserAutoStart(Boolean isBlock)
+	{
+		if (!IsAdminMode())
+		{
+			MessageBox.Show(CryptoHelper.DecryptResourceString(45288));
+		}
+		else
+		{
+			try
+			{
+				// Keys under the Users hive are named by SID, so the account name is resolved
+				// first. The result is stored in UserKey, which is also read elsewhere.
+				UserKey = SessionController.AccountNameToSid(strUserId);
+
+				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+
+				Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
+
+				btnEnableUserRestrictions.Enabled = !isBlock;
+				btnDisableUserRestrictions.Enabled = isBlock;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+	}
+
+	private void SetAutoStartByWindowsVersion(bool isBlock)
+	{
+		if (!IsAdminMode())
+		{
+			MessageBox.Show(CryptoHelper.DecryptResourceString(45288));
+		}
+		else
+		{
+			try
+			{
+				MessageBox.Show(OsInfoHost.OsVersionProvider.GetWindowsVersion().ToString());
+				// Version values of 4 and above write machine-wide under LocalMachine. Lower
+				// values write to the user hive using whatever UserKey was last resolved by
+				// another method.
+				if ((int)OsInfoHost.OsVersionProvider.GetWindowsVersion() >= 4)
+				{
+					MessageBox.Show(CryptoHelper.DecryptResourceString(45700));
+					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45722));
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+
+					Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(836));
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
+
+					btnEnableMachineRestrictions.Enabled = !isBlock;
+					btnDisableMachineRestrictions.Enabled = isBlock;
+				}
+				else
+				{
+					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+
+					Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
+
+					btnEnableMachineRestrictions.Enabled = !isBlock;
+					btnDisableMachineRestrictions.Enabled = isBlock;
+				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+	}
+
+	private void SetStartupEntry(bool isLocalServer)
+	{
+		// Inside this block isLocalServer is always false, so only the delete branch below runs.
+		if (!isLocalServer)
+		{
+			try
+			{
+				UserKey = SessionController.AccountNameToSid(strUserId);
+
+				// OpenSubKey returns null when the key is missing, and the following call then
+				// throws into the catch below.
+				Microsoft.Win32.RegistryKey Registrykey =
+					Microsoft.Win32.Registry.Users.OpenSubKey(UserKey + CryptoHelper.DecryptResourceString(45844)
+					, true);
+				if (isLocalServer)
+					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45940), Application.ExecutablePath + CryptoHelper.DecryptResourceString(45966));
+				else
+					Registrykey.DeleteValue(CryptoHelper.DecryptResourceString(45940), false);
+				// The buttons are toggled so that only the opposite action stays available.
+				btnDisableStartUpProgram.Enabled = !isLocalServer;
+				btnEnableStartUpProgram.Enabled = isLocalServer;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				MessageBox.Show(CryptoHelper.DecryptResourceString(45980));
+			}
+		}
+		// The shell value is written on both paths, including after a failed startup-entry change.
+		SetShellOverride(isLocalServer);
+	}
+
+	/// <summary>
+	/// Returns true on both the success and the failure path.
+	/// </summary>
+	private bool SetShellOverride(bool isLocalServer)
+	{
+		try
+		{
+			// This needs write access to LocalMachine. Without it the open or the write throws and
+			// only a message is shown.
+			Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
+			if (isLocalServer)
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(46142) + Application.ExecutablePath + CryptoHelper.DecryptResourceString(46178));
+			else
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(998));
+			return true;
+		}
+		catch (Exception ex)
+		{
+			MessageBox.Show(ex.Message);
+			MessageBox.Show(CryptoHelper.DecryptResourceString(45980));
+			return true;
+		}
+	}
+
+	private void SetWinlogonShell(bool isLocalServer)
+	{
+		if (!IsAdminMode())
+		{
+			MessageBox.Show(CryptoHelper.DecryptResourceString(44792));
+		}
+		else
+		{
+
+			try
+			{
+				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
+				// The value is chosen by the flag, and the buttons below are switched only after
+				// both writes succeed.
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46194), isLocalServer ? CryptoHelper.DecryptResourceString(830) : CryptoHelper.DecryptResourceString(986));
+				// When turned off, the user name is written as an empty string rather than
+				// removed.
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46226), isLocalServer ? strUserId : "");
+				rdbOtherShell.Enabled = !isLocalServer;
+				rdbMyShell.Enabled = isLocalServer;
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
+		}
+	}
+}

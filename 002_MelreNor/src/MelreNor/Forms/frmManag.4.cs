@@ -1,0 +1,25 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Services;
+
+namespace MelreNor.Forms
+{
+    public partial class frmManag : Form
+    {
+        private void button1_Click_1(object sender, EventArgs e)
+        {
+            var get = new frmSearchElements();
+            // Modal: this handler returns only after the search dialog closes.
+            get.ShowDialog();
+        }
+
+        private void button1_Click_3(object sender, EventArgs e)
+        {
+            // Runs on the UI thread, so the screen stops responding for twenty seconds before the
+            // refresh.
+            Thread.Sleep(20000);
+            DataRefresher.RefreshData();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MelreNor
+{
+    public enum PrinterType
+    {
+        UseBuiltInPrinters,
+        UsePostScriptPrinter,
+        UseVirtualPrinter,
+        UsePrinterMonitor
+    }
+}

@@ -1,0 +1,9 @@
+using MelreNor.LocalSeferServerReference;
+
+namespace SaferManagerConsole
+{
+    public static class Globals
+    {
+        public static ILocalSaferServer saferClient = KioskStartup.KioskApp.SaferServer;
+    }
+}
