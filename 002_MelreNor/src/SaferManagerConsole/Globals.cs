@@ -4,6 +4,6 @@ namespace SaferManagerConsole
 {
     public static class Globals
     {
-        public static ILocalSaferServer saferClient = KioskStartup.KioskApp.SaferServer;
+        public static ILocalSaferServer saferClient => KioskStartup.KioskApp.SaferServer;
     }
 }

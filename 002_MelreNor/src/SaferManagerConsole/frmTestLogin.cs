@@ -45,7 +45,7 @@ namespace SaferManagerConsole
                     AddToLog("Profile Name: " + Profile.ProfileName);
                     AddToLog("ProfileCost: " + Profile.ProfileCost.ToString());
                 }
-            } catch (EntryPointNotFoundException ex) {
+            } catch (System.ServiceModel.EndpointNotFoundException ex) {
                 MessageBox.Show(ex.Message);
             }
 

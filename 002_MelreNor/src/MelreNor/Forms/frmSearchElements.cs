@@ -276,7 +276,7 @@ namespace MelreNor.Forms
 
 
         /// <summary>
-        /// Checked passes 5, the value btMIN uses, and unchecked passes 0, the value btMAX uses.
+        /// Checked passes 5, the value btMAX uses, and unchecked passes 0, the value btMIN uses.
         /// </summary>
         private void cbTOP_CheckedChanged(object sender, EventArgs e)
         {
@@ -600,7 +600,7 @@ namespace MelreNor.Forms
             btMAX.TabIndex = 0;
             btMAX.Text = "";
             btMAX.UseVisualStyleBackColor = true;
-            btMAX.Click += BTmaximize_Click;
+            btMAX.Click += BTShow_Click;
 
             btMIN.Location = new Point(143, 5);
             btMIN.Name = "btMIN";
@@ -608,7 +608,7 @@ namespace MelreNor.Forms
             btMIN.TabIndex = 0;
             btMIN.Text = "";
             btMIN.UseVisualStyleBackColor = true;
-            btMIN.Click += BTShow_Click;
+            btMIN.Click += BTmaximize_Click;
 
             tableTree.ColumnCount = 1;
             tableTree.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));

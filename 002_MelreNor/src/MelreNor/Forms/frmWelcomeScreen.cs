@@ -152,6 +152,7 @@ namespace MelreNor.Forms
                     if (CurrentUserClass.IsUserLoggedIn)
                     {
                         CurrentUserClass.CurrentUser.LogoutUser();
+                        CurrentUserClass.IsUserLoggedIn = false;
                     }
                 }
             }
