@@ -246,7 +246,7 @@ namespace LocalSaferServer
                 cmd.Parameters.AddWithValue(StringTable.GetString(8698), userDetails.PrePaid);
             }
 
-            if (oldUserDetails.AccountType == AccountType.DorronexPlus) // keep data intact for DorronexPlus user
+            if (oldUserDetails.AccountType == AccountType.NedarimPlus) // keep data intact for NedarimPlus user
                 cmd.CommandText = StringTable.GetString(8718) + userDetails.rowid;
 
             cmd.Parameters.AddWithValue(StringTable.GetString(5404), userDetails.Allowed);
@@ -293,6 +293,9 @@ namespace LocalSaferServer
             SQLiteDataAdapter adapter = new SQLiteDataAdapter(sqlCommand, Data.conn);
             DataTable resultTable = new DataTable(StringTable.GetString(9318));
             adapter.Fill(resultTable);
+            // A DataTable crosses the wire only with a name, and the hidden name may be empty.
+            if (resultTable.TableName.Length == 0)
+                resultTable.TableName = "Table";
             return resultTable;
         }
 
@@ -382,7 +385,7 @@ namespace LocalSaferServer
         /// <param name="Name">user full name (if need to be created)</param>
         /// <param name="state"></param>
         /// <returns></returns>
-        public LoginUserDetails LoginDorronexUser(string userName, string Name, out int state)
+        public LoginUserDetails LoginNedarimUser(string userName, string Name, out int state)
         {
             Logger.Log(StringTable.GetString(9848));
             state = 0;
@@ -398,17 +401,17 @@ namespace LocalSaferServer
                 Logger.Log(StringTable.GetString(10112));
                 var newUser = new UserDetails
                 {
-                    AccountType = AccountType.DorronexPlus,
+                    AccountType = AccountType.NedarimPlus,
                     LastName = Name,
                     UserName = userName,
                     PersonalID = userName,
-                    Profile = Globals.SettingsInstance.DefaultDorronexProfile,
-                    Allowed = Globals.SettingsInstance.AutoAllowDorronexUsers
+                    Profile = Globals.SettingsInstance.DefaultNedarimProfile,
+                    Allowed = Globals.SettingsInstance.AutoAllowNedarimUsers
                 };
                 long userId = CreateUser(newUser);
                 if (userId > 0)
                 {
-                    return LoginDorronexUser(userName, Name, out state);
+                    return LoginNedarimUser(userName, Name, out state);
                 }
             }
             else
@@ -539,7 +542,7 @@ namespace LocalSaferServer
             userDetails.AccountType = AccountType.Local;
             if (resultTable.Rows[0][StringTable.GetString(14954)] != DBNull.Value)
                 if ((int)resultTable.Rows[0][StringTable.GetString(14954)] == 1)
-                    userDetails.AccountType = AccountType.DorronexPlus;
+                    userDetails.AccountType = AccountType.NedarimPlus;
 
             // Only Local User has rights to change his data
             userDetails.UserType = UserType.User;
@@ -655,14 +658,14 @@ namespace LocalSaferServer
 #endregion
 
         #region settings
-        public int GetDefaultDorronexProfile()
+        public int GetDefaultNedarimProfile()
         {
-            return Globals.SettingsInstance.DefaultDorronexProfile;
+            return Globals.SettingsInstance.DefaultNedarimProfile;
         }
 
-        public void SetDefaultDorronexProfile(int newProflie)
+        public void SetDefaultNedarimProfile(int newProflie)
         {
-            Globals.SettingsInstance.DefaultDorronexProfile = newProflie;
+            Globals.SettingsInstance.DefaultNedarimProfile = newProflie;
         }
 
         public Settings GetSettings()
