@@ -9,7 +9,7 @@ using System.Security;
 using System.Windows.Forms;
 using Logging;
 
-namespace KioskTalrerixPrinter
+namespace KioskToraniPrinter
 {
     public abstract class PrinterWrapper
     {

@@ -72,7 +72,7 @@ namespace MelreNor
                                       PageBwCost = 0,
                                       PageColorCost = 0
                                   };
-                LoginUserDetails = new LoginUserDetails(){FirstName = "TEST",UserType = UserType.User};
+                LoginUserDetails = new LoginUserDetails(){FirstName = "TEST",UserType = LocalSeferServerReference.UserType.User};
                 TimeLeft = 3600;
                 return UserLoginState.Success;
             }

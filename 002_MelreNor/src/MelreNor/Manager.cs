@@ -41,7 +41,7 @@ namespace MelreNor
             {
                 // Retries every 20 seconds until Allowed. The event fires after every attempt on
                 // this background thread, so form handlers must marshal to the UI thread.
-                state = NedarimPlus.MosadLogin(KioskApp.AppSettings.MosadCode, Settings.Default.IsTest);
+                state = NedarimPlus.MosadLogin(KioskApp.AppSettings.MosadCode, Properties.Settings.Default.IsTest);
                 if (NedarimMosadLoginAttempt != null)
                 {
                     NedarimMosadLoginAttempt(state);

@@ -235,7 +235,7 @@ namespace MelreNor
                 day = day.ToUniversalTime();
                 // The expected test password is the hash of the institution code and the UTC file
                 // time of today's local midnight, so it changes at each local midnight.
-                if (pass == PasswordHasher.ComputeHash(mosad + day.ToFileTimeUtc().ToString()))
+                if (pass == PasswordHasher.Hash(mosad + day.ToFileTimeUtc().ToString()))
                 {
                     IsTest = true;
                     UserFirstName = "משתמש בדיקה";

@@ -3,7 +3,6 @@ using MelreNor;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using System.Printing;
 using System.ServiceModel;
 using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 using CallSiteBinder = Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags;

@@ -1,4 +1,3 @@
-using System.Data.SQLite;
 using System.Management;
 using System.Windows.Forms;
 using MelreNor.LocalSeferServerReference;

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using KioskToraniIndependent;
+using KioskTalrerixIndependent;
 using System.Xml.Linq;
 using System.Net.Sockets;
-using Win32Utils.WindowManager;
 using MelreNor;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using Ini;
 using KioskStartup;
 using Logging;
 using App.Stamps;
@@ -113,7 +111,7 @@ namespace MelreNor.Forms
         private GroupBox lprGroup;
         private Button lprButton;
         private TabPage registrationTab;
-        private KioskToraniIndependent.ProgramRegistControl registrationControl;
+        private KioskTalrerixIndependent.ProgramRegistControl registrationControl;
         private CheckBox localServerLoginCheck;
         private TabPage coverTab;
         private GroupBox coverGroup;
@@ -219,7 +217,7 @@ public
             try
             {
                 // The IV is assigned before LoadLicense, which runs with it already set.
-                registrationControl.IV = StampCodec.Key;
+                registrationControl.IV = StampCodec.StampIv;
                 registrationControl.LoadLicense();
             }
             catch (Exception exp)

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Nedarim;
 using static MelreNor.Properties.Settings;
 using MelreNor.Properties;
 using MelreNor.Forms;

@@ -110,5 +110,10 @@ namespace MelreNor.Properties {
             object obj = ResourceManager.GetObject(CryptoHelper.DecryptResourceString(33930), resourceCulture);
             return ((System.Drawing.Bitmap)(obj));
         }
+        
+        internal static System.Drawing.Bitmap GetLocalLoginBitmap() {
+            object obj = ResourceManager.GetObject("LocalLogin", resourceCulture);
+            return ((System.Drawing.Bitmap)(obj));
+        }
     }
 }

@@ -1,8 +1,0 @@
-#pragma warning disable 1591
-
-namespace MelreNor.ApplicationDatabase {
-    
-    
-}
-
-#pragma warning restore 1591

@@ -1,4 +1,0 @@
-namespace MelreNor.ApplicationDatabase {
-    public partial class KioskToraniDataSet {
-    }
-}
