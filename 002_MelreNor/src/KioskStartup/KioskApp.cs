@@ -171,7 +171,7 @@ namespace KioskStartup
 
             // Settings are saved even if the folder could not be created. The settings file sits
             // directly in the common application data folder, not inside DataFolderPath.
-            SettingsIO.SettingsHelpers.SettingsSaver.Save(AppSettings, SettingsFilePath);
+            LocalSaferServer.XmlHelper.xmlSave.SaveData(AppSettings, SettingsFilePath);
         }
 
         public static void LoadSettings()
@@ -183,8 +183,8 @@ namespace KioskStartup
                 AppSettings = new MelreNor.Settings();
                 if (System.IO.File.Exists(SettingsFilePath))
                 {
-                    SettingsIO.SettingsHelpers.SettingsLoader<MelreNor.Settings> xmlSerializer = new SettingsIO.SettingsHelpers.SettingsLoader<MelreNor.Settings>();
-                    AppSettings = xmlSerializer.Load(SettingsFilePath);
+                    LocalSaferServer.XmlHelper.xmlLoad<MelreNor.Settings> xmlSerializer = new LocalSaferServer.XmlHelper.xmlLoad<MelreNor.Settings>();
+                    AppSettings = xmlSerializer.LoadData(SettingsFilePath);
                 }
             }
             catch (Exception ex)
