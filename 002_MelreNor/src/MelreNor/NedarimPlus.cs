@@ -16,8 +16,8 @@ namespace MelreNor
 {
     public static class NedarimPlus
     {
-        private static string serverHost = "";
-        private static string serverUrl = "";
+        private static string serverHost { get { return new Uri(serverUrl).Host; } }
+        private static string serverUrl { get { return KioskApp.AppSettings.NedarimPlusUrl; } }
         /// <summary>
         /// Replaced as a whole on each institution login; before any login, MinuteCost is 0.
         /// </summary>
@@ -358,7 +358,7 @@ namespace MelreNor
                     // sets LoginUserDetails and TimeLeft; otherwise login still succeeds without
                     // them.
                     LoginUserDetails luser = KioskApp.SaferServer.LoginNedarimUser(out cc, UserName, UserFirstName);
-                    FileLogger.LogTimestamped("אשראי שקיבלתי מהשרת" + luser.Credit.ToString());
+                    FileLogger.LogTimestamped("אשראי שקיבלתי מהשרת" + luser?.Credit.ToString());
                     if (cc == 1)
                     {
                         UserProfiles prof = KioskApp.SaferServer.GetProfile(luser.Profile);

@@ -10,6 +10,7 @@ namespace MelreNor
     public class Settings
     {
         public string SaferServerUrl;
+        public string NedarimPlusUrl;
         public string LocalServerAddress;
         public int LocalServerPort;
 
@@ -87,6 +88,7 @@ namespace MelreNor
         public Settings()
         {
             SaferServerUrl = "http://www.galreto.org.il/webservice.asmx";
+            NedarimPlusUrl = "http://127.0.0.1:443/";
             LocalServerAddress = "http://www.galreto.org.il/webservice.asmx";
             LocalServerPort = 8080;
             UseLocalServerLoginMethode = true;
