@@ -114,6 +114,9 @@ namespace Tests.Kiosk
             {
                 KioskApp.AppSettings.SaferServerUrl = ServerAddress;
                 KioskApp.ConnectToLocalSaferServer();
+                // The reference's data types cross the wire (same contract namespace as the server's).
+                Assert.Equal(LocalSaferServer.Globals.SettingsInstance.DefaultNedarimProfile, KioskApp.SaferServer.GetSettings().DefaultNedarimProfile);
+                Assert.NotEqual(0, KioskApp.SaferServer.GetSettings().DefaultNedarimProfile);
                 // The server finds no user (its SQL is hidden), so the login is refused.
                 var user = new LocalSaferUserDetails { UserName = "dana", UserPassword = "pw" };
                 Assert.Equal(UserLoginState.InValid, user.LoginUser());
