@@ -1,9 +1,9 @@
-// TEMPORARY compile base (issue 3), not part of the product: empty forms that KioskApp names.
-// Issue 5 writes the real classes and the start (Main) and deletes this file.
+// TEMPORARY compile base (issue 3), not part of the product: the exit form that KioskApp names and
+// an empty start. Issue 5 deletes this file when its frmExitProgram.cs and Program.cs come back into
+// the build (they wait for frmManag, ShabbatChecker and frmWelcomeScreen).
 namespace MelreNor.Forms
 {
     public class frmExitProgram : System.Windows.Forms.Form { }
-    public class frmCover : System.Windows.Forms.Form { }
 }
 namespace KioskStartup
 {
