@@ -31,8 +31,8 @@ namespace KioskTalrerixPrinter
         /// The spool folder is per user (LocalApplicationData), while the images folder is shared
         /// by all users (CommonApplicationData).
         /// </summary>
-        public static string tempSpoolDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\PyReportTools\\JobInfo";
-        public static string tempImagesDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\PyReportTools\\JobInfo";
+        public static string tempSpoolDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PyReportTools", "JobInfo") + Path.DirectorySeparatorChar;
+        public static string tempImagesDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PyReportTools", "JobInfo") + Path.DirectorySeparatorChar;
 
         private static List<JobInfo> m_printableJobs = new List<JobInfo>();
 
@@ -65,7 +65,7 @@ namespace KioskTalrerixPrinter
                 FileLogger.LogTimestamped("Start Sniffing directory CREATED and DELETED");
                 m_Watcher.Error += new ErrorEventHandler(OnError);
                 m_Watcher.Path = tempSpoolDir;
-                m_Watcher.Filter = "*.json";
+                m_Watcher.Filter = "*.*";
                 // FileName changes cover creation, deletion and rename, not content writes.
                 m_Watcher.NotifyFilter = NotifyFilters.FileName;
 
@@ -85,7 +85,7 @@ namespace KioskTalrerixPrinter
                 FileLogger.LogTimestamped("Start Sniffing images directory CREATED");
                 ImageWatcher.Error += new ErrorEventHandler(ImagesWatcher_Error);
                 ImageWatcher.Path = tempImagesDir;
-                ImageWatcher.Filter = "*.json";
+                ImageWatcher.Filter = "*.png";
                 ImageWatcher.NotifyFilter = NotifyFilters.FileName;
 
                 /* Begin watching. */
@@ -143,7 +143,7 @@ namespace KioskTalrerixPrinter
         {
             // The "-" after the id keeps job 1 from counting job 12's images: "1-3.json" matches,
             // "12-3.json" does not.
-            return Directory.GetFiles(tempImagesDir, "*.json", SearchOption.TopDirectoryOnly)
+            return Directory.GetFiles(tempImagesDir, "*.png", SearchOption.TopDirectoryOnly)
                 .Where(file => Path.GetFileNameWithoutExtension(file).StartsWith(jobid + "-")).Count();
         }   //end of GetJobImagesCount(string jobid)
 
@@ -373,7 +373,7 @@ namespace KioskTalrerixPrinter
             {
                 if (word.StartsWith("%%Pages: ("))
                 {
-                    string s = word.Substring(word.IndexOf("(") + 2, word.IndexOf(")") - word.IndexOf("(") - 1);
+                    string s = word.Substring(word.IndexOf("(") + 1, word.IndexOf(")") - word.IndexOf("(") - 1);
                     int iCopies = 1;
                     if (int.TryParse(s, out iCopies))
                         return iCopies;
@@ -417,7 +417,7 @@ namespace KioskTalrerixPrinter
                 catch { }
             }   //end of foreach (string file in files)
 
-            foreach (FileInfo fi in new DirectoryInfo(tempImagesDir).GetFiles("*.json", SearchOption.TopDirectoryOnly))
+            foreach (FileInfo fi in new DirectoryInfo(tempImagesDir).GetFiles("*.png", SearchOption.TopDirectoryOnly))
             {
                 try
                 {

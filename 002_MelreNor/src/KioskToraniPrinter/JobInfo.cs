@@ -399,7 +399,7 @@ namespace KioskToraniPrinter
                 }
                 // The tool is told to render at 150 dpi as PNG into tempImagesDir, with JobId as
                 // the name prefix. The images are then counted by that prefix. For example, job 42
-                // yields files starting with "42_" in tempImagesDir.
+                // yields files starting with "42-" in tempImagesDir.
                 string text = "/r=150 /f=png /d=" + PrinterWrapper.tempImagesDir + " /p=" + JobId.ToString() + " ";
                 text = text + PrinterWrapper.tempSpoolDir + SpoolFileName + " ";
                 // The Java runtime is looked up in a jre folder beside this process's executable.
@@ -639,18 +639,18 @@ namespace KioskToraniPrinter
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsJobImageFile(string fileName)
         {
-            // The trailing underscore keeps jobs apart. For example, job 4 tests for "4_", so it
-            // does not claim "42_1.png", which belongs to job 42.
-            return Path.GetFileNameWithoutExtension(fileName).StartsWith(JobId.ToString() + "_");
+            // The trailing dash keeps jobs apart. For example, job 4 tests for "4-", so it
+            // does not claim "42-1.png", which belongs to job 42.
+            return Path.GetFileNameWithoutExtension(fileName).StartsWith(JobId.ToString() + "-");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsJobImagePath(string path)
         {
-            // The whole path must start with the images directory followed directly by "<JobId>_",
+            // The whole path must start with the images directory followed directly by "<JobId>-",
             // so tempImagesDir has to end with a separator. For example, with JobId 42 the path
-            // must begin with tempImagesDir + "42_".
-            return path.StartsWith(PrinterWrapper.tempImagesDir + JobId.ToString() + "_");
+            // must begin with tempImagesDir + "42-".
+            return path.StartsWith(PrinterWrapper.tempImagesDir + JobId.ToString() + "-");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -304,7 +304,7 @@ namespace KioskSafer.print
                                 //draw image
                                 try
                                 {
-                                    e.Graphics.DrawImage(image, e.MarginBounds);
+                                    e.Graphics.DrawImage(image, printArea);
                                     FileLogger.LogCategory("IMAGE SENT TO PRINT ");
                                    
                                 }

@@ -74,7 +74,7 @@ namespace MelreNor.Forms
                 int c = totalpages / 4;
                 a = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * c * copies;
                 if ((totalpages % 4) > 0 && (totalpages % 4) < 3) a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
-                else a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
+                else if ((totalpages % 4) == 3) a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
             }
             else
             {
@@ -196,7 +196,7 @@ namespace MelreNor.Forms
                 bool doprint = false;
                 // Allowed or free printers need no login and no charge, only a yes/no
                 // confirmation.
-                if (KioskApp.AppSettings.AllowedPrinters.Contains(comboBoxPrinter.Text) || realPrinter.IsFreePrinter)
+                if (KioskApp.AppSettings.AllowedPrinters.Contains(realPrinter.RealPrinterName) || realPrinter.IsFreePrinter)
                 {
                     doprint = Messages.HebMessageBox("האם להדפיס במדפסת "
                             + selectedJobInfo.DocumentTitle + "?"
@@ -409,7 +409,7 @@ namespace MelreNor.Forms
                             // row.
                             if (listBoxJobs.Items[i].Tag.ToString() == jobInfo.SpoolFileName)
                             {
-                                if (jobInfo.TotalPages > jobInfo.TotalConvertedPages) listBoxJobs.Items[i].SubItems[2].Text = jobInfo.TotalConvertedPages.ToString() + " מ" + jobInfo.TotalPages.ToString();
+                                if (jobInfo.TotalConvertedPages > 0) listBoxJobs.Items[i].SubItems[2].Text = jobInfo.TotalConvertedPages.ToString() + " מ" + jobInfo.TotalPages.ToString();
                                 else listBoxJobs.Items[i].SubItems[2].Text = "לא מומר";
                                 break;
                             }
