@@ -23,7 +23,7 @@ namespace KioskStartup
 {
 
 
-    class KioskApp
+    partial class KioskApp
     {
 
         private static string appVersion;

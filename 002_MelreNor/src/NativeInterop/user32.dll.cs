@@ -1,4 +1,4 @@
-namespace NativeInterop
+namespace WindowEnumerator
 {
     using System;
     using System.Runtime.InteropServices;

@@ -1,15 +1,15 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace NativeWindows
+namespace WindowEnumerator
 {
-    internal static partial class NativeWindowMethods
+    internal static partial class NativeMethods
     {
         /// <summary>
         /// Returns IntPtr.Zero when no related window exists; SetLastError enables
         /// Marshal.GetLastWin32Error.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetWindow", SetLastError = true)]
-        public static extern System.IntPtr GetWindow(System.IntPtr hWnd, NativeWindowMethods.GetWindowCommand command);
+        public static extern System.IntPtr GetWindow(System.IntPtr hWnd, NativeMethods.GetWindowCommand command);
     }
 }

@@ -754,7 +754,7 @@ namespace MelreNor.Forms
 											// 326 is the Win32 CB_GETCOUNT message, so num is the
 											// item count of this combo box.
 											int num = APIv2.SendMessage(item, 326u, 0, 0);
-											string comboText = APIv2.GetComboBoxText(item);
+											string comboText = OtzarBlock.ComboBoxHelper.GetItemText(item, OtzarBlock.ComboBoxHelper.GetSelectedIndex(item));
 											// A combo box with items and this text is disabled.
 											// Finding one already disabled ends the whole walk,
 											// taken as handled on an earlier pass.
