@@ -120,7 +120,6 @@ BOOL WTSDisconnectSession(HANDLE server, int32_t sessionId, BOOL wait) { return 
 /* ---- kernel32 ---- */
 
 uint32_t GetCurrentThreadId(void) { return (uint32_t)syscall(SYS_gettid); }
-BOOL CloseHandle(HANDLE handle) { return 1; }
 
 HANDLE OpenProcess(uint32_t access, BOOL inherit, uint32_t processId)
 {
@@ -248,8 +247,19 @@ static void *reap(void *pid)
     return NULL;
 }
 
+/* The only handles handed out are those of CreateProcessW. As on Windows, a started program
+ * that ends stays until its process handle (its process id) is closed; the thread handle (the
+ * id negated) holds nothing. */
+BOOL CloseHandle(HANDLE handle)
+{
+    pthread_t reaper;
+    if ((intptr_t)handle > 0 && pthread_create(&reaper, NULL, reap, handle) == 0)
+        pthread_detach(reaper);
+    return 1;
+}
+
 /* Starts the program and returns once it runs (or failed to start, errno telling why). Its main
- * thread's id equals its process id, and that id stands for both handles. */
+ * thread's id equals its process id. */
 BOOL CreateProcessW(const WCHAR *applicationName, WCHAR *commandLine, void *processAttributes,
                     void *threadAttributes, BOOL inheritHandles, uint32_t creationFlags,
                     void *environment, const WCHAR *currentDirectory, void *startupInfo,
@@ -291,9 +301,6 @@ BOOL CreateProcessW(const WCHAR *applicationName, WCHAR *commandLine, void *proc
             waitpid(pid, NULL, 0);
         } else {
             error = 0;
-            pthread_t reaper;
-            if (pthread_create(&reaper, NULL, reap, (void *)(intptr_t)pid) == 0)
-                pthread_detach(reaper);
         }
         close(errPipe[0]);
     }
@@ -306,7 +313,7 @@ BOOL CreateProcessW(const WCHAR *applicationName, WCHAR *commandLine, void *proc
         return 0;
     }
     processInformation->hProcess = (HANDLE)(intptr_t)pid;
-    processInformation->hThread = (HANDLE)(intptr_t)pid;
+    processInformation->hThread = (HANDLE)(intptr_t)-pid;
     processInformation->dwProcessId = (uint32_t)pid;
     processInformation->dwThreadId = (uint32_t)pid;
     return 1;
