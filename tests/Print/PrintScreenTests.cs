@@ -25,7 +25,7 @@ namespace Tests.Print
     /// the spool folder, as the virtual printer driver (absent here) drops it: the info file, the
     /// PostScript and the page images. The printer is the CUPS queue "PDF" (cups-pdf, see .ci/run),
     /// whose output lands in ~/PDF. Each test runs on its own UI thread and answers the screen's
-    /// message boxes from a timer on that thread.
+    /// message boxes (yes) from a timer on that thread.
     /// </summary>
     public class PrintScreenTests : IDisposable
     {
@@ -37,7 +37,6 @@ namespace Tests.Print
         readonly string savedImages = PrinterWrapper.tempImagesDir;
         readonly MelreNor.Settings savedSettings = KioskApp.AppSettings;
         readonly List<string> dialogs = new List<string>();
-        DialogResult answer = DialogResult.Yes;
         frmPrintWithoutPause screen;
 
         public PrintScreenTests()
@@ -218,7 +217,7 @@ namespace Tests.Print
                             if (form.GetType().Name == "MessageBoxForm")
                             {
                                 dialogs.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form));
-                                form.DialogResult = answer;
+                                form.DialogResult = DialogResult.Yes;
                             }
                             else
                             {
