@@ -133,7 +133,6 @@ namespace KioskTalrerixIndependent
             // registerButton
             // 
             this.registerButton.BackColor = System.Drawing.SystemColors.AppWorkspace;
-            this.registerButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.registerButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.registerButton.Location = new System.Drawing.Point(3, 198);
             this.registerButton.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);

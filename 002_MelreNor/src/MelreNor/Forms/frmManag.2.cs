@@ -2,10 +2,8 @@ using System;
 using System.Management;
 using System.Threading;
 using System.Windows.Forms;
-using MelreNor.Classes;
 using MelreNor.UserControls;
 using Microsoft.Win32;
-using MelreNor.ClassesNewPrinter;
 using KioskStartup;
 using Licensing.Crypto;
 using Logging;
@@ -17,89 +15,89 @@ public partial class frmManag : Form
 {
 	private void SaveButtonClick(object sender, EventArgs e)
 	{
-		if (!ValidatePage()) return;
-		KioskApp.AppSettings.EmailAddress = txtEmail.Text;
-		KioskApp.AppSettings.ImageForCover = txtPicForCover.Text;
-		KioskApp.AppSettings.ManagerPassword = txtManagPassword.Text;
+		if (!ValidateManagerPassword()) return;
+		KioskApp.AppSettings.EmailAddress = emailBox.Text;
+		KioskApp.AppSettings.ImageForCover = imageForCoverBox.Text;
+		KioskApp.AppSettings.ManagerPassword = managerPasswordBox.Text;
 		// The numeric box holds minutes and the setting holds seconds: 5 in the box is stored as
 		// 300.
-		KioskApp.AppSettings.SecondsToAutoLogout = (int)numExitInMin.Value * 60;
-		KioskApp.AppSettings.FreeUserCode = txtFreeUsercode.Text;
-		KioskApp.AppSettings.FreeUserPassword = txtFreePassword.Text;
-		// When the timeout box is unchecked, a timeout of 1 is stored instead of the numeric
-		// value, so the setting never ends up zero or empty.
-		KioskApp.AppSettings.TimeOut = (chkTimeOut.Checked) ? (int)numTimeOut.Value : 1;
-		KioskApp.AppSettings.AlwaysPaidMode = chkAlwaysPaidMode.Checked;
-		KioskApp.AppSettings.ResetOnLock = chkResetOnLock.Checked;
-		KioskApp.AppSettings.EnablePrint = chkEnablePrint.Checked;
-		KioskApp.AppSettings.RunOsk = chkRunOsk.Checked;		
-		KioskApp.AppSettings.ShutDownComputerInShabet = chkShutDownComputer.Checked;
-		KioskApp.AppSettings.ShutDownScreenInShabet = chkShutDownScreen.Checked;
-		KioskApp.AppSettings.HibernateInShabet = chkHibernete.Checked;
-		KioskApp.AppSettings.SuspendInShabet = chkSuspend.Checked;
-		KioskApp.AppSettings.MosadCode = txtMosadAccount.Text;
-		KioskApp.AppSettings.PageCost = (int)numCostPerPage.Value;
-		KioskApp.AppSettings.SaferServerUrl = txtSaferServerUrl.Text;
-		KioskApp.AppSettings.LocalServerAddress = txtLocalServerAddress.Text;
+		KioskApp.AppSettings.SecondsToAutoLogout = (int)autoLogoutBox.Value * 60;
+		KioskApp.AppSettings.FreeUserCode = freeUserCodeBox.Text;
+		KioskApp.AppSettings.FreeUserPassword = freeUserPasswordBox.Text;
+		// When the timeout box is unchecked, a timeout of 0 (no limit) is stored instead of the
+		// numeric value.
+		KioskApp.AppSettings.TimeOut = (autoLogoutCheck.Checked) ? (int)timeOutBox.Value : 0;
+		KioskApp.AppSettings.AlwaysPaidMode = alwaysPaidModeCheck.Checked;
+		KioskApp.AppSettings.ResetOnLock = resetOnLockCheck.Checked;
+		KioskApp.AppSettings.EnablePrint = enablePrintCheck.Checked;
+		KioskApp.AppSettings.RunOsk = runOskCheck.Checked;		
+		KioskApp.AppSettings.ShutDownComputerInShabet = shutDownComputerRadio.Checked;
+		KioskApp.AppSettings.ShutDownScreenInShabet = shutDownScreenRadio.Checked;
+		KioskApp.AppSettings.HibernateInShabet = hibernateRadio.Checked;
+		KioskApp.AppSettings.SuspendInShabet = suspendRadio.Checked;
+		KioskApp.AppSettings.MosadCode = mosadCodeBox.Text;
+		KioskApp.AppSettings.PageCost = (int)pageCostBox.Value;
+		KioskApp.AppSettings.SaferServerUrl = saferServerUrlBox.Text;
+		KioskApp.AppSettings.LocalServerAddress = serverAddressBox.Text;
 		// If the port text is not a whole number, the previously stored port stays unchanged and
 		// no error is shown.
-		if (int.TryParse(txtLocalServerPort.Text, out int n0)) KioskApp.AppSettings.LocalServerPort = n0;
+		if (int.TryParse(serverPortBox.Text, out int n0)) KioskApp.AppSettings.LocalServerPort = n0;
 		KioskApp.AppSettings.AllowedPrinters.Clear();
 
-		foreach (var item in clbAvailablePrinters.CheckedItems)
+		foreach (var item in allowedPrintersList.CheckedItems)
 		{
 			KioskApp.AppSettings.AllowedPrinters.Add(item.ToString());
 		}
 
 		KioskApp.AppSettings.RealPrinters.Clear();
-		foreach (var item in clbRealPrinters.CheckedItems)
+		foreach (var item in printerSelectList.CheckedItems)
 		{
 			KioskApp.AppSettings.RealPrinters.Add(item.ToString());
 		}
 
 		KioskApp.AppSettings.HiddenPrinters.Clear();
-		foreach (var item in clbHiddenPriners.CheckedItems)
+		foreach (var item in coverDaysList.CheckedItems)
 		{
 			KioskApp.AppSettings.HiddenPrinters.Add(item.ToString());
 		}
 		KioskApp.AppSettings.CoverTimes.Clear();
-		// Every control in this panel is cast to FromToTime, so the panel must hold only
-		// FromToTime controls or the cast throws. Each range is copied into a new object rather
-		// than stored as the control itself.
-		foreach (FromToTime item in pnlCOVERTimes.Controls)
+		// Every control in this panel is cast to the FromToTime control, so the panel must hold
+		// only those controls or the cast throws. Each range is copied into a new settings object
+		// rather than stored as the control itself.
+		foreach (UserControls.FromToTime item in coverTimesPanel.Controls)
 		{
-			KioskApp.AppSettings.CoverTimes.Add(new FromToTime() { From = item.From, To = item.To});
+			KioskApp.AppSettings.CoverTimes.Add(new FromToTime() { From = item.From, To = item.EndTime});
 		}
 		KioskApp.AppSettings.PaidUsageTimes.Clear();
-		foreach (FromToTime item in pnlUSAGETimes.Controls)
+		foreach (UserControls.FromToTime item in closingTimesPanel.Controls)
 		{
-			KioskApp.AppSettings.PaidUsageTimes.Add(new FromToTime() { From = item.From, To = item.To });
+			KioskApp.AppSettings.PaidUsageTimes.Add(new FromToTime() { From = item.From, To = item.EndTime });
 		}
 		// The radio checks run in order and a later checked one overrides an earlier one. If none
 		// is checked, the stored printer type keeps its old value.
-		if (rdbNormalPrinters.Checked)
+		if (builtInPrinterRadio.Checked)
 			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UseBuiltInPrinters;
-		if (rdbPostcriptPrinter.Checked)
+		if (postScriptPrinterRadio.Checked)
 			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UsePostScriptPrinter;
-		if (rdbVirtual.Checked)
+		if (virtualPrinterRadio.Checked)
 			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UseVirtualPrinter;
-		if (rdbPrintMonitor.Checked)
+		if (printerMonitorRadio.Checked)
 			KioskApp.AppSettings.CurrentPrinterType = PrinterType.UsePrinterMonitor;
-		KioskApp.AppSettings.RealPrinterName = txtRealPrinterName.Text;
-		KioskApp.AppSettings.VirtualPrinterName = txtVirtualPrinterName.Text;
-		KioskApp.AppSettings.UseLPR = chkUseLpr.Checked;
-		KioskApp.AppSettings.UseLocalServerLoginMethode = rdbLocalServerLoginMethode.Checked;
-		KioskApp.AppSettings.UseNedarimLoginMethode = rdbNedarimLoginMethode.Checked;
-		KioskApp.AppSettings.ShowClock = chkShowClock.Checked;
-		KioskApp.AppSettings.ShowUserName = chkShowUserName.Checked;
-		KioskApp.AppSettings.BlockOtzar = chkBlockOtzar.Checked;
-		KioskApp.AppSettings.UseNewPrintMethod = chkUseNewPrintMethode.Checked;
+		KioskApp.AppSettings.RealPrinterName = defaultPrinterComboBox.Text;
+		KioskApp.AppSettings.VirtualPrinterName = secondaryPrinterComboBox.Text;
+		KioskApp.AppSettings.UseLPR = useLprCheck.Checked;
+		KioskApp.AppSettings.UseLocalServerLoginMethode = localServerLoginCheck.Checked;
+		KioskApp.AppSettings.UseNedarimLoginMethode = nedarimLoginCheck.Checked;
+		KioskApp.AppSettings.ShowClock = showClockCheck.Checked;
+		KioskApp.AppSettings.ShowUserName = showUserNameCheck.Checked;
+		KioskApp.AppSettings.BlockOtzar = blockOtzarCheck.Checked;
+		KioskApp.AppSettings.UseNewPrintMethod = newPrintMethodCheck.Checked;
 		try
 		{
 			// The confirmation only appears if this call does not throw. The extra text is added
 			// only when a change that needs a restart was made.
 			KioskApp.EnsureDataFolder();
-			MessageBox.Show(CryptoHelper.DecryptResourceString(43962) + (needToExit ? CryptoHelper.DecryptResourceString(44010) : ""));
+			MessageBox.Show(CryptoHelper.DecryptResourceString(43962) + (isModified ? CryptoHelper.DecryptResourceString(44010) : ""));
 		}
 		catch (Exception error)
 		{
@@ -114,23 +112,23 @@ public partial class frmManag : Form
 	{
 		// The password is shown only while the mouse button is held down and is masked again on
 		// release.
-		txtManagPassword.UseSystemPasswordChar = false;
+		managerPasswordBox.UseSystemPasswordChar = false;
 	}
 
 	private void HidePasswordMouseUp(object sender, MouseEventArgs e)
 	{
-		txtManagPassword.UseSystemPasswordChar = true;
+		managerPasswordBox.UseSystemPasswordChar = true;
 	}
 
 	private void SettingChangedHandler(object sender, EventArgs e)
 	{
 		IsChanged = true;
-		needToExit = true;
+		isModified = true;
 	}
 
 	private void ToggleAutoLogoutControls(object sender, EventArgs e)
 	{
-		lblTimeOut.Enabled = numTimeOut.Enabled = chkTimeOut.Checked;
+		minutesLabel.Enabled = timeOutBox.Enabled = autoLogoutCheck.Checked;
 		IsChanged = true;
 	}
 
@@ -141,7 +139,7 @@ public partial class frmManag : Form
 	private void PrinterItemChecked(object sender, ItemCheckedEventArgs e)
 	{
 		(e.Item.Tag as ProgramItem).Enable = e.Item.Checked;
-		needToExit = true;
+		isModified = true;
 		IsChanged = true;
 	}
 
@@ -183,7 +181,7 @@ public partial class frmManag : Form
 	private void StartBackgroundTaskOnLoad(object sender, EventArgs e)
 	{
 		// A background thread does not keep the process alive when the form and application close.
-		new Thread(ShowSearchDialog) { IsBackground = true }.Start();
+		new Thread(() => button1_Click_1(this, EventArgs.Empty)) { IsBackground = true }.Start();
 	}
 
 	private void NoOpFormLoadHandler(object sender, EventArgs e)
@@ -200,7 +198,7 @@ public partial class frmManag : Form
 
 	private void TogglePrintControls(object sender, EventArgs e)
 	{
-		pnlVirtualPrinter.Enabled = chkEnablePrint.Checked;
+		printGroup.Enabled = enablePrintCheck.Checked;
 		IsChanged = true;
 	}
 
@@ -228,7 +226,7 @@ public partial class frmManag : Form
 	{
 		// Each checked power option is confirmed separately and in this order. After a resume from
 		// suspend, the code continues to the hibernate and screen prompts.
-		if (chkSuspend.Checked)
+		if (suspendRadio.Checked)
 		{
 			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44158), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
@@ -236,19 +234,19 @@ public partial class frmManag : Form
 				Application.SetSuspendState(PowerState.Suspend, true, true);
 			}
 		}
-		if (chkHibernete.Checked)
+		if (hibernateRadio.Checked)
 		{
 			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44392), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				Application.SetSuspendState(PowerState.Hibernate, true, true);
 			}
 		}
-		if (chkShutDownScreen.Checked)
+		if (shutDownScreenRadio.Checked)
 		{
 			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44630), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				Services.DataRefresher.HideScreen();
-				new Thread(DelayThenRefresh) { IsBackground = true }.Start();
+				new Thread(() => button1_Click_3(this, EventArgs.Empty)) { IsBackground = true }.Start();
 			}
 		}
 	}
@@ -285,7 +283,7 @@ public partial class frmManag : Form
 
 	private void SetLocalMachinePolicy(bool isBlock)
 	{
-		if (!IsAdminMode())
+		if (!IsRunningAsAdministrator())
 		{
 			MessageBox.Show(CryptoHelper.DecryptResourceString(44792));
 		}
@@ -320,7 +318,7 @@ public partial class frmManag : Form
 
 	private void SetUserAutoStart(Boolean isBlock)
 	{
-		if (!IsAdminMode())
+		if (!IsRunningAsAdministrator())
 		{
 			MessageBox.Show(CryptoHelper.DecryptResourceString(45288));
 		}
@@ -330,7 +328,7 @@ public partial class frmManag : Form
 			{
 				// Keys under the Users hive are named by SID, so the account name is resolved
 				// first. The result is stored in UserKey, which is also read elsewhere.
-				UserKey = SessionController.AccountNameToSid(strUserId);
+				UserKey = SessionController.AccountNameToSid(currentUserName);
 
 				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
@@ -352,7 +350,7 @@ public partial class frmManag : Form
 
 	private void SetAutoStartByWindowsVersion(bool isBlock)
 	{
-		if (!IsAdminMode())
+		if (!IsRunningAsAdministrator())
 		{
 			MessageBox.Show(CryptoHelper.DecryptResourceString(45288));
 		}
@@ -408,7 +406,7 @@ public partial class frmManag : Form
 		{
 			try
 			{
-				UserKey = SessionController.AccountNameToSid(strUserId);
+				UserKey = SessionController.AccountNameToSid(currentUserName);
 
 				// OpenSubKey returns null when the key is missing, and the following call then
 				// throws into the catch below.
@@ -459,7 +457,7 @@ public partial class frmManag : Form
 
 	private void SetWinlogonShell(bool isLocalServer)
 	{
-		if (!IsAdminMode())
+		if (!IsRunningAsAdministrator())
 		{
 			MessageBox.Show(CryptoHelper.DecryptResourceString(44792));
 		}
@@ -474,7 +472,7 @@ public partial class frmManag : Form
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46194), isLocalServer ? CryptoHelper.DecryptResourceString(830) : CryptoHelper.DecryptResourceString(986));
 				// When turned off, the user name is written as an empty string rather than
 				// removed.
-				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46226), isLocalServer ? strUserId : "");
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46226), isLocalServer ? currentUserName : "");
 				rdbOtherShell.Enabled = !isLocalServer;
 				rdbMyShell.Enabled = isLocalServer;
 			}

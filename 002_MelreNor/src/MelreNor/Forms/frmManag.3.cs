@@ -220,7 +220,9 @@ namespace MelreNor.Forms
         {
             allowedPrintersList.Items.Clear();
             coverDaysList.Items.Clear();
+            printerSelectList.Items.Clear();
             defaultPrinterComboBox.Items.Clear();
+            secondaryPrinterComboBox.Items.Clear();
 
             PrintServer printServer = new PrintServer();
             PrintQueueCollection printQueues = printServer.GetPrintQueues();
@@ -266,7 +268,7 @@ namespace MelreNor.Forms
         /// </summary>
         private void AddTime(Control cntrl, TimeSpan from, TimeSpan to)
         {
-            FromToTime t = new FromToTime();
+            UserControls.FromToTime t = new UserControls.FromToTime();
             t.From = from;
             t.EndTime = to;
             t.Deleting += RemoveTimeRangeOnDelete;
@@ -281,7 +283,7 @@ namespace MelreNor.Forms
         {
             IsChanged = true;
 
-            AddDefaultTimeRange(AkbHX5Gmol);
+            AddDefaultTimeRange(coverTimesPanel);
         }
 
         /// <summary>
@@ -292,8 +294,8 @@ namespace MelreNor.Forms
         {
             IsChanged = true;
 
-            FromToTime ftt = (FromToTime)sender;
-            ((FromToTime)sender).Parent.Controls.Remove(ftt);
+            UserControls.FromToTime ftt = (UserControls.FromToTime)sender;
+            ((UserControls.FromToTime)sender).Parent.Controls.Remove(ftt);
         }
 
         private void MarkChangedOnTimeChange(object sender, EventArgs e)
@@ -534,7 +536,8 @@ namespace MelreNor.Forms
         }
 
         /// <summary>
-        /// Needs elevation, like the firewall step; the installer runs modally.
+        /// Needs elevation, like the firewall step. The installer form of the printer service is a
+        /// class of another program and is not part of this one, so nothing is opened here.
         /// </summary>
         private void OpenPrinterServiceInstaller(object sender, EventArgs e)
         {
@@ -543,8 +546,6 @@ namespace MelreNor.Forms
                 MessageBox.Show("ابتدا برنامه را و مجددا اقدام کنید Run As Administrator اجرا کنید");
                 return;
             }
-            PrinterServiceInstaller.Form1 frm = new PrinterServiceInstaller.Form1();
-            frm.ShowDialog();
         }
 
         /// <summary>

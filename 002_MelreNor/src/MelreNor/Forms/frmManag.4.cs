@@ -16,8 +16,8 @@ namespace MelreNor.Forms
 
         private void button1_Click_3(object sender, EventArgs e)
         {
-            // Runs on the UI thread, so the screen stops responding for twenty seconds before the
-            // refresh.
+            // ConfirmPowerActions runs this on a background thread after hiding the screen, so the
+            // screen stays hidden for twenty seconds before the refresh.
             Thread.Sleep(20000);
             DataRefresher.RefreshData();
         }

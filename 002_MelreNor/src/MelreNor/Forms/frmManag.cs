@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using KioskToraniIndependent;
+using KioskTalrerixIndependent;
 using System.Xml.Linq;
 using System.Net.Sockets;
-using Win32Utils.WindowManager;
 using MelreNor;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using Ini;
 using KioskStartup;
 using Logging;
 using App.Stamps;
@@ -113,7 +111,7 @@ namespace MelreNor.Forms
         private GroupBox lprGroup;
         private Button lprButton;
         private TabPage registrationTab;
-        private KioskToraniIndependent.ProgramRegistControl registrationControl;
+        private KioskTalrerixIndependent.ProgramRegistControl registrationControl;
         private CheckBox localServerLoginCheck;
         private TabPage coverTab;
         private GroupBox coverGroup;
@@ -219,7 +217,7 @@ public
             try
             {
                 // The IV is assigned before LoadLicense, which runs with it already set.
-                registrationControl.IV = StampCodec.Key;
+                registrationControl.IV = StampCodec.StampIv;
                 registrationControl.LoadLicense();
             }
             catch (Exception exp)
@@ -291,7 +289,7 @@ public
             pageCostBox.Value = KioskApp.AppSettings.PageCost;
             saferServerUrlBox.Text = KioskApp.AppSettings.SaferServerUrl;
 
-            LoadPrinters();
+            LoadValues();
             // These are separate checks. A printer type matching none of them leaves every type
             // radio as the designer set it.
             if (KioskApp.AppSettings.CurrentPrinterType == PrinterType.UseBuiltInPrinters)
@@ -311,9 +309,9 @@ public
             defaultPrinterComboBox.Text = KioskApp.AppSettings.RealPrinterName;
             secondaryPrinterComboBox.Text = KioskApp.AppSettings.VirtualPrinterName;
             foreach (FromToTime cov in KioskApp.AppSettings.CoverTimes)
-                AddTimeItem(coverTimesPanel, cov.From, cov.To);
+                AddTime(coverTimesPanel, cov.From, cov.To);
             foreach (FromToTime use in KioskApp.AppSettings.PaidUsageTimes)
-                AddTimeItem(closingTimesPanel, use.From, use.To);
+                AddTime(closingTimesPanel, use.From, use.To);
             localServerLoginCheck.Checked = KioskApp.AppSettings.UseLocalServerLoginMethode;
             nedarimLoginCheck.Checked = KioskApp.AppSettings.UseNedarimLoginMethode;
             showClockCheck.Checked = KioskApp.AppSettings.ShowClock;
@@ -330,7 +328,7 @@ public
         [MethodImpl(MethodImplOptions.NoInlining)]
         void AddPrinterItem(PrinterSettings p)
         {
-            ListViewItem item = new ListViewItem(new string[] { p.RealPrinterName, p.PrinterTitle, (p.CanDuplex ? "מוגן" : "לא מוגן"), (p.CanColor ? "מוגן" : "לא מוגן") });
+            ListViewItem item = new ListViewItem(new string[] { p.RealPrinterName, p.PrinterTitle, (p.CanDuplex ? "כן" : "לא"), (p.CanColor ? "כן" : "לא") });
             // The Tag holds the PrinterSettings object itself, which RemovePrinterItem matches by
             // reference.
             item.Tag = p;
