@@ -284,7 +284,6 @@ namespace MelreNor.Forms
             this.ClientSize = new Size(820, 600);
             this.Controls.Add(this.mainTabs);
             this.Controls.Add(buttonsPanel);
-            this.RightToLeft = RightToLeft.Yes;
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "הגדרות מנהל";
         }

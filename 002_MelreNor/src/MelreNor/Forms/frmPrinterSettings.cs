@@ -85,7 +85,6 @@ namespace MelreNor.Forms
             CancelButton = btnCancel;
             ClientSize = new Size(280, 520);
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            RightToLeft = RightToLeft.Yes;
             StartPosition = FormStartPosition.CenterParent;
             Text = "הגדרות מדפסת";
         }

@@ -70,7 +70,6 @@ namespace MelreNor.Forms
             CancelButton = btnCancel;
             ClientSize = new Size(340, 420);
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            RightToLeft = RightToLeft.Yes;
             StartPosition = FormStartPosition.CenterParent;
             Text = "הוספת תוכנה";
         }
