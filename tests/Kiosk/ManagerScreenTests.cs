@@ -211,5 +211,30 @@ namespace Tests.Kiosk
             Assert.Equal(new TimeSpan(23, 0, 0), saved.To);
             Assert.Equal(TimeSpan.Zero, KioskApp.AppSettings.PaidUsageTimes.Single().To);
         }
+        [Fact]
+        public void PrinterListsComeFromThePrintSystemAndReloadWithoutRepeats()
+        {
+            List<string> queues = new System.Printing.PrintServer().GetPrintQueues().Select(q => q.Name).ToList();
+            KioskApp.AppSettings.AllowedPrinters.AddRange(queues.Take(1));
+            KioskApp.AppSettings.RealPrinters.Add("Gone");
+            Open();
+            CheckedListBox allowed = (CheckedListBox)Get(form, "allowedPrintersList");
+            CheckedListBox real = (CheckedListBox)Get(form, "printerSelectList");
+            ComboBox virtualPrinter = (ComboBox)Get(form, "secondaryPrinterComboBox");
+            Assert.Equal(queues, allowed.Items.Cast<string>());
+            Assert.Equal(queues.Take(1), allowed.CheckedItems.Cast<string>());
+            // A saved real printer with no queue here stays listed, checked.
+            Assert.Equal(queues.Concat(new[] { "Gone" }), real.Items.Cast<string>());
+            Assert.Equal(new[] { "Gone" }, real.CheckedItems.Cast<string>());
+
+            Click(form, "ReloadPrinterLists");
+            Assert.Equal(queues.Count + 1, real.Items.Count);
+            Assert.Equal(queues, virtualPrinter.Items.Cast<string>());
+
+            Answer(() => Click(form, "SaveButtonClick"), m => DialogResult.OK);
+            KioskApp.LoadSettings();
+            Assert.Equal(queues.Take(1), KioskApp.AppSettings.AllowedPrinters);
+            Assert.Equal(new[] { "Gone" }, KioskApp.AppSettings.RealPrinters);
+        }
     }
 }
