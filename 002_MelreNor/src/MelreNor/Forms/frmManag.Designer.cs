@@ -106,7 +106,7 @@ namespace MelreNor.Forms
             // Printing: the printer type radios sit in their own group so they exclude only each
             // other.
             this.enablePrintCheck = new CheckBox { Text = "אפשר הדפסה" };
-            this.printGroup = new GroupBox { Text = "הדפסה", Size = new Size(780, 400) };
+            this.printGroup = new GroupBox { Text = "הדפסה", Size = new Size(790, 480) };
             this.pageCostLabel = new Label { Text = "מחיר לדף" };
             this.pageCostBox = new NumericUpDown { Maximum = 10000 };
             this.printerTypeGroup = new GroupBox { Text = "סוג מדפסת", Size = new Size(250, 140) };
