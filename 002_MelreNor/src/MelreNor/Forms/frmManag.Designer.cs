@@ -10,18 +10,6 @@ namespace MelreNor.Forms
     /// </summary>
     public partial class frmManag : Form
     {
-        private Button btnEnableCTRL_ALT_DEL;
-        private Button btnDisableCTRL_ALT_DEL;
-        private Button btnEnableUserRestrictions;
-        private Button btnDisableUserRestrictions;
-        private Button btnEnableMachineRestrictions;
-        private Button btnDisableMachineRestrictions;
-        private Button btnEnableStartUpProgram;
-        private Button btnDisableStartUpProgram;
-        private RadioButton rdbMyShell;
-        private RadioButton rdbOtherShell;
-        private string UserKey = "";
-
         private void InitializeComponent()
         {
             this.mainTabs = new TabControl();

@@ -171,6 +171,17 @@ namespace MelreNor.Forms
         private Button exportButton;
         private Label ipLabel;
         private Button restartAppButton;
+        private Button btnEnableCTRL_ALT_DEL;
+        private Button btnDisableCTRL_ALT_DEL;
+        private Button btnEnableUserRestrictions;
+        private Button btnDisableUserRestrictions;
+        private Button btnEnableMachineRestrictions;
+        private Button btnDisableMachineRestrictions;
+        private Button btnEnableStartUpProgram;
+        private Button btnDisableStartUpProgram;
+        private RadioButton rdbMyShell;
+        private RadioButton rdbOtherShell;
+        private string UserKey = "";
 
             // Define SendMessage function
         		[DllImport("user32", EntryPoint="SendMessage")]
