@@ -1,10 +1,5 @@
-// TEMPORARY compile base (issue 3), not part of the product: the exit form that KioskApp names and
-// an empty start. Issue 5 deletes this file when its frmExitProgram.cs and Program.cs come back into
-// the build (they wait for frmManag, ShabbatChecker and frmWelcomeScreen).
-namespace MelreNor.Forms
-{
-    public class frmExitProgram : System.Windows.Forms.Form { }
-}
+// TEMPORARY compile base (issue 3), not part of the product: an empty start. Issue 5 deletes this
+// file when its Program.cs comes back into the build (it waits for ShabbatChecker, issue 8).
 namespace KioskStartup
 {
     static class PendingStart

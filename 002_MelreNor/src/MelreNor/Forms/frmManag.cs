@@ -171,6 +171,17 @@ namespace MelreNor.Forms
         private Button exportButton;
         private Label ipLabel;
         private Button restartAppButton;
+        private Button btnEnableCTRL_ALT_DEL;
+        private Button btnDisableCTRL_ALT_DEL;
+        private Button btnEnableUserRestrictions;
+        private Button btnDisableUserRestrictions;
+        private Button btnEnableMachineRestrictions;
+        private Button btnDisableMachineRestrictions;
+        private Button btnEnableStartUpProgram;
+        private Button btnDisableStartUpProgram;
+        private RadioButton rdbMyShell;
+        private RadioButton rdbOtherShell;
+        private string UserKey = "";
 
             // Define SendMessage function
         		[DllImport("user32", EntryPoint="SendMessage")]
@@ -289,7 +300,7 @@ public
             pageCostBox.Value = KioskApp.AppSettings.PageCost;
             saferServerUrlBox.Text = KioskApp.AppSettings.SaferServerUrl;
 
-            LoadPrinters();
+            LoadValues();
             // These are separate checks. A printer type matching none of them leaves every type
             // radio as the designer set it.
             if (KioskApp.AppSettings.CurrentPrinterType == PrinterType.UseBuiltInPrinters)
@@ -309,9 +320,9 @@ public
             defaultPrinterComboBox.Text = KioskApp.AppSettings.RealPrinterName;
             secondaryPrinterComboBox.Text = KioskApp.AppSettings.VirtualPrinterName;
             foreach (FromToTime cov in KioskApp.AppSettings.CoverTimes)
-                AddTimeItem(coverTimesPanel, cov.From, cov.To);
+                AddTime(coverTimesPanel, cov.From, cov.To);
             foreach (FromToTime use in KioskApp.AppSettings.PaidUsageTimes)
-                AddTimeItem(closingTimesPanel, use.From, use.To);
+                AddTime(closingTimesPanel, use.From, use.To);
             localServerLoginCheck.Checked = KioskApp.AppSettings.UseLocalServerLoginMethode;
             nedarimLoginCheck.Checked = KioskApp.AppSettings.UseNedarimLoginMethode;
             showClockCheck.Checked = KioskApp.AppSettings.ShowClock;
@@ -328,7 +339,7 @@ public
         [MethodImpl(MethodImplOptions.NoInlining)]
         void AddPrinterItem(PrinterSettings p)
         {
-            ListViewItem item = new ListViewItem(new string[] { p.RealPrinterName, p.PrinterTitle, (p.CanDuplex ? "מוגן" : "לא מוגן"), (p.CanColor ? "מוגן" : "לא מוגן") });
+            ListViewItem item = new ListViewItem(new string[] { p.RealPrinterName, p.PrinterTitle, (p.CanDuplex ? "כן" : "לא"), (p.CanColor ? "כן" : "לא") });
             // The Tag holds the PrinterSettings object itself, which RemovePrinterItem matches by
             // reference.
             item.Tag = p;
