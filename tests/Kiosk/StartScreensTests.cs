@@ -16,8 +16,8 @@ namespace Tests.Kiosk
 {
     /// <summary>
     /// The kiosk's screens as its start joins them: the login screen hands over to the task bar,
-    /// whose countdown, lock and auto-logout prompt end the session, and the F8 exit form. Each
-    /// test builds its own forms on its own thread and closes them again.
+    /// whose countdown, lock and auto-logout prompt end the session; the F8 exit form; the
+    /// manager console's SQL viewer. Each test builds its own forms and closes them again.
     /// </summary>
     public class StartScreensTests : IDisposable
     {
