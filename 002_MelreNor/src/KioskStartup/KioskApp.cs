@@ -12,7 +12,7 @@ using MelreNor.Forms;
 
 using System.Threading;
 using System.Diagnostics;
-using TaskBarHelper;
+using static TaskBarHelper;
 using System.Drawing;
 
 using System.Security.Principal;

@@ -144,7 +144,10 @@ namespace ShabbatLock
                 KioskStartup.KioskApp.AppSettings.UnSecuredOutOfTime = false;
               }
               if (ShabbatChecker.isScreenOff)
+              {
                 DataRefresher.TurnScreenOn();
+                ShabbatChecker.isScreenOff = false;
+              }
             }
             Thread.Sleep(60000);
           }
