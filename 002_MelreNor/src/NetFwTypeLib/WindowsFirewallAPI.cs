@@ -1,3 +1,5 @@
+// The Windows Firewall COM interfaces the manager screen calls (netfw.h). Each keeps every member
+// up to the last one called, in the order of the Windows API, so calls reach their own vtable slots.
 namespace NetFwTypeLib
 {
 	using System;
@@ -33,6 +35,26 @@ namespace NetFwTypeLib
 		NET_FW_IP_PROTOCOL_ANY = 256
 	}
 
+	/// <summary>Defines the IP versions that open ports can use.</summary>
+	[TypeIdentifier("58fbcf7c-e7a9-467c-80b3-fc65e8fcca08", "NetFwTypeLib.NET_FW_IP_VERSION_")]
+	public enum NET_FW_IP_VERSION_
+	{
+		NET_FW_IP_VERSION_V4,
+		NET_FW_IP_VERSION_V6,
+		NET_FW_IP_VERSION_ANY,
+		NET_FW_IP_VERSION_MAX
+	}
+
+	/// <summary>Defines the types of firewall profiles.</summary>
+	[TypeIdentifier("58fbcf7c-e7a9-467c-80b3-fc65e8fcca08", "NetFwTypeLib.NET_FW_PROFILE_TYPE_")]
+	public enum NET_FW_PROFILE_TYPE_
+	{
+		NET_FW_PROFILE_DOMAIN,
+		NET_FW_PROFILE_STANDARD,
+		NET_FW_PROFILE_CURRENT,
+		NET_FW_PROFILE_TYPE_MAX
+	}
+
 	/// <summary>Specifies the scope of network traffic that an open port applies to.</summary>
 	[TypeIdentifier("58fbcf7c-e7a9-467c-80b3-fc65e8fcca08", "NetFwTypeLib.NET_FW_SCOPE_")]
 	public enum NET_FW_SCOPE_
@@ -64,6 +86,19 @@ namespace NetFwTypeLib
 			[MethodImpl(MethodImplOptions.InternalCall)]
 			[DispId(1)]
 			[param: In, MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+
+		/// <summary>Gets or sets the IP version.</summary>
+		[DispId(2)]
+		NET_FW_IP_VERSION_ IpVersion
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(2)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(2)]
+			[param: In]
 			set;
 		}
 
@@ -106,6 +141,20 @@ namespace NetFwTypeLib
 			set;
 		}
 
+		/// <summary>Gets or sets the remote addresses of a custom scope.</summary>
+		[DispId(6)]
+		string RemoteAddresses
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(6)]
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(6)]
+			[param: In, MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+
 		/// <summary>Gets or sets whether the open port is enabled.</summary>
 		[DispId(7)]
 		bool Enabled
@@ -126,6 +175,15 @@ namespace NetFwTypeLib
 	[TypeIdentifier()]
 	public interface INetFwOpenPorts : System.Collections.IEnumerable
 	{
+		/// <summary>Gets the number of open ports in the collection.</summary>
+		[DispId(1)]
+		int Count
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(1)]
+			get;
+		}
+
 		/// <summary>Adds an open port to the collection.</summary>
 		/// <param name="Port">The open port to add to the collection.</param>
 		[MethodImpl(MethodImplOptions.InternalCall)]
@@ -139,6 +197,87 @@ namespace NetFwTypeLib
 	[TypeIdentifier()]
 	public interface INetFwProfile
 	{
+		/// <summary>Gets the type of the profile.</summary>
+		[DispId(1)]
+		NET_FW_PROFILE_TYPE_ Type
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(1)]
+			get;
+		}
+
+		/// <summary>Gets or sets whether the firewall is enabled.</summary>
+		[DispId(2)]
+		bool FirewallEnabled
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(2)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(2)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>Gets or sets whether exceptions are not allowed.</summary>
+		[DispId(3)]
+		bool ExceptionsNotAllowed
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(3)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(3)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>Gets or sets whether notifications are disabled.</summary>
+		[DispId(4)]
+		bool NotificationsDisabled
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(4)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(4)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>Gets or sets whether unicast responses to multicast and broadcast traffic are disabled.</summary>
+		[DispId(5)]
+		bool UnicastResponsesToMulticastBroadcastDisabled
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(5)]
+			get;
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(5)]
+			[param: In]
+			set;
+		}
+
+		/// <summary>Gets the remote administration settings (INetFwRemoteAdminSettings).</summary>
+		[DispId(6)]
+		object RemoteAdminSettings
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(6)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
+		/// <summary>Gets the ICMP settings (INetFwIcmpSettings).</summary>
+		[DispId(7)]
+		object IcmpSettings
+		{
+			[MethodImpl(MethodImplOptions.InternalCall)]
+			[DispId(7)]
+			[return: MarshalAs(UnmanagedType.Interface)]
+			get;
+		}
+
 		/// <summary>Gets a collection of globally open ports.</summary>
 		[DispId(8)]
 		INetFwOpenPorts GloballyOpenPorts
