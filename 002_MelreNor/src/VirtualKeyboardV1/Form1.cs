@@ -936,9 +936,9 @@ namespace VirtualKeyboardV1
 			this.row2Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 6.5f));
 			this.row2Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 6.5f));
 			this.row2Panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 14.75f));
-			this.row2Panel.Controls.Add(this.row2Key01Button, 0, 0);
-			this.row2Panel.Controls.Add(this.row2Key02Button, 1, 0);
-			this.row2Panel.Controls.Add(this.row2Key03Button, 2, 0);
+			this.row2Panel.Controls.Add(this.row2Key01Button, 1, 0);
+			this.row2Panel.Controls.Add(this.row2Key02Button, 2, 0);
+			this.row2Panel.Controls.Add(this.row2Key03Button, 3, 0);
 			this.row2Panel.Controls.Add(this.row2Key04Button, 4, 0);
 			this.row2Panel.Controls.Add(this.row2Key05Button, 5, 0);
 			this.row2Panel.Controls.Add(this.row2Key06Button, 6, 0);
@@ -970,6 +970,7 @@ namespace VirtualKeyboardV1
 			this.row2Key01Button.Tag = DecryptResourceString(3912);
 			this.row2Key01Button.Text = DecryptResourceString(3912);
 			this.row2Key01Button.UseVisualStyleBackColor = false;
+			this.row2Key01Button.Click += this.KeyButton_Click;
 			this.row2Key02Button.BackColor = SystemColors.ActiveCaptionText;
 			this.row2Key02Button.Dock = DockStyle.Fill;
 			this.row2Key02Button.FlatStyle = FlatStyle.Flat;
