@@ -73,13 +73,18 @@ namespace Tests.Kiosk
             TimeSpan now = DateTime.Now.TimeOfDay;
             try
             {
-                // During a restricted time the loop leaves the flags as they are.
+                // During a restricted time the loop leaves the flags as they are. Outside it, a
+                // screen it blanked is turned back on once.
                 bool restricted = IsRestrictedDay(DateTime.Now);
+                FieldInfo screenOff = Checker.GetField("isScreenOff", BindingFlags.Static | BindingFlags.NonPublic);
+                screenOff.SetValue(null, true);
                 Assert.Equal(!restricted, RunMonitorOnce(false, now - TimeSpan.FromHours(1), now + TimeSpan.FromHours(1)));
+                Assert.Equal(restricted, (bool)screenOff.GetValue(null));
                 Assert.Equal(restricted, RunMonitorOnce(true, now + TimeSpan.FromHours(1), now + TimeSpan.FromHours(2)));
             }
             finally
             {
+                Checker.GetField("isScreenOff", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
                 KioskApp.AppSettings = saved;
             }
         }
