@@ -106,10 +106,14 @@ namespace Tests.Kiosk
             var loop = (ThreadStart)Delegate.CreateDelegate(typeof(ThreadStart), monitor, monitorType.GetMethod("RunLoop", BindingFlags.Instance | BindingFlags.NonPublic));
             var thread = new Thread(loop) { IsBackground = true };
             thread.Start();
-            // The loop sleeps a minute after each pass; its first pass is done once it sleeps.
+            // The loop sleeps a minute after each pass; its first pass is done once it stays asleep.
             DateTime deadline = DateTime.Now.AddSeconds(10);
-            while ((thread.ThreadState & ThreadState.WaitSleepJoin) == 0 && DateTime.Now < deadline)
-                Thread.Sleep(20);
+            int asleep = 0;
+            while (asleep < 2 && DateTime.Now < deadline)
+            {
+                Thread.Sleep(100);
+                asleep = (thread.ThreadState & ThreadState.WaitSleepJoin) != 0 ? asleep + 1 : 0;
+            }
             thread.Abort();
             thread.Join();
             Assert.Equal(KioskApp.AppSettings.SecuredOutOfTime, KioskApp.AppSettings.UnSecuredOutOfTime);
