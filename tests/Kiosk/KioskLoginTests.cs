@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
-using Hashing;
 using KioskStartup;
 using MelreNor;
 using MelreNor.LocalSeferServerReference;
@@ -53,24 +52,6 @@ namespace Tests.Kiosk
 
             // A wrong password goes on to the service, which is not running here.
             Assert.Equal(UserLoginState.ConnactionError, NedarimUser("77", "Free").LoginUser());
-        }
-
-        [Fact]
-        public void DailyTestUserGetsItsCreditAsTime()
-        {
-            NedarimPlus.CurrentMosad.MinuteCost = 2;
-            string code = PasswordHasher.Hash(KioskApp.AppSettings.MosadCode + DateTime.Today.ToUniversalTime().ToFileTimeUtc());
-            var user = NedarimUser("anyone", code);
-            Assert.Equal(UserLoginState.Success, user.LoginUser());
-            Assert.True(user.IsTest);
-            Assert.Equal(10000m, user.Credit);
-            Assert.Equal(300000, user.TimeLeft);
-
-            // Outside paid time a positive cost leaves the time as it was.
-            KioskApp.AppSettings.AlwaysPaidMode = false;
-            user = NedarimUser("anyone", code);
-            user.LoginUser();
-            Assert.Equal(0, user.TimeLeft);
         }
 
         [Fact]

@@ -10,8 +10,9 @@ namespace Tests.Kiosk
     /// <summary>
     /// The on-screen keyboard: its key clicks type into the window that has the input focus, as
     /// the form's own handlers send them. The keys' codes and labels are hidden strings, so the
-    /// test gives one key the code and label it would hold. Under X the window with the input
-    /// focus is the one the keys go to; with no window manager the test gives it the focus.
+    /// test gives one key a code and label of its own choosing, the letter k. Under X the window
+    /// with the input focus is the one the keys go to; with no window manager the test gives it
+    /// the focus.
     /// </summary>
     public class VirtualKeyboardTests : IDisposable
     {
@@ -64,19 +65,19 @@ namespace Tests.Kiosk
             // The second row's first key, beside Caps Lock.
             Button key = Field<Button>("row2Key01Button");
             Assert.Equal(1, Field<TableLayoutPanel>("row2Panel").GetColumn(key));
-            key.Tag = "Q";
-            key.Text = "q";
+            key.Tag = "k";
+            key.Text = "k";
 
             key.PerformClick();
             Pump();
-            Assert.Equal("q", box.Text);
+            Assert.Equal("k", box.Text);
 
             // Shift sends the key code with the Shift prefix (a hidden string), shows it in the
             // title, and is released after one key.
             Field<Button>("shiftButton").PerformClick();
             key.PerformClick();
             Pump();
-            Assert.Contains("q", keyboard.Text);
+            Assert.Contains("k", keyboard.Text);
             Assert.False(Field<bool>("shiftPressed"));
 
             // Caps Lock keeps Shift on from key to key until it is pressed again.
@@ -89,7 +90,7 @@ namespace Tests.Kiosk
             capsLock.PerformClick();
             Assert.False(Field<bool>("shiftPressed"));
             Assert.False(Field<bool>("capsLockOn"));
-            Assert.Equal("qqqq", box.Text.ToLowerInvariant());
+            Assert.Equal("kkkk", box.Text.ToLowerInvariant());
         }
     }
 }

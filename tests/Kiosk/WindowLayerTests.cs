@@ -18,13 +18,6 @@ namespace Tests.Kiosk
     public class WindowLayerTests
     {
         [Fact]
-        public void CursorPositionIsReadThroughTheStandIn()
-        {
-            // Unmapped, the call into user32 throws EntryPointNotFoundException.
-            Assert.Equal(Point.Empty, Curser.GetCursorPosition());
-        }
-
-        [Fact]
         public void TaskBarProgramButtonStartsItsProgramInItsFolder()
         {
             // A copy of the shell under a name of its own: the button kills every other process

@@ -82,17 +82,17 @@ namespace Tests.Print
             DateTime start = DateTime.UtcNow;
             RunOnUiThread(() =>
             {
-                int id = OpenScreenAndDropJob(3);
+                int id = OpenScreenAndDropJob(10);
                 ListViewItem row = Rows().Single();
                 Assert.Equal("Report " + id, row.SubItems[0].Text);
-                Assert.Equal("3", row.SubItems[1].Text);
+                Assert.Equal("10", row.SubItems[1].Text);
 
                 Click("buttonPrint");
 
-                // 3 pages at 0.5 for this profile; the user confirmed, so the debit and pages are recorded.
-                Assert.Contains("1.5₪", dialogs.Single());
-                Assert.Equal(1.5m, CurrentUserClass.CurrentUser.Debit);
-                Assert.Equal(3, CurrentUserClass.CurrentUser.PagesPrintedCount);
+                // 10 pages at 0.5 for this profile; the user confirmed, so the debit and pages are recorded.
+                Assert.Contains("5₪", dialogs.Single());
+                Assert.Equal(5m, CurrentUserClass.CurrentUser.Debit);
+                Assert.Equal(10, CurrentUserClass.CurrentUser.PagesPrintedCount);
                 // Delete-after-printing is on for a selected job: the printed job leaves the list.
                 WaitFor(() => Rows().Count == 0, "the printed job to leave the list");
                 Assert.False(File.Exists(PrinterWrapper.tempSpoolDir + id + ".sp1"));
@@ -100,9 +100,10 @@ namespace Tests.Print
             string pdf = null;
             WaitFor(() => QueueIsIdle() && (pdf = Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(f => File.GetLastWriteTimeUtc(f) >= start)) != null, "cups-pdf to write the printed job");
             List<double> pages = DarkShareOfPages(pdf);
-            Assert.Equal(3, pages.Count);
-            // Each page holds its 2:1 image fitted to the print area: about a third of the sheet is black.
-            Assert.All(pages, share => Assert.InRange(share, 0.2, 0.5));
+            Assert.Equal(10, pages.Count);
+            // Page N is dark over a share of its image that grows with N, so the sheets come in page
+            // order (which is neither the folder's order nor the names', where page 10 comes before 2).
+            Assert.True(pages[0] > 0 && pages.Zip(pages.Skip(1), (a, b) => a < b).All(up => up), string.Join(", ", pages));
         }
 
         [Fact]
@@ -157,7 +158,8 @@ namespace Tests.Print
         /// <summary>
         /// Opens the print screen through the task bar's print button and drops a job of the given
         /// pages into the spool folder: its PostScript and info file first, then its page images, as
-        /// the driver converts them. Returns once the job is listed and fully converted.
+        /// the driver converts them; page N is dark over N/(pages+1) of its width. Returns once the
+        /// job is listed and fully converted.
         /// </summary>
         int OpenScreenAndDropJob(int pages)
         {
@@ -176,7 +178,10 @@ namespace Tests.Print
                 using (Bitmap image = new Bitmap(200, 100))
                 {
                     using (Graphics g = Graphics.FromImage(image))
-                        g.Clear(Color.Black);
+                    {
+                        g.Clear(Color.White);
+                        g.FillRectangle(Brushes.Black, 0, 0, image.Width * page / (pages + 1), image.Height);
+                    }
                     image.Save(PrinterWrapper.tempImagesDir + id + "-" + page + ".png", ImageFormat.Png);
                 }
             WaitFor(() => Rows()[0].SubItems[2].Text == pages + " מ" + pages, "the page images to be counted and shown");

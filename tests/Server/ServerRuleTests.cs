@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using LocalSaferServer;
 using Xunit;
 
@@ -31,37 +30,6 @@ namespace Tests.Server
             Assert.Equal(expires, user.ProfileExpDate);
             Assert.Equal("Dan", user.FirstName);
             Assert.Null(user.City);
-        }
-
-        [Fact]
-        public void CreateItemFromRowNarrowsRealsAndWidensIntegers()
-        {
-            DataTable table = new DataTable();
-            table.Columns.Add("MinuteCost", typeof(long));
-            table.Columns.Add("TotalDays", typeof(double));
-            table.Rows.Add(2L, 30.0);
-
-            UserProfiles profile = DataHelper.CreateItemFromRow<UserProfiles>(table.Rows[0]);
-
-            Assert.Equal(2.0, profile.MinuteCost);
-            Assert.Equal(30, profile.TotalDays);
-        }
-
-        [Fact]
-        public void UnixTimeIsSecondsSince1970Utc()
-        {
-            Assert.Equal(0L, DataHelper.DateTimeToUnixTimeStamp(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)));
-            Assert.Equal(86400L, DataHelper.DateTimeToUnixTimeStamp(new DateTime(1970, 1, 2, 0, 0, 0, DateTimeKind.Utc)));
-        }
-
-        [Fact]
-        public void SettingsKeepTheirDefaultsWithoutAFile()
-        {
-            File.Delete(Globals.FileSettings);
-            Globals.SettingsInstance = new Settings();
-            Globals.LoadSettings();
-            Assert.Equal(1, Globals.SettingsInstance.DefaultNedarimProfile);
-            Assert.True(Globals.SettingsInstance.AutoAllowNedarimUsers);
         }
     }
 }

@@ -141,8 +141,8 @@ namespace KioskToraniPrinter
 
         private static int GetJobImagesCount(string jobid)
         {
-            // The "-" after the id keeps job 1 from counting job 12's images: "1-3.json" matches,
-            // "12-3.json" does not.
+            // The "-" after the id keeps job 1 from counting job 12's images: "1-3.png" matches,
+            // "12-3.png" does not.
             return Directory.GetFiles(tempImagesDir, "*.png", SearchOption.TopDirectoryOnly)
                 .Where(file => Path.GetFileNameWithoutExtension(file).StartsWith(jobid + "-")).Count();
         }   //end of GetJobImagesCount(string jobid)

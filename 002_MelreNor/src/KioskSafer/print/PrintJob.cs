@@ -48,7 +48,7 @@ namespace KioskSafer.print
             imgs.Clear();
 
             //build images list
-            foreach (var i in Directory.GetFiles(job.ImagesPath, "*.png", SearchOption.TopDirectoryOnly).Where(a => a.StartsWith(job.ImagesPath + job.JobId.ToString() + "-")))
+            foreach (var i in Directory.GetFiles(job.ImagesPath, "*.png", SearchOption.TopDirectoryOnly).Where(a => a.StartsWith(job.ImagesPath + job.JobId.ToString() + "-")).OrderBy(a => int.Parse(Path.GetFileNameWithoutExtension(a).Split('-').Last())))
             {
                 FileLogger.LogCategory("IMG: " + i);
                 imgs.Add(i);
