@@ -1,8 +1,8 @@
 // Stand-in for Windows' System.Printing (absent under Mono): the print server, its queues and
 // their jobs, with only the members the kiosk calls, doing the work through the CUPS command
 // line tools (lpstat, lpq, cancel).
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 
@@ -39,23 +39,10 @@ namespace System.Printing
         }
     }
 
-    public class PrintQueueCollection : IEnumerable<PrintQueue>
+    public class PrintQueueCollection : ReadOnlyCollection<PrintQueue>
     {
-        private readonly List<PrintQueue> queues;
-
-        internal PrintQueueCollection(List<PrintQueue> queues)
+        internal PrintQueueCollection(List<PrintQueue> queues) : base(queues)
         {
-            this.queues = queues;
-        }
-
-        public IEnumerator<PrintQueue> GetEnumerator()
-        {
-            return queues.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -97,23 +84,10 @@ namespace System.Printing
         }
     }
 
-    public class PrintJobInfoCollection : IEnumerable<PrintSystemJobInfo>
+    public class PrintJobInfoCollection : ReadOnlyCollection<PrintSystemJobInfo>
     {
-        private readonly List<PrintSystemJobInfo> jobs;
-
-        internal PrintJobInfoCollection(List<PrintSystemJobInfo> jobs)
+        internal PrintJobInfoCollection(List<PrintSystemJobInfo> jobs) : base(jobs)
         {
-            this.jobs = jobs;
-        }
-
-        public IEnumerator<PrintSystemJobInfo> GetEnumerator()
-        {
-            return jobs.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
