@@ -6,7 +6,7 @@ using System.Text;
 
 /// <summary>
 /// user32/kernel32 calls on other programs' windows: finding, showing, closing, enabling and
-/// reading them. Self-contained, so the keyboard program can compile this file on its own.
+/// reading them.
 /// </summary>
 public static class APIv2
 {

@@ -3,16 +3,12 @@ using System.Globalization;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// The input language of the program the user types into. Self-contained, so the keyboard program
-/// can compile this file on its own.
+/// The input language of the program the user types into.
 /// </summary>
 public static class HotKey
 {
     public static class CurrentCultureInfo
     {
-        [DllImport("user32.dll", EntryPoint = "GetForegroundWindow")]
-        private static extern IntPtr GetForegroundWindow();
-
         [DllImport("user32.dll", EntryPoint = "GetWindowThreadProcessId")]
         private static extern uint GetWindowThreadProcessId(IntPtr hWnd, IntPtr processId);
 
@@ -27,7 +23,7 @@ public static class HotKey
         /// </summary>
         public static int GetKeyboardLayoutIdAtTime()
         {
-            int languageId = GetKeyboardLayout(GetWindowThreadProcessId(GetForegroundWindow(), IntPtr.Zero)).ToInt32() & 0xFFFF;
+            int languageId = GetKeyboardLayout(GetWindowThreadProcessId(APIv2.GetForegroundWindow(), IntPtr.Zero)).ToInt32() & 0xFFFF;
             inputLanguage = new CultureInfo(languageId);
             return languageId;
         }
