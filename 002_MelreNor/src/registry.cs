@@ -30,20 +30,17 @@ public static class registry
 
         if (executablePathInfo.Contains("%1"))
         {
-            // Keeps only the text before the first placeholder, quotes and arguments included, so
-            // the result is a command prefix rather than a bare path.
-            executablePathInfo = executablePathInfo.Split(new string[] { "%1" }, StringSplitOptions.RemoveEmptyEntries)[0];
+            // Keeps only the text before the first placeholder; its quotes are dropped below.
+            executablePathInfo = executablePathInfo.Split(new string[] { "%1" }, StringSplitOptions.None)[0];
         }
-        else
-        {
-            // Without a placeholder, the first non-empty piece between quotes is taken:
-            // "C:\app.exe" -x gives C:\app.exe. A command with no quotes comes back whole.
-            executablePathInfo = executablePathInfo.Split(new string[] { "\"" }, StringSplitOptions.RemoveEmptyEntries)[0];
-        }
+        // The first non-empty piece between quotes is taken, trimmed: "C:\app.exe" -x and
+        // "C:\app.exe" "%1" give C:\app.exe. A command with no quotes comes back whole. A command
+        // with no path before its placeholder, or an empty one, names no application.
+        executablePathInfo = executablePathInfo.Split(new string[] { "\"" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault()?.Trim();
 
         registeredApp = executablePathInfo;
 
-        return true;
+        return !string.IsNullOrEmpty(executablePathInfo);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

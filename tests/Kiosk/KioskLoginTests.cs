@@ -108,6 +108,11 @@ namespace Tests.Kiosk
                 Assert.Equal(3600, test.TimeLeft);
                 test.TimeCount = 600;
                 Assert.True(test.LogoutUser());
+
+                // The server faults on the action (its SQL is hidden); the logout's own thread
+                // logs that, and the kiosk goes on.
+                Assert.True(new LocalSaferUserDetails { UserProfile = new UserProfiles(), LoginUserDetails = new LoginUserDetails { rowid = 3 } }.LogoutUser());
+                Thread.Sleep(1000);
             }
             finally
             {

@@ -216,13 +216,66 @@ namespace Tests.Kiosk
             // is running.
             if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
                 return;
+            // The program the task bar started (the on-screen keyboard) ends with the kiosk.
+            KioskApp.ExternalProcess = Process.Start("sleep", "60");
             AnswerPasswordPrompt("9999");
             Call(exitForm, "btnExit_Click");
 
+            Assert.True(KioskApp.ExternalProcess.WaitForExit(5000));
             Assert.True(KioskApp.IsLoggingOut);
             Assert.False(CurrentUserClass.IsUserLoggedIn);
             Assert.True(exitForm.IsDisposed);
             Assert.True(KioskApp.TaskBarForm.IsDisposed);
+        }
+
+        [Fact]
+        public void ConsoleProfileEditorClosesOnCancel()
+        {
+            using (DrareRen.frmProfile profile = new DrareRen.frmProfile())
+            {
+                // Cancel is clicked once the dialog runs; a dialog still open after that is
+                // closed with Abort, so the test fails instead of waiting for ever.
+                Timer timer = new Timer { Interval = 100 };
+                int ticks = 0;
+                timer.Tick += delegate
+                {
+                    if (++ticks == 1)
+                        ((Button)Field(profile, "btnCancel")).PerformClick();
+                    else
+                        profile.DialogResult = DialogResult.Abort;
+                };
+                timer.Start();
+                DialogResult result = profile.ShowDialog();
+                timer.Dispose();
+                Assert.Equal(DialogResult.Cancel, result);
+            }
+        }
+
+        [Fact]
+        public void RegisteredApplicationIsTheOpenCommandsProgram()
+        {
+            // The start reads a program's path this way (LoadGlobals); Mono keeps the registry in
+            // files of its own.
+            string name = "KioskTest" + Guid.NewGuid().ToString("N");
+            try
+            {
+                Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(name).SetValue(null, name + ".Doc");
+                Microsoft.Win32.RegistryKey command = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(name + ".Doc\\shell\\open\\command");
+                string path;
+                command.SetValue(null, "\"/opt/storm/StormView.exe\" \"%1\"");
+                Assert.True(registry.TryGetRegisteredApplication(name, out path));
+                Assert.Equal("/opt/storm/StormView.exe", path);
+                // A command that is only its placeholder, or empty, names no program.
+                command.SetValue(null, "\"%1\"");
+                Assert.False(registry.TryGetRegisteredApplication(name, out path));
+                command.SetValue(null, "");
+                Assert.False(registry.TryGetRegisteredApplication(name, out path));
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(name, false);
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(name + ".Doc", false);
+            }
         }
 
         [Fact]

@@ -25,7 +25,8 @@ namespace Crypto2
                 27
                 };
                 string pwdCrypted = "Zya1rga1rRem";
-                bytes = Encoding.UTF8.GetBytes(pwdCrypted);
+                // A DES key is 8 bytes, so the first 8 characters are used.
+                bytes = Encoding.UTF8.GetBytes(pwdCrypted.Substring(0, 8));
                 byte[] bytes2 = Encoding.UTF8.GetBytes(plainText);
                 DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
                 memoryStream = new MemoryStream();
@@ -58,8 +59,8 @@ namespace Crypto2
                 67,
                 27
                 };
-                string pwdCrypted = "Zya1rga1rRem";
-                bytes = Encoding.UTF8.GetBytes(pwdCrypted);
+                string pwdCrypted = key;
+                bytes = Encoding.UTF8.GetBytes(pwdCrypted.Substring(0, 8));
                 DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
                 memoryStream = new MemoryStream();
                 ICryptoTransform transform = dESCryptoServiceProvider.CreateEncryptor(bytes, rgbIV);
@@ -122,7 +123,7 @@ namespace Crypto2
                 27
                 };
                 string pwdCrypted = "Zya1rga1rRem";
-                bytes = Encoding.UTF8.GetBytes(pwdCrypted);
+                bytes = Encoding.UTF8.GetBytes(pwdCrypted.Substring(0, 8));
                 byte[] array = new byte[cipherText.Length];
                 array = Convert.FromBase64String(cipherText);
                 DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();

@@ -285,6 +285,7 @@ namespace DrareRen
             this.btnCancel.Size = new System.Drawing.Size(96, 28);
             this.btnCancel.TabIndex = 3;
             this.btnCancel.Text = "Cancel";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.UseVisualStyleBackColor = true;
             // 
             // chkActive

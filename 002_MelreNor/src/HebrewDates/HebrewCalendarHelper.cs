@@ -282,8 +282,9 @@ namespace HebrewDates
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public string FormatDate()
 			{
-				// The year is reduced modulo 1000 before conversion, so 5785 prints as 785.
-				return HebrewCalendarHelper.ToHebrewNumeral(this.GetDay()) + CryptoHelper.DecryptResourceString(992) + HebrewCalendarHelper.GetMonthName(this.GetMonth()) + CryptoHelper.DecryptResourceString(992) + HebrewCalendarHelper.ToHebrewNumeral(this.GetYear() % 1000);
+				// The year is reduced modulo 1000 before conversion, so 5785 prints as 785. In a leap
+				// year the months after the inserted one (6) take the name one number lower.
+				return HebrewCalendarHelper.ToHebrewNumeral(this.GetDay()) + CryptoHelper.DecryptResourceString(992) + HebrewCalendarHelper.GetMonthName(this.GetIsLeapYear() && this.GetMonth() > 6 ? this.GetMonth() - 1 : this.GetMonth()) + CryptoHelper.DecryptResourceString(992) + HebrewCalendarHelper.ToHebrewNumeral(this.GetYear() % 1000);
 			}
 		}
 	}

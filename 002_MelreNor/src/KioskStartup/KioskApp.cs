@@ -62,11 +62,11 @@ namespace KioskStartup
             }
             try
             {
-                // Errors from a process that has already gone are swallowed so that logout
-                // continues.
+                // The program started from the task bar is ended with the kiosk. Errors from a
+                // process that has already gone are swallowed so that logout continues.
                 if (ExternalProcess != null && !ExternalProcess.HasExited)
                 {
-                    ExternalProcess.Close();
+                    ExternalProcess.Kill();
                 }
             }
             catch
@@ -207,7 +207,7 @@ namespace KioskStartup
         {
 
             // The configured address is used as the sender name on the report. The recipient and
-            // the login account are fixed.
+            // the login account are fixed; the account's password comes from the settings.
             var fromAddress = new System.Net.Mail.MailAddress(destination, "Kiosk Admin");
             var toAddress = new System.Net.Mail.MailAddress("kiosk.reports@mail.example", "Kiosk Reports");
 
@@ -218,7 +218,7 @@ namespace KioskStartup
                 EnableSsl = true,
                 DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network,
                 UseDefaultCredentials = false,
-                Credentials = new System.Net.NetworkCredential(toAddress.Address, "YOUR_SMTP_PASSWORD")
+                Credentials = new System.Net.NetworkCredential(toAddress.Address, AppSettings.EmailPassword)
             };
             // The message is disposed after Send. Send throws on failure, and the caller's thread
             // catches and logs it.

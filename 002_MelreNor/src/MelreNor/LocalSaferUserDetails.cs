@@ -126,7 +126,7 @@ namespace MelreNor
                 return true;
             }
             // The server call runs on its own thread, so true is returned before the debit is
-            // recorded, and failures there are not reported.
+            // recorded, and a failure there is only logged.
             var thLogout = new System.Threading.Thread(LogoutUserThread);
             thLogout.Start();
             return true;
@@ -145,7 +145,14 @@ namespace MelreNor
         {
             // Debit, TimeCount and PagesPrintedCount are read when this thread runs, not when
             // logout was called.
-            KioskApp.SaferServer.CreateActionForUser(LoginUserDetails.rowid, (double)Debit, TimeCount, PagesPrintedCount);
+            try
+            {
+                KioskApp.SaferServer.CreateActionForUser(LoginUserDetails.rowid, (double)Debit, TimeCount, PagesPrintedCount);
+            }
+            catch (Exception ex)
+            {
+                FileLogger.LogException("Logout action was not recorded on the server", ex);
+            }
         }
 
         #endregion

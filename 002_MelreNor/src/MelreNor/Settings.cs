@@ -24,6 +24,7 @@ namespace MelreNor
         public string FreeUserPassword { get; set; }
 
         public string EmailAddress { get; set; }
+        public string EmailPassword { get; set; }
 
         public string ImageForCover;
 

@@ -55,9 +55,19 @@ namespace Postscript
         public static void watcher_Created(object sender, FileSystemEventArgs e)
         {
             PostScriptJobInfo jobInfo = new PostScriptJobInfo();
-            // Lets the capture step finish writing the file before it is read.
+            // Lets the capture step finish writing the file before it is read. A file still held
+            // open after that is logged and skipped, since this runs on the watcher's thread.
             Thread.Sleep(100);
-            string[] lines = File.ReadAllLines(e.FullPath,Encoding.Unicode);
+            string[] lines;
+            try
+            {
+                lines = File.ReadAllLines(e.FullPath,Encoding.Unicode);
+            }
+            catch (IOException ex)
+            {
+                FileLogger.LogException("Job info file could not be read: " + e.FullPath, ex);
+                return;
+            }
             foreach (string l in lines)
             {
                 string[] splited = l.Split('=');

@@ -203,6 +203,7 @@ namespace PrintCatcherV2
 
         public static void RemoveJob(int jobId)
         {
+            lock (listOfCreatedAndPausedJobs)
             foreach (JobInPrinter item in listOfCreatedAndPausedJobs)
             {
                 if (item.ID == jobId)
@@ -277,17 +278,18 @@ namespace PrintCatcherV2
 
         public static void ResumeJob(int jobId)
         {
+            lock (listOfCreatedAndPausedJobs)
             foreach (JobInPrinter item in listOfCreatedAndPausedJobs)
             {
                 if (item.ID == jobId)
                 {
                     DeletedJobs.Add(jobId);
                     // Taken off the held list before Resume, otherwise the pause thread in Start
-                    // would pause it again. The job must still exist, because GetJobById returns
-                    // null for a vanished job.
+                    // would pause it again. A job that has left the queue (GetJobById returns
+                    // null) is only taken off the list.
                     listOfCreatedAndPausedJobs.Remove(item);
                     PrintSystemJobInfo jobById = GetJobById(item.PrinterName, item.ID);
-                    jobById.Resume();
+                    jobById?.Resume();
                     break;
                 }
             }
@@ -295,6 +297,7 @@ namespace PrintCatcherV2
 
         public static void RestartJob(int jobId)
         {
+            lock (listOfCreatedAndPausedJobs)
             foreach (JobInPrinter item in listOfCreatedAndPausedJobs)
             {
                 if (item.ID == jobId)
@@ -303,7 +306,7 @@ namespace PrintCatcherV2
                     // Same ordering as ResumeJob: stop re-pausing first, then restart.
                     listOfCreatedAndPausedJobs.Remove(item);
                     PrintSystemJobInfo jobById = GetJobById(item.PrinterName, item.ID);
-                    jobById.Restart();
+                    jobById?.Restart();
                     break;
                 }
             }
@@ -375,7 +378,8 @@ namespace PrintCatcherV2
                     Thread.Sleep(1);
                     // Runs about every millisecond for the life of the process. It re-pauses each
                     // held job, so a job resumed from outside is paused again while it is still
-                    // listed.
+                    // listed. The list is locked, as the event handlers and ResumeJob change it.
+                    lock (listOfCreatedAndPausedJobs)
                     for (int num = 0; num < listOfCreatedAndPausedJobs.Count; num++)
                     {
                         try
@@ -416,6 +420,7 @@ namespace PrintCatcherV2
                             // Paused before it is recorded. If Pause throws, the job is neither
                             // added to the held list nor reported, and the error is only logged.
                             item2.Pause();
+                            lock (listOfCreatedAndPausedJobs)
                             listOfCreatedAndPausedJobs.Add(new JobInPrinter
                             {
                                 ID = item2.JobIdentifier,
@@ -447,7 +452,7 @@ namespace PrintCatcherV2
 
         public static object startModificationWatcher()
         {
-            WqlEventQuery wqlEventQuery = new WqlEventQuery("SELECT * From __classProviderRegistration");
+            WqlEventQuery wqlEventQuery = new WqlEventQuery("SELECT * From __InstanceModificationEvent Within 0.01 WHERE TargetInstance ISA 'Win32_PrintJob'");
             // Each start method overwrites this one field, so it refers only to the watcher
             // started most recently.
             processStartEvent = new ManagementEventWatcher(wqlEventQuery);
@@ -711,6 +716,7 @@ namespace PrintCatcherV2
             lstCreated.Add(num);
             // Added to the held list before the first Pause, so the loop in Start keeps trying to
             // pause it even if this attempt fails.
+            lock (listOfCreatedAndPausedJobs)
             listOfCreatedAndPausedJobs.Add(new JobInPrinter
             {
                 ID = num,

@@ -247,10 +247,11 @@ namespace MelreNor.Forms
             btMAX.Enabled = WindowEnumerator.NativeMethods.IsMinimized(selectedElement);
             // Keeps the checkbox from acting when the selected element is the checkbox itself.
             CBmin.Enabled = selectedElement != CBmin.Handle;
-            // Setting Checked here raises cbTOP_CheckedChanged whenever the value changes, and
-            // that handler calls ShowWindow on the element just stored in selectedElement.
-            // Selecting an element can therefore change its window state.
+            // The checkbox only shows the element's state here, so its handler, which changes the
+            // window state, is detached while Checked is set.
+            CBmin.CheckedChanged -= cbTOP_CheckedChanged;
             CBmin.Checked = WindowEnumerator.NativeMethods.IsMinimized(selectedElement);
+            CBmin.CheckedChanged += cbTOP_CheckedChanged;
             Text = APIv2.GetText.GetWindowText(selectedElement);
         }
 
@@ -262,7 +263,8 @@ namespace MelreNor.Forms
         {
             if (selectedElement == IntPtr.Zero)
                 return;
-            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 0);
+            // 3 maximizes the window, from minimized too.
+            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 3);
 
         }
 
@@ -270,21 +272,23 @@ namespace MelreNor.Forms
         {
             if (selectedElement == IntPtr.Zero)
                 return;
-            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 5);
+            // 2 shows the window minimized.
+            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 2);
         }
 
 
 
         /// <summary>
-        /// Checked passes 5, the value btMAX uses, and unchecked passes 0, the value btMIN uses.
+        /// Checked passes 2, the value btMIN uses, and unchecked passes 9, which restores the
+        /// window.
         /// </summary>
         private void cbTOP_CheckedChanged(object sender, EventArgs e)
         {
             if (selectedElement == IntPtr.Zero)
                 return;
             if (CBmin.Checked)
-                WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 5);
-            else WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 0);
+                WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 2);
+            else WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 9);
         }
 
         private void BTkill_Click(object sender, EventArgs e)
@@ -600,7 +604,7 @@ namespace MelreNor.Forms
             btMAX.TabIndex = 0;
             btMAX.Text = "";
             btMAX.UseVisualStyleBackColor = true;
-            btMAX.Click += BTShow_Click;
+            btMAX.Click += BTmaximize_Click;
 
             btMIN.Location = new Point(143, 5);
             btMIN.Name = "btMIN";
@@ -608,7 +612,7 @@ namespace MelreNor.Forms
             btMIN.TabIndex = 0;
             btMIN.Text = "";
             btMIN.UseVisualStyleBackColor = true;
-            btMIN.Click += BTmaximize_Click;
+            btMIN.Click += BTShow_Click;
 
             tableTree.ColumnCount = 1;
             tableTree.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));

@@ -988,7 +988,13 @@ namespace MelreNor.Forms
 										if (process.ProcessName != CryptoHelper.DecryptResourceString(56422))
 										{
 											FileLogger.LogConsole(CryptoHelper.DecryptResourceString(57364) + process.ProcessName);
-											process.Kill();
+											try
+											{
+												process.Kill();
+											}
+											catch
+											{
+											}
 										}
 										flag = true;
 										break;

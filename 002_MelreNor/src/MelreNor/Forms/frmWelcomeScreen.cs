@@ -90,9 +90,15 @@ namespace MelreNor.Forms
                 else
                     ConnectState = NedarimPlus.MosadLogin(KioskApp.AppSettings.MosadCode, false);
                 #endregion Normal Mosad
-                // Stops the countdown so it cannot call this method a second time. If an exception
-                // is thrown before this line, the countdown keeps running and retries the login
-                // when it reaches zero.
+                // A refused institution login stays on this screen.
+                if (ConnectState != NedarimPlus.ConnectState.Allowed)
+                {
+                    ListBoxLog.Items.Add("שגיאה בהתחברות לתינוקת: " + ConnectState.ToString());
+                    return;
+                }
+                // Stops the countdown so it cannot call this method a second time. If the login is
+                // refused or an exception is thrown before this line, the countdown keeps running
+                // and retries the login when it reaches zero.
                 timer1.Enabled = false;
 
                 FileLogger.LogTimestamped("Opening Login");

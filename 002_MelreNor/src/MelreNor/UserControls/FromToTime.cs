@@ -15,14 +15,16 @@ namespace MelreNor.UserControls
 	public class FromToTime : UserControl
 	{
 		/// <summary>
-		/// The designer sets picker values before attaching ValueChanged, so both times read zero
-		/// until a picker changes or a property is set.
+		/// The designer sets picker values before attaching ValueChanged, so both times are taken
+		/// from the pickers here, as they are shown.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FromToTime()
 		{
 			this.components = null;
 			this.InitializeComponent();
+			this.startTime = this.startTimePicker.Value.TimeOfDay;
+			this.endTime = this.endTimePicker.Value.TimeOfDay;
 		}
 
 		public TimeSpan From
