@@ -131,7 +131,8 @@ namespace LocalSaferServer
                 cmd.Parameters.AddWithValue(StringTable.GetString(6298), profileName);
             }
 
-            return cmd.ExecuteReader().HasRows;
+            using (SQLiteDataReader reader = cmd.ExecuteReader())
+                return reader.HasRows;
         }
 
         /// <summary>
@@ -177,7 +178,8 @@ namespace LocalSaferServer
                 cmd.Parameters.AddWithValue(StringTable.GetString(6298), userName);
                 cmd.Parameters.AddWithValue(StringTable.GetString(6932), ((int)accountType));
             }
-            return cmd.ExecuteReader().HasRows;
+            using (SQLiteDataReader reader = cmd.ExecuteReader())
+                return reader.HasRows;
         }
         #endregion
 
@@ -269,7 +271,7 @@ namespace LocalSaferServer
         {
             UserDetails userDet = GetUserDetails(userId);
 
-            if (userDet.rowid < 1)
+            if (userDet == null || userDet.rowid < 1)
                 return false;
 
             SQLiteCommand cmd = new SQLiteCommand(StringTable.GetString(9000) + userId, Data.conn);
@@ -443,6 +445,7 @@ namespace LocalSaferServer
             } catch (Exception ex)
             {
                 Logger.LogError(StringTable.GetString(13038), ex);
+                throw;
             }
             resultTable.TableName=StringTable.GetString(13060);
             return resultTable;
@@ -499,6 +502,8 @@ namespace LocalSaferServer
             cmd.Parameters.AddWithValue(StringTable.GetString(6320), userId);
             cmd.Parameters.AddWithValue(StringTable.GetString(13258), amount);
             cmd.Parameters.AddWithValue(StringTable.GetString(13836), actionId);
+            cmd.Parameters.AddWithValue(StringTable.GetString(13588), Pages);
+            cmd.Parameters.AddWithValue(StringTable.GetString(13614), Seconds);
 
             cmd.ExecuteNonQuery();
 
@@ -537,6 +542,9 @@ namespace LocalSaferServer
             SQLiteDataAdapter adapter = new SQLiteDataAdapter(StringTable.GetString(14452) + userId + StringTable.GetString(14932), Data.conn);
             DataTable resultTable = new DataTable();
             adapter.Fill(resultTable);
+            // A user id not in the database has no row: null, as the callers check.
+            if (resultTable.Rows.Count == 0)
+                return null;
             UserDetails userDetails = DataHelper.CreateItemFromRow<UserDetails>(resultTable.Rows[0]);
 
             userDetails.AccountType = AccountType.Local;
