@@ -1,6 +1,7 @@
 // Stand-in for Windows' System.Printing (absent under Mono): the print server, its queues and
 // their jobs, with only the members the kiosk calls, doing the work through the CUPS command
-// line tools (lpstat, lpq, cancel).
+// line tools (lpstat, lpq, cancel). As on Windows, the server, queues and collections are
+// disposable; here they hold no handle, so Dispose releases nothing.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
@@ -15,8 +16,12 @@ namespace System.Printing
         PaperOut = 16
     }
 
-    public class PrintServer
+    public class PrintServer : IDisposable
     {
+        public void Dispose()
+        {
+        }
+
         public PrintQueueCollection GetPrintQueues()
         {
             List<PrintQueue> queues = new List<PrintQueue>();
@@ -39,15 +44,23 @@ namespace System.Printing
         }
     }
 
-    public class PrintQueueCollection : ReadOnlyCollection<PrintQueue>
+    public class PrintQueueCollection : ReadOnlyCollection<PrintQueue>, IDisposable
     {
         internal PrintQueueCollection(List<PrintQueue> queues) : base(queues)
         {
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class PrintQueue
+    public class PrintQueue : IDisposable
     {
+        public void Dispose()
+        {
+        }
+
         public PrintQueue(PrintServer printServer, string printQueueName)
         {
             Name = printQueueName;
@@ -84,9 +97,13 @@ namespace System.Printing
         }
     }
 
-    public class PrintJobInfoCollection : ReadOnlyCollection<PrintSystemJobInfo>
+    public class PrintJobInfoCollection : ReadOnlyCollection<PrintSystemJobInfo>, IDisposable
     {
         internal PrintJobInfoCollection(List<PrintSystemJobInfo> jobs) : base(jobs)
+        {
+        }
+
+        public void Dispose()
         {
         }
     }

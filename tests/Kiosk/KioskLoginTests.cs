@@ -160,11 +160,14 @@ namespace Tests.Kiosk
         }
 
         /// <summary>
-        /// Stands for the server where its hidden SQL would fault: records the actions the kiosk sends.
+        /// Stands for the server where its hidden SQL would fault: records the calls the kiosk sends
+        /// and the thread of the last, and answers each with zeros (a login: no user).
         /// </summary>
-        class ServerDouble : RealProxy
+        internal class ServerDouble : RealProxy
         {
             readonly BlockingCollection<object[]> actions = new BlockingCollection<object[]>();
+
+            public int LastThread;
 
             public ServerDouble() : base(typeof(ILocalSaferServer)) { }
 
@@ -178,7 +181,10 @@ namespace Tests.Kiosk
             {
                 var call = (IMethodCallMessage)msg;
                 actions.Add(call.Args);
-                return new ReturnMessage(0L, null, 0, call.LogicalCallContext, call);
+                LastThread = Thread.CurrentThread.ManagedThreadId;
+                var method = (System.Reflection.MethodInfo)call.MethodBase;
+                object[] outArgs = Array.ConvertAll(method.GetParameters(), p => p.IsOut ? Activator.CreateInstance(p.ParameterType.GetElementType()) : null);
+                return new ReturnMessage(method.ReturnType.IsValueType ? Activator.CreateInstance(method.ReturnType) : null, outArgs, outArgs.Length, call.LogicalCallContext, call);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -62,8 +63,8 @@ namespace Tests.Kiosk
         }
 
         /// <summary>
-        /// Runs the handler and answers the next modal form it opens (a message box or a dialog)
-        /// with the action, which returns the dialog result to close it with.
+        /// Runs the handler and answers each modal form it opens (a message box or a dialog) with
+        /// the action, which returns the dialog result to close it with.
         /// </summary>
         void Answer(Action run, Func<Form, DialogResult> answer)
         {
@@ -73,9 +74,8 @@ namespace Tests.Kiosk
             {
                 try
                 {
-                    Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.DialogResult == DialogResult.None);
                     if (modal == null) return;
-                    timer.Stop();
                     answered = true;
                     messages.Add(modal.Controls.Cast<Control>().Select(c => c.Text).Aggregate(modal.Text, (a, b) => a + "|" + b));
                     modal.DialogResult = answer(modal);
@@ -211,6 +211,29 @@ namespace Tests.Kiosk
             Assert.Equal(new TimeSpan(23, 0, 0), saved.To);
             Assert.Equal(TimeSpan.Zero, KioskApp.AppSettings.PaidUsageTimes.Single().To);
         }
+        [Fact]
+        public void WindowSearchKillsTheChosenProcessOnce()
+        {
+            Process child = Process.Start("sleep", "60");
+            using (frmSearchElements search = new frmSearchElements())
+            {
+                search.Show();
+                Application.DoEvents();
+                ListView processes = (ListView)Get(search, "LVprocesses");
+                processes.Items.Cast<ListViewItem>().Single(i => ((Process)i.Tag).Id == child.Id).Selected = true;
+                // Yes to "kill?"; OK to the reason a kill failed.
+                Func<Form, DialogResult> yes = m => m.Text == "Alert" ? DialogResult.Yes : DialogResult.OK;
+                KeyEventArgs delete = new KeyEventArgs(Keys.Delete);
+                Answer(() => Call(search, "LVprocesses_KeyDown", null, delete), yes);
+                Assert.True(child.WaitForExit(5000));
+
+                // Delete again on the ended process: the kill fails and says why, and the list,
+                // built anew, no longer holds the process.
+                Answer(() => Call(search, "LVprocesses_KeyDown", null, delete), yes);
+                Assert.DoesNotContain(processes.Items.Cast<ListViewItem>(), i => ((Process)i.Tag).Id == child.Id);
+            }
+        }
+
         [Fact]
         public void PrinterListsComeFromThePrintSystemAndReloadWithoutRepeats()
         {

@@ -89,6 +89,31 @@ namespace Tests.Kiosk
         }
 
         [Fact]
+        public void LocalUserLoginAsksTheServerOffTheScreensThread()
+        {
+            var server = new KioskLoginTests.ServerDouble();
+            KioskApp.SaferServer = (MelreNor.LocalSeferServerReference.ILocalSaferServer)server.GetTransparentProxy();
+            frmLogin login = new frmLogin(true);
+            login.Show();
+            LoginControlV2 control = login.Controls.OfType<LoginControlV2>().Single();
+            control.txtUserName.Text = "dana";
+            ((TextBox)Field(control, "txtUserPassword")).Text = "pw";
+            Call(control, "btnOK_Click");
+            // The screen goes on answering while the worker waits; the server knows no user.
+            Label error = (Label)Field(control, "lblError");
+            for (int i = 0; i < 500 && !error.Visible; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            KioskApp.SaferServer = null;
+            Assert.True(error.Visible);
+            Assert.NotEqual(0, server.LastThread);
+            Assert.NotEqual(System.Threading.Thread.CurrentThread.ManagedThreadId, server.LastThread);
+            Assert.False(CurrentUserClass.IsUserLoggedIn);
+        }
+
+        [Fact]
         public void LockInPaidTimeChargesAndThanksOnTheLoginScreen()
         {
             frmLogin login = SignInFreeUser();

@@ -211,7 +211,7 @@ namespace KioskStartup
             var fromAddress = new System.Net.Mail.MailAddress(destination, "Kiosk Admin");
             var toAddress = new System.Net.Mail.MailAddress("kiosk.reports@mail.example", "Kiosk Reports");
 
-            var smtp = new System.Net.Mail.SmtpClient
+            using var smtp = new System.Net.Mail.SmtpClient
             {
                 Host = "smtp.gmail.com",
                 Port = 587,
@@ -367,10 +367,12 @@ namespace KioskStartup
                 BasicHttpBinding binding = new BasicHttpBinding();
                 binding.MaxReceivedMessageSize = 2097152;
                 EndpointAddress edress = new EndpointAddress("http://" + address + "/Services/LocalSaferServer.svc");
-                ChannelFactory<LastDefaults.ILocalSaferServer> factory = new ChannelFactory<LastDefaults.ILocalSaferServer>(binding, edress);
+                // The probe's factory is closed again; SaferServer and the stored factory are left
+                // unchanged.
+                using ChannelFactory<LastDefaults.ILocalSaferServer> factory = new ChannelFactory<LastDefaults.ILocalSaferServer>(binding, edress);
                 LastDefaults.ILocalSaferServer echo = factory.CreateChannel();
                 // The Echo call is the real test, because CreateChannel alone does not contact the
-                // server. This probe leaves SaferServer and the stored factory unchanged.
+                // server.
                 echo.Echo("");
             }
             catch (Exception ex)

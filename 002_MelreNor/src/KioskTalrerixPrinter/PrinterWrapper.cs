@@ -34,6 +34,10 @@ namespace KioskToraniPrinter
         public static string tempSpoolDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PyReportTools", "JobInfo") + Path.DirectorySeparatorChar;
         public static string tempImagesDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PyReportTools", "JobInfo") + Path.DirectorySeparatorChar;
 
+        /// <summary>
+        /// The watchers' threads add, remove and walk these jobs, so each of them locks the list;
+        /// a walk goes over a copy, as it raises events.
+        /// </summary>
         private static List<JobInfo> m_printableJobs = new List<JobInfo>();
 
         public static void StartWatcher()
@@ -157,7 +161,9 @@ namespace KioskToraniPrinter
             {
                 // Only the first job whose count changed is updated and announced. The break stops
                 // the scan, and each new image file starts a fresh scan.
-                foreach (JobInfo job in m_printableJobs)
+                JobInfo[] jobs;
+                lock (m_printableJobs) jobs = m_printableJobs.ToArray();
+                foreach (JobInfo job in jobs)
                 {
                     int newCount = GetJobImagesCount(job.JobId.ToString());
                     FileLogger.LogTimestamped(job.JobId.ToString() + " image count: " + newCount.ToString());
@@ -191,10 +197,11 @@ namespace KioskToraniPrinter
             {
                 // Find returns null when nothing matches, so JobDeleted handlers can receive null.
                 // Remove(null) then just returns false.
-                JobInfo job = m_printableJobs.Find(j => j.SpoolFileName == e.Name.Replace(".ps", ".sp1"));
+                JobInfo job;
+                lock (m_printableJobs) job = m_printableJobs.Find(j => j.SpoolFileName == e.Name.Replace(".ps", ".sp1"));
                 if (JobDeleted != null)
                     JobDeleted(job);
-                m_printableJobs.Remove(job);
+                lock (m_printableJobs) m_printableJobs.Remove(job);
             }
             catch (Exception ex)
             {
@@ -221,7 +228,9 @@ namespace KioskToraniPrinter
 
             // Unlike OnImageCreated, this loop updates and announces every job whose count
             // differs.
-            foreach (JobInfo job in m_printableJobs)
+            JobInfo[] jobs;
+            lock (m_printableJobs) jobs = m_printableJobs.ToArray();
+            foreach (JobInfo job in jobs)
             {
                 int newCount = GetJobImagesCount(job.JobId.ToString());
                 FileLogger.LogTimestamped(job.JobId.ToString() + " image count: " + newCount.ToString());
@@ -324,7 +333,7 @@ namespace KioskToraniPrinter
             // without checking for one with the same name.
             if (job.SpoolFileName != null && job.SpoolFileName.Length > 0)
             {
-                m_printableJobs.Add(job);
+                lock (m_printableJobs) m_printableJobs.Add(job);
                 if (JobCreated != null)
                     JobCreated(job);
                 return true;

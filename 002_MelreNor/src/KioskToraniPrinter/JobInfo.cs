@@ -407,6 +407,7 @@ namespace KioskToraniPrinter
                 string text2 = Path.GetDirectoryName(executablePath) + "\\jre\\bin\\javaw.exe";
                 if (!File.Exists(text2))
                 {
+                    IsPreparing = false;
                     return false;
                 }
                 // The converter runs at most 10 times, and each run is waited for before the
@@ -415,7 +416,7 @@ namespace KioskToraniPrinter
                 for (int i = 0; i < 10; i++)
                 {
                     FileLogger.LogCategory("preparing");
-                    Process process = Process.Start(text2, text);
+                    using Process process = Process.Start(text2, text);
                     process.WaitForExit();
                     FileLogger.LogCategory("finished preparing");
                     // Success means exactly TotalPages images match this job's prefix, with no

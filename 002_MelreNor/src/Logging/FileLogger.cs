@@ -73,7 +73,7 @@ namespace Logging
         public static void LogTimestamped(string mac)
         {
             EnsureLogDirectory();
-            string path = "C:\\Debug.txt";
+            string path = LogDirectory + "\\Debug.txt";
             try
             {
                 FileInfo fileInfo = new FileInfo(path);

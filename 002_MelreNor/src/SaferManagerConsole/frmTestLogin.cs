@@ -90,7 +90,8 @@ namespace SaferManagerConsole
                 LoginUserDetails UserDetails = Globals.saferClient.LoginUserByChip(out result, tbxChip.Text);
                 AddToLog("Result: " + result.ToString());
                 LoginResult(UserDetails);
-            } catch {
+            } catch (Exception ex) {
+                MessageBox.Show(ex.Message);
             }
 
         }

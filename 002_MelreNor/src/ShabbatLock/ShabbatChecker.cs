@@ -127,9 +127,10 @@ namespace ShabbatLock
               bool inCoverTime = false;
               foreach (MelreNor.FromToTime coverTime in KioskStartup.KioskApp.AppSettings.CoverTimes)
               {
-                // Both ends are exclusive, so a time exactly at From or To counts as outside. The
-                // first matching window wins.
-                if (DateTime.Now.TimeOfDay > coverTime.From && DateTime.Now.TimeOfDay < coverTime.To)
+                // Both ends are exclusive, so a time exactly at From or To counts as outside. A
+                // window whose From is later than its To runs over midnight. The first matching
+                // window wins.
+                if (coverTime.From <= coverTime.To ? DateTime.Now.TimeOfDay > coverTime.From && DateTime.Now.TimeOfDay < coverTime.To : DateTime.Now.TimeOfDay > coverTime.From || DateTime.Now.TimeOfDay < coverTime.To)
                 {
                   KioskStartup.KioskApp.AppSettings.SecuredOutOfTime = KioskStartup.KioskApp.AppSettings.DisableSecured;
                   KioskStartup.KioskApp.AppSettings.UnSecuredOutOfTime = KioskStartup.KioskApp.AppSettings.DisableUnSecured;

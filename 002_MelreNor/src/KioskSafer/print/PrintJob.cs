@@ -219,9 +219,10 @@ namespace KioskSafer.print
 
 
 
-                // True means the document was handed to the spooler, not that the printer finished
-                // it.
-                return true;
+                // True means the document was handed to the spooler with every page drawn, not that
+                // the printer finished it. A page image that could not be loaded or drawn gives
+                // false, so the job is kept.
+                return !abortPrint;
             }
             catch (Exception e)
             {
@@ -240,8 +241,8 @@ namespace KioskSafer.print
         {
             try
             {
-                PrintServer server = new PrintServer();
-                PrintQueue queue = new PrintQueue(server, printerName);
+                using PrintServer server = new PrintServer();
+                using PrintQueue queue = new PrintQueue(server, printerName);
 
                 // Any failure, such as an unknown printer name, returns None. None is also the
                 // status of a printer with no flags set.
@@ -377,6 +378,7 @@ namespace KioskSafer.print
                     }
                     catch (Exception ex)
                     {
+                        abortPrint = true;
                         FileLogger.LogException("ERROR ON PRINTING: ", ex);
                     }
 
@@ -469,6 +471,7 @@ namespace KioskSafer.print
                     }
                     catch (Exception ex)
                     {
+                        abortPrint = true;
                         FileLogger.LogException("ERROR ON PRINTING: ", ex);
                     }
 
@@ -670,7 +673,8 @@ namespace KioskSafer.print
         /// <param name="e">Arguments</param>
         private void drawImageTEST(object sender, PrintPageEventArgs e)
         {
-            e.Graphics.DrawString(lastTestPrintText, new Font("Arial", 20), Brushes.Red, new Point(10, 10));
+            using (Font font = new Font("Arial", 20))
+                e.Graphics.DrawString(lastTestPrintText, font, Brushes.Red, new Point(10, 10));
 
             FileLogger.LogConsole("PRINT TEST EVENT CALLED");
             FileLogger.LogConsole("TEST PRINT JOB IS: ");

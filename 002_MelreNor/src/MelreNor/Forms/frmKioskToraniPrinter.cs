@@ -106,7 +106,8 @@ namespace MelreNor.Forms
         {
             try
             {
-                PrintQueue printQueue = new PrintQueue(new PrintServer(), printerName);
+                using PrintServer printServer = new PrintServer();
+                using PrintQueue printQueue = new PrintQueue(printServer, printerName);
                 return printQueue.QueueStatus;
             }
             catch (Exception ex)
@@ -487,13 +488,14 @@ namespace MelreNor.Forms
             if (selectedJobInfo == null) return;
             if (Messages.HebMessageBox("האם למחוק את המסמך " + selectedJobInfo.DocumentTitle, "מחיקת עבודה מהיומן", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
-                // Deletion runs on a background thread so the UI stays responsive. The row itself
-                // disappears only when JobDeleted fires.
+                // Deletion runs on a background thread so the UI stays responsive, on the job that
+                // was confirmed. The row itself disappears only when JobDeleted fires.
+                KioskToraniPrinter.JobInfo job = selectedJobInfo;
                 new Thread((ThreadStart)(() =>
                 {
                     try
                     {
-                        PrinterWrapper.DeleteJob(selectedJobInfo);
+                        PrinterWrapper.DeleteJob(job);
                     }
                     catch (System.IO.IOException)
                     {

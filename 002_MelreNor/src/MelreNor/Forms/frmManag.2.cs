@@ -291,7 +291,7 @@ public partial class frmManag : Form
 		{
 			try
 			{
-				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(44826));
+				using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(44826));
 				// Blocking writes 0 and unblocking writes 1. The buttons are switched only after
 				// the write succeeds, so on failure they keep their previous state.
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(44944), isBlock ? 0 : 1);
@@ -306,7 +306,7 @@ public partial class frmManag : Form
 			// This second write is attempted even if the first one failed.
 			try
 			{
-				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45024));
+				using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45024));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45198), CryptoHelper.DecryptResourceString(45218));
 			}
 			catch (Exception ex)
@@ -333,10 +333,12 @@ public partial class frmManag : Form
 				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+				Registrykey.Close();
 
 				Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
+				Registrykey.Close();
 
 				btnEnableUserRestrictions.Enabled = !isBlock;
 				btnDisableUserRestrictions.Enabled = isBlock;
@@ -368,11 +370,13 @@ public partial class frmManag : Form
 					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45722));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+					Registrykey.Close();
 
 					Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(836));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
+					Registrykey.Close();
 
 					btnEnableMachineRestrictions.Enabled = !isBlock;
 					btnDisableMachineRestrictions.Enabled = isBlock;
@@ -382,11 +386,13 @@ public partial class frmManag : Form
 					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
+					Registrykey.Close();
 
 					Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
+					Registrykey.Close();
 
 					btnEnableMachineRestrictions.Enabled = !isBlock;
 					btnDisableMachineRestrictions.Enabled = isBlock;
@@ -410,7 +416,7 @@ public partial class frmManag : Form
 
 				// OpenSubKey returns null when the key is missing, and the following call then
 				// throws into the catch below.
-				Microsoft.Win32.RegistryKey Registrykey =
+				using Microsoft.Win32.RegistryKey Registrykey =
 					Microsoft.Win32.Registry.Users.OpenSubKey(UserKey + CryptoHelper.DecryptResourceString(45844)
 					, true);
 				if (isLocalServer)
@@ -440,7 +446,7 @@ public partial class frmManag : Form
 		{
 			// This needs write access to LocalMachine. Without it the open or the write throws and
 			// only a message is shown.
-			Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
+			using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
 			if (isLocalServer)
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(46142) + Application.ExecutablePath + CryptoHelper.DecryptResourceString(46178));
 			else

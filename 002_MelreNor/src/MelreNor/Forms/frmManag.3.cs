@@ -224,8 +224,8 @@ namespace MelreNor.Forms
             defaultPrinterComboBox.Items.Clear();
             secondaryPrinterComboBox.Items.Clear();
 
-            PrintServer printServer = new PrintServer();
-            PrintQueueCollection printQueues = printServer.GetPrintQueues();
+            using PrintServer printServer = new PrintServer();
+            using PrintQueueCollection printQueues = printServer.GetPrintQueues();
 
             foreach (PrintQueue printer in printQueues)
             {

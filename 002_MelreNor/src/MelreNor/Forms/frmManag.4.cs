@@ -9,7 +9,7 @@ namespace MelreNor.Forms
     {
         private void button1_Click_1(object sender, EventArgs e)
         {
-            var get = new frmSearchElements();
+            using var get = new frmSearchElements();
             // Modal: this handler returns only after the search dialog closes.
             get.ShowDialog();
         }

@@ -369,7 +369,7 @@ public
         {
             try
             {
-                frmProgram frm = new frmProgram();
+                using frmProgram frm = new frmProgram();
                 frm.IsEditMode = false ;
                 // Cancel adds nothing. Any other result goes on to build the program.
                 if (frm.ShowDialog(this) == DialogResult.Cancel)
@@ -408,7 +408,7 @@ public
         {
             // Only the first selected row is edited.
             if (programsList.SelectedItems.Count == 0) return;
-            frmProgram frm = new frmProgram();
+            using frmProgram frm = new frmProgram();
             frm.IsEditMode = true;
             ProgramItem prog = (ProgramItem)programsList.SelectedItems[0].Tag;
             frm.txtTitle.Text = prog.Title;

@@ -63,7 +63,8 @@ namespace MelreNor.Forms
         private Process currentProcess;
         /// <summary>
         /// Each item's Tag holds its Process, and the list sorts ascending by name. This runs on
-        /// form Load and on refresh.
+        /// form Load, on refresh and after a kill. A process that ends while the list is built is
+        /// left out.
         /// </summary>
         private void LoadProcesses()
         {
@@ -71,7 +72,13 @@ namespace MelreNor.Forms
             LVprocesses.Items.Clear();
             foreach (Process p in Process.GetProcesses())
             {
-                LVprocesses.Items.Add(new ListViewItem(new[] { p.ProcessName, p.Id.ToString() }) { Tag = p });
+                try
+                {
+                    LVprocesses.Items.Add(new ListViewItem(new[] { p.ProcessName, p.Id.ToString() }) { Tag = p });
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
         }
 
@@ -323,7 +330,16 @@ namespace MelreNor.Forms
             if (MessageBox.Show(this, "Are you sure you want to kill  " + currentProcess.ProcessName + "?", "Alert", MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading) == DialogResult.Yes)
             {
-                currentProcess.Kill();
+                // A protected or already ended process cannot be killed; the reason is shown.
+                try
+                {
+                    currentProcess.Kill();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(this, ex.Message);
+                }
+                LoadProcesses();
             }
         }
 

@@ -1003,15 +1003,19 @@ namespace MelreNor.Forms
 							}
 							if (programItem2.Proc.Id == process.Id)
 							{
-								programItem2.Button.BackColor = ColorScheme.OkColor;
 								KioskApp.SelectedProgram = programItem2;
-								// lastActiveButton starts as a detached Button, so the first
-								// recolor touches nothing on screen.
-								if (lastActiveButton != programItem2.Button)
+								// The buttons are recolored on the UI thread. lastActiveButton
+								// starts as a detached Button, so the first recolor touches nothing
+								// on screen.
+								Invoke(new Action(delegate
 								{
-									lastActiveButton.BackColor = ColorScheme.NeutralColor;
-									lastActiveButton = programItem2.Button;
-								}
+									programItem2.Button.BackColor = ColorScheme.OkColor;
+									if (lastActiveButton != programItem2.Button)
+									{
+										lastActiveButton.BackColor = ColorScheme.NeutralColor;
+										lastActiveButton = programItem2.Button;
+									}
+								}));
 								if (IsSecure)
 								{
 									// Menu stripping applies to tracked programs only in secure
@@ -1115,7 +1119,8 @@ namespace MelreNor.Forms
 				}
 				// Stale entries are dropped from both the menu and knownProcessIds, so the same id
 				// can be added again if it reappears.
-				for (int j = 0; j < menuOtherWindows.Items.Count; j++)
+				// Walked from the end, so disposing an entry does not skip the one after it.
+				for (int j = menuOtherWindows.Items.Count - 1; j >= 0; j--)
 				{
 					if (list2.Contains((int)menuOtherWindows.Items[j].Tag))
 					{
@@ -1243,7 +1248,7 @@ namespace MelreNor.Forms
 
 		private void btnOtherWindows_Click(object a, EventArgs b)
 		{
-			menuOtherWindows.Show();
+			menuOtherWindows.Show(btnOtherWindows, Point.Empty, ToolStripDropDownDirection.AboveRight);
 		}
 
 		private void timerDialogs_Tick(object a, EventArgs b)

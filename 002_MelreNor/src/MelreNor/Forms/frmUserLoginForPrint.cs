@@ -24,7 +24,7 @@ namespace MelreNor.Forms
             this.Left = 0;
             // Puts the form's bottom edge on the bottom of the primary screen's working area; e.g.
             // a 1040-pixel working area and a 480-pixel form give Top 560.
-            this.Top = Screen.PrimaryScreen.WorkingArea.Height - this.Height;
+            this.Top = Screen.PrimaryScreen.WorkingArea.Bottom - this.Height;
         }
 
         private void loginControl1_UserLoginSeccess(object sender, UserDetails userDetails)

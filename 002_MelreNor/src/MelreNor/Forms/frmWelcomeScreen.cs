@@ -246,7 +246,11 @@ namespace MelreNor.Forms
                 }
                 else
                 {
-                    if (PreviewKeyDownSendCommand) Services.DataRefresher.Unlock();
+                    if (PreviewKeyDownSendCommand)
+                    {
+                        Services.DataRefresher.Unlock();
+                        PreviewKeyDownSendCommand = false;
+                    }
                 }
             }
             catch (Exception ex)

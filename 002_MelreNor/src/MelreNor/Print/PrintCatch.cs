@@ -59,26 +59,33 @@ namespace MelreNor.Print {
             }
 
             internal void CatchLoop() {
-                // Any exception outside the per-job cancel ends the loop for good; it is only
-                // logged and the thread exits.
+                // A queue that cannot be read (a printer removed meanwhile) is logged and skipped.
+                // Any other exception ends the loop for good; it is only logged and the thread
+                // exits. The queues and job lists read on each pass are disposed after it.
                 try {
                     PrintServer server = new PrintServer();
                     while (isRunning) {
                         Thread.Sleep(1);
-                        foreach (PrintQueue queue in server.GetPrintQueues().Where(QueueFilter ?? (QueueFilter = new Func<PrintQueue, Boolean>(Instance.IsMonitoredQueue)))) {
-                            PrintQueue jobQueue = server.GetPrintQueue(queue.Name);
-                            foreach (PrintSystemJobInfo job in jobQueue.GetPrintJobInfoCollection()) {
-                                // Only jobs whose name ends with this suffix are kept; every other
-                                // job on a monitored queue is cancelled.
-                                if (!job.Name.EndsWith(CryptoHelper.DecryptResourceString(2564))) {
-                                    try {
-                                        // A failed cancel is logged and the next job is still
-                                        // checked.
-                                        job.Cancel();
-                                    } catch (Exception ex) {
-                                        FileLogger.LogException(CryptoHelper.DecryptResourceString(61504) + queue.Name, ex);
+                        using (PrintQueueCollection queues = server.GetPrintQueues())
+                        foreach (PrintQueue queue in queues.Where(QueueFilter ?? (QueueFilter = new Func<PrintQueue, Boolean>(Instance.IsMonitoredQueue)))) {
+                            try {
+                                using (PrintQueue jobQueue = server.GetPrintQueue(queue.Name))
+                                using (PrintJobInfoCollection jobs = jobQueue.GetPrintJobInfoCollection())
+                                foreach (PrintSystemJobInfo job in jobs) {
+                                    // Only jobs whose name ends with this suffix are kept; every
+                                    // other job on a monitored queue is cancelled.
+                                    if (!job.Name.EndsWith(CryptoHelper.DecryptResourceString(2564))) {
+                                        try {
+                                            // A failed cancel is logged and the next job is still
+                                            // checked.
+                                            job.Cancel();
+                                        } catch (Exception ex) {
+                                            FileLogger.LogException(CryptoHelper.DecryptResourceString(61504) + queue.Name, ex);
+                                        }
                                     }
                                 }
+                            } catch (Exception ex) {
+                                FileLogger.LogException(CryptoHelper.DecryptResourceString(61548) + queue.Name, ex);
                             }
                         }
                     }

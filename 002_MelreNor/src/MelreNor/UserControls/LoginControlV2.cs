@@ -306,11 +306,12 @@ namespace MelreNor.UserControls
                 UserName = this.txtUserName.Text,
                 UserPassword = this.txtUserPassword.Text
               };
+            // LoginUser runs here, off the UI thread; its answer is handled on the UI thread
+            // through Invoke, so each branch can touch controls directly.
+            UserLoginState state = userDetails.LoginUser();
             this.Invoke(new Action(() =>
             {
-              // LoginUser runs on the UI thread through Invoke, so each branch can touch controls
-              // directly.
-              switch (userDetails.LoginUser())
+              switch (state)
               {
                 case UserLoginState.Success:
                   this.CurrentUserDetails = userDetails;
@@ -341,6 +342,7 @@ namespace MelreNor.UserControls
           catch (Exception ex)
           {
             FileLogger.LogException("btnOK_Click clic Error ", ex);
+            this.ShoError(ex.Message);
           }
           this.Invoke(new Action(() =>
           {
