@@ -33,8 +33,7 @@ namespace LocalSaferServer
             adapter.Fill(resultTable);
             if (resultTable.Rows.Count > 0)
             {
-                UserProfiles userProfile = DataHelper.CreateItemFromRow<UserProfiles>(resultTable.Rows[0]);
-                return userProfile;
+                return DataHelper.CreateItemFromRow<UserProfiles>(resultTable.Rows[0]);
             }
             else
                 return null;
@@ -70,9 +69,7 @@ namespace LocalSaferServer
 
             SQLiteCommand cmdRowId = new SQLiteCommand(StringTable.GetString(5454), Data.conn);
 
-            long rowId = (long)cmdRowId.ExecuteScalar();
-
-            return rowId;
+            return (long)cmdRowId.ExecuteScalar();
         }
         
         /// <summary>
@@ -170,13 +167,13 @@ namespace LocalSaferServer
                 cmd = new SQLiteCommand(StringTable.GetString(6688), Data.conn);
                 cmd.Parameters.AddWithValue(StringTable.GetString(6298), userName);
                 cmd.Parameters.AddWithValue(StringTable.GetString(6320), userId);
-                cmd.Parameters.AddWithValue(StringTable.GetString(6932), ((int)accountType));
+                cmd.Parameters.AddWithValue(StringTable.GetString(6932), (int)accountType);
             }
             else
             {
                 cmd = new SQLiteCommand(StringTable.GetString(6960), Data.conn);
                 cmd.Parameters.AddWithValue(StringTable.GetString(6298), userName);
-                cmd.Parameters.AddWithValue(StringTable.GetString(6932), ((int)accountType));
+                cmd.Parameters.AddWithValue(StringTable.GetString(6932), (int)accountType);
             }
             using (SQLiteDataReader reader = cmd.ExecuteReader())
                 return reader.HasRows;
@@ -217,9 +214,7 @@ namespace LocalSaferServer
             cmd.ExecuteNonQuery();
 
             SQLiteCommand cmdRowId = new SQLiteCommand(StringTable.GetString(5454), Data.conn);
-            long rowId = (long)cmdRowId.ExecuteScalar();
-
-            return rowId;
+            return (long)cmdRowId.ExecuteScalar();
         }
 
         /// <summary>
@@ -275,7 +270,7 @@ namespace LocalSaferServer
                 return false;
 
             SQLiteCommand cmd = new SQLiteCommand(StringTable.GetString(9000) + userId, Data.conn);
-            bool msg = (cmd.ExecuteNonQuery() > 0);
+            bool deleted = (cmd.ExecuteNonQuery() > 0);
             cmd = new SQLiteCommand(StringTable.GetString(9076) + userId, Data.conn);
             cmd.ExecuteNonQuery();
             cmd = new SQLiteCommand(StringTable.GetString(9166) + userId, Data.conn);
@@ -283,14 +278,14 @@ namespace LocalSaferServer
             cmd = new SQLiteCommand(StringTable.GetString(9252) + userId, Data.conn);
             cmd.ExecuteNonQuery();
 
-            return msg;
+            return deleted;
         }
 
         #endregion
 
         #endregion
 
-        public System.Data.DataTable GetDataTable(string sqlCommand)
+        public DataTable GetDataTable(string sqlCommand)
         {
             SQLiteDataAdapter adapter = new SQLiteDataAdapter(sqlCommand, Data.conn);
             DataTable resultTable = new DataTable(StringTable.GetString(9318));
@@ -318,7 +313,7 @@ namespace LocalSaferServer
                 return GetUserLoginDetails(UserId);
             }
 
-            var userLoginDet = new LoginUserDetails
+            return new LoginUserDetails
             {
                 AccountType = userDet.AccountType,
                 Allowed = userDet.Allowed,
@@ -330,8 +325,6 @@ namespace LocalSaferServer
                 UserType = userDet.UserType,
                 rowid = UserId
             };
-
-            return userLoginDet;
         }
 
         public LoginUserDetails LoginUserByChip(string chip, out int state)
@@ -491,9 +484,7 @@ namespace LocalSaferServer
 
             SQLiteCommand cmdRowId = new SQLiteCommand(StringTable.GetString(5454), Data.conn);
 
-            long rowId = (long)cmdRowId.ExecuteScalar();
-
-            return rowId;
+            return (long)cmdRowId.ExecuteScalar();
         }
 
         public bool UpdateActionForUser(long userId, double amount, long actionId, int Seconds, int Pages)
@@ -573,16 +564,16 @@ namespace LocalSaferServer
         public double GetUserCredit(long userId)
         {
             double creditActions = 0;
-            SQLiteCommand cmdActions = new SQLiteCommand(StringTable.GetString(15000) + userId, Data.conn);
-            object queryResult = cmdActions.ExecuteScalar();
+            SQLiteCommand cmd = new SQLiteCommand(StringTable.GetString(15000) + userId, Data.conn);
+            object queryResult = cmd.ExecuteScalar();
             if (queryResult != DBNull.Value)
             {
                 creditActions = (double)queryResult;
             }
 
             double creditPayments = 0;
-            cmdActions = new SQLiteCommand(StringTable.GetString(15126) + userId, Data.conn);
-            queryResult = cmdActions.ExecuteScalar();
+            cmd = new SQLiteCommand(StringTable.GetString(15126) + userId, Data.conn);
+            queryResult = cmd.ExecuteScalar();
             if (queryResult != DBNull.Value)
             {
                 creditPayments = (double)queryResult;
@@ -671,9 +662,9 @@ namespace LocalSaferServer
             return Globals.SettingsInstance.DefaultNedarimProfile;
         }
 
-        public void SetDefaultNedarimProfile(int newProflie)
+        public void SetDefaultNedarimProfile(int newProfile)
         {
-            Globals.SettingsInstance.DefaultNedarimProfile = newProflie;
+            Globals.SettingsInstance.DefaultNedarimProfile = newProfile;
         }
 
         public Settings GetSettings()
