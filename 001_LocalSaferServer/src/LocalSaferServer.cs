@@ -540,16 +540,16 @@ namespace LocalSaferServer
 
             userDetails.AccountType = AccountType.Local;
             if (resultTable.Rows[0][StringTable.GetString(14954)] != DBNull.Value)
-                if ((int)resultTable.Rows[0][StringTable.GetString(14954)] == 1)
+                if ((int)resultTable.Rows[0][StringTable.GetString(14954)] == (int)AccountType.NedarimPlus)
                     userDetails.AccountType = AccountType.NedarimPlus;
 
             // Only Local User has rights to change his data
             userDetails.UserType = UserType.User;
             if (resultTable.Rows[0][StringTable.GetString(14980)] != DBNull.Value)
-                if ((int)resultTable.Rows[0][StringTable.GetString(14980)] == 1)
+                if ((int)resultTable.Rows[0][StringTable.GetString(14980)] == (int)UserType.SuperUser)
                     userDetails.UserType = UserType.SuperUser;
 
-            if (resultTable.Rows[0][StringTable.GetString(14980)] != DBNull.Value && (int)resultTable.Rows[0][StringTable.GetString(14980)] == 2)
+            if (resultTable.Rows[0][StringTable.GetString(14980)] != DBNull.Value && (int)resultTable.Rows[0][StringTable.GetString(14980)] == (int)UserType.Admin)
                 userDetails.UserType = UserType.Admin;
 
             return userDetails;
