@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using System.ServiceModel;
 
 
-using LastDefaults = MelreNor.LocalSeferServerReference;
+using SaferServerReference = MelreNor.LocalSeferServerReference;
 using MelreNor.Forms;
 
 using System.Threading;
@@ -150,10 +150,10 @@ namespace KioskStartup
             }
 
 
-            MailAddresses.Add("chrome");
-            MailAddresses.Add("IEXPLORE");
-            MailAddresses.Add("firefox");
-            MailAddresses.Add("chrome");
+            BrowserNames.Add("chrome");
+            BrowserNames.Add("IEXPLORE");
+            BrowserNames.Add("firefox");
+            BrowserNames.Add("chrome");
 
         }
 
@@ -195,11 +195,11 @@ namespace KioskStartup
         }
 
 
-        public static string FormatMinutes(int a)
+        public static string FormatMinutes(int minutes)
         {
             // Whole hours, then the remaining minutes, each padded to two digits. For example, 125
             // gives "02:05" and 1500 gives "25:00". Hours do not wrap at 24.
-            return (a / 60).ToString("00") + ":" + (a % 60).ToString("00");
+            return (minutes / 60).ToString("00") + ":" + (minutes % 60).ToString("00");
         }
 
 
@@ -327,9 +327,9 @@ namespace KioskStartup
 
         #region
 
-        static ChannelFactory<LastDefaults.ILocalSaferServer> saferChannelFactory;
+        static ChannelFactory<SaferServerReference.ILocalSaferServer> saferChannelFactory;
 
-        public static LastDefaults.ILocalSaferServer SaferServer;
+        public static SaferServerReference.ILocalSaferServer SaferServer;
 
         public static bool ConnectToLocalSaferServer()
         {
@@ -338,10 +338,10 @@ namespace KioskStartup
                 BasicHttpBinding binding = new BasicHttpBinding();
                 // 2097152 bytes is 2 MB, the largest reply accepted from the server.
                 binding.MaxReceivedMessageSize = 2097152;
-                EndpointAddress edress = new EndpointAddress("http://" + AppSettings.SaferServerUrl + "/Services/LocalSaferServer.svc");
+                EndpointAddress endpoint = new EndpointAddress("http://" + AppSettings.SaferServerUrl + "/Services/LocalSaferServer.svc");
                 // The factory is kept so that CloseSaferChannel can close it on exit. SaferServer
                 // is replaced on each call.
-                saferChannelFactory = new ChannelFactory<LastDefaults.ILocalSaferServer>(binding, edress);
+                saferChannelFactory = new ChannelFactory<SaferServerReference.ILocalSaferServer>(binding, endpoint);
                 SaferServer = saferChannelFactory.CreateChannel();
             }
             catch (Exception ex)
@@ -366,11 +366,11 @@ namespace KioskStartup
             {
                 BasicHttpBinding binding = new BasicHttpBinding();
                 binding.MaxReceivedMessageSize = 2097152;
-                EndpointAddress edress = new EndpointAddress("http://" + address + "/Services/LocalSaferServer.svc");
+                EndpointAddress endpoint = new EndpointAddress("http://" + address + "/Services/LocalSaferServer.svc");
                 // The probe's factory is closed again; SaferServer and the stored factory are left
                 // unchanged.
-                using ChannelFactory<LastDefaults.ILocalSaferServer> factory = new ChannelFactory<LastDefaults.ILocalSaferServer>(binding, edress);
-                LastDefaults.ILocalSaferServer echo = factory.CreateChannel();
+                using ChannelFactory<SaferServerReference.ILocalSaferServer> factory = new ChannelFactory<SaferServerReference.ILocalSaferServer>(binding, endpoint);
+                SaferServerReference.ILocalSaferServer echo = factory.CreateChannel();
                 // The Echo call is the real test, because CreateChannel alone does not contact the
                 // server.
                 echo.Echo("");
@@ -409,11 +409,11 @@ namespace KioskStartup
             // the result is always false.
             if (AppSettings.AlwaysPaidMode)
                 return true;
-            foreach (FromToTime a in AppSettings.PaidUsageTimes)
+            foreach (FromToTime paidTime in AppSettings.PaidUsageTimes)
             {
                 // Both bounds are strict, so a time exactly on From or To is not paid. A window
                 // that crosses midnight (From later than To) never matches.
-                if (DateTime.Now.TimeOfDay > a.From && DateTime.Now.TimeOfDay < a.To)
+                if (DateTime.Now.TimeOfDay > paidTime.From && DateTime.Now.TimeOfDay < paidTime.To)
                 {
                     return true;
                 }
@@ -425,7 +425,7 @@ namespace KioskStartup
 
         public static List<string> ProgramNames = new List<string>();
 
-        public static List<string> MailAddresses = new List<string>();
+        public static List<string> BrowserNames = new List<string>();
 
         public static ProgramItem SelectedProgram;
 
