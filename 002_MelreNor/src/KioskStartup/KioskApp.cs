@@ -55,10 +55,10 @@ namespace KioskStartup
             Logging.FileLogger.LogConsole(DateTime.Now.ToString() + "Exit Program");
             // The user is logged out only when marked as logged in, and the flag is cleared so a
             // second call does nothing here.
-            if (MelreNor.CurrentUserClass.IsUserLoggedIn)
+            if (CurrentUserClass.IsUserLoggedIn)
             {
-                MelreNor.CurrentUserClass.CurrentUser.LogoutUser();
-                MelreNor.CurrentUserClass.IsUserLoggedIn = false;
+                CurrentUserClass.CurrentUser.LogoutUser();
+                CurrentUserClass.IsUserLoggedIn = false;
             }
             try
             {
@@ -180,10 +180,10 @@ namespace KioskStartup
             {
                 // Defaults are assigned first. If the file is missing or fails to load,
                 // AppSettings keeps fresh defaults instead of null.
-                AppSettings = new MelreNor.Settings();
-                if (System.IO.File.Exists(SettingsFilePath))
+                AppSettings = new Settings();
+                if (File.Exists(SettingsFilePath))
                 {
-                    LocalSaferServer.XmlHelper.xmlLoad<MelreNor.Settings> xmlSerializer = new LocalSaferServer.XmlHelper.xmlLoad<MelreNor.Settings>();
+                    LocalSaferServer.XmlHelper.xmlLoad<Settings> xmlSerializer = new LocalSaferServer.XmlHelper.xmlLoad<Settings>();
                     AppSettings = xmlSerializer.LoadData(SettingsFilePath);
                 }
             }
@@ -383,7 +383,7 @@ namespace KioskStartup
             return true;
         }
 
-        public static global::System.Drawing.Rectangle ScreenBounds;
+        public static Rectangle ScreenBounds;
 
         public static bool IsStarted;
 
