@@ -393,7 +393,7 @@ namespace KioskStartup
 
         public static AppBarStates TaskBarState;
 
-        public static int ExitCode = 0;
+        public static int TaskBarHeight = 0;
 
         public static Process ExternalProcess;
 

@@ -379,7 +379,7 @@ namespace MelreNor.Forms
 				{
 					Text = CryptoHelper.DecryptResourceString(55806) + programSetting.Title,
 					Font = new Font(CryptoHelper.DecryptResourceString(3544), 20f),
-					Height = KioskApp.ExitCode - 6,
+					Height = KioskApp.TaskBarHeight - 6,
 					Margin = new Padding(2),
 					Tag = programSetting,
 					AutoSize = true,
