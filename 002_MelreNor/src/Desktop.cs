@@ -115,7 +115,7 @@ public class Desktop
         return Start(path, null, null, 0, 0);
     }
 
-    public Process CreateProcess2(string path, string args, string directory, ShowWindowState state)
+    public Process CreateProcess(string path, string args, string directory, ShowWindowState state)
     {
         return Start(path, args, directory, STARTF_USESHOWWINDOW, (short)state);
     }

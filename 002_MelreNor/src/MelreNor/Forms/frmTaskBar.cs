@@ -607,7 +607,7 @@ namespace MelreNor.Forms
 						// launches onto the SubTitleText desktop. When KioskApp.IsReady is true,
 						// the default desktop is used instead.
 						Desktop desktop = Desktop.OpenDesktop(IsSecure ? KioskApp.SubTitleText : KioskApp.TitleText);
-						programItem.Proc = ((!KioskApp.IsReady) ? desktop.CreateProcess2(programItem.Path, programItem.Args, Path.GetDirectoryName(programItem.Path), Desktop.ShowWindowState.ShowMaximized) : Desktop.Default.CreateProcess2(programItem.Path, programItem.Args, Path.GetDirectoryName(programItem.Path), Desktop.ShowWindowState.ShowMaximized));
+						programItem.Proc = ((!KioskApp.IsReady) ? desktop.CreateProcess(programItem.Path, programItem.Args, Path.GetDirectoryName(programItem.Path), Desktop.ShowWindowState.ShowMaximized) : Desktop.Default.CreateProcess(programItem.Path, programItem.Args, Path.GetDirectoryName(programItem.Path), Desktop.ShowWindowState.ShowMaximized));
 						// Keeps one instance per program: every other process with the same name
 						// is killed. Processes named 56422 are never killed here.
 						Process[] processesByName = Process.GetProcessesByName(programItem.Proc.ProcessName);
