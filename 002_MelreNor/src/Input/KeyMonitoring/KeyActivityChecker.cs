@@ -15,7 +15,7 @@ namespace Input.KeyMonitoring
         /// True while the key is down (high bit) or when it was pressed since the last call (low
         /// bit).
         /// </summary>
-        public static bool IsKeyLocked(Keys key)
+        public static bool IsKeyPressed(Keys key)
         {
             return (GetAsyncKeyState((int)key) & 0x8001) != 0;
         }

@@ -311,7 +311,7 @@ namespace MelreNor.Forms
                 {
                     var key = (Keys)item;
 
-                    if (Input.KeyMonitoring.KeyActivityChecker.IsKeyLocked(key))
+                    if (Input.KeyMonitoring.KeyActivityChecker.IsKeyPressed(key))
                     {
                         KioskApp.StartTime = DateTime.Now;
                         break;
