@@ -107,7 +107,7 @@ namespace HebrewDates
 			int year = hebrewCalendar.GetYear(date);
 			int month = hebrewCalendar.GetMonth(date);
 			int dayOfMonth = hebrewCalendar.GetDayOfMonth(date);
-			bool flag = hebrewCalendar.IsLeapYear(year);
+			bool isLeapYear = hebrewCalendar.IsLeapYear(year);
 			if (date.DayOfWeek == DayOfWeek.Friday)
 			{
 				if (HebrewCalendarHelper.IsAfterStartTime(date))
@@ -123,7 +123,7 @@ namespace HebrewDates
 				}
 			}
 			// The same holiday month is number 12 in a common year and 13 in a leap year.
-			if ((month == 12 && !flag) || (month == 13 && flag))
+			if ((month == 12 && !isLeapYear) || (month == 13 && isLeapYear))
 			{
 				if (dayOfMonth == 29 && HebrewCalendarHelper.IsAfterStartTime(date))
 				{
@@ -152,7 +152,7 @@ namespace HebrewDates
 				}
 			}
 			// Every later month moves up one in a leap year, so each check tests both numbers.
-			if ((month == 7 && !flag) || (month == 8 && flag))
+			if ((month == 7 && !isLeapYear) || (month == 8 && isLeapYear))
 			{
 				if (dayOfMonth == 14 || dayOfMonth == 20)
 				{
@@ -169,7 +169,7 @@ namespace HebrewDates
 					}
 				}
 			}
-			if ((month == 9 && !flag) || (month == 10 && flag))
+			if ((month == 9 && !isLeapYear) || (month == 10 && isLeapYear))
 			{
 				if (dayOfMonth == 5 && HebrewCalendarHelper.IsAfterStartTime(date))
 				{

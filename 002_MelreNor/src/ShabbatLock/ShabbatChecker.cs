@@ -21,7 +21,7 @@ namespace ShabbatLock
         int year = hebrewCalendar.GetYear(a);
         int month = hebrewCalendar.GetMonth(a);
         int dayOfMonth = hebrewCalendar.GetDayOfMonth(a);
-        bool flag = hebrewCalendar.IsLeapYear(year);
+        bool isLeapYear = hebrewCalendar.IsLeapYear(year);
         // Each rule holds from 30 minutes before Friday's sunset until nightfall on Saturday.
         if (a.DayOfWeek == DayOfWeek.Friday && IsPastCandleLighting(a))
           return true;
@@ -29,7 +29,7 @@ namespace ShabbatLock
           return true;
         // In a leap year an extra month shifts the later month numbers up by one, so 12 in a
         // common year and 13 in a leap year are the same month.
-        if (month == 12 && !flag || month == 13 & flag) {
+        if (month == 12 && !isLeapYear || month == 13 & isLeapYear) {
           if (dayOfMonth == 29 && IsPastCandleLighting(a))
             return true;
         }
@@ -40,13 +40,13 @@ namespace ShabbatLock
           if ((dayOfMonth == 2 || dayOfMonth == 10 || dayOfMonth == 15 || dayOfMonth == 22) && !IsAfterNightfall(a))
             return true;
         }
-        if (month == 7 && !flag || month == 8 & flag) {
+        if (month == 7 && !isLeapYear || month == 8 & isLeapYear) {
           if ((dayOfMonth == 14 || dayOfMonth == 20) && IsPastCandleLighting(a))
             return true;
           if ((dayOfMonth == 15 || dayOfMonth == 21) && !IsAfterNightfall(a))
             return true;
         }
-        if (month == 9 && !flag || month == 10 & flag) {
+        if (month == 9 && !isLeapYear || month == 10 & isLeapYear) {
           if (dayOfMonth == 5 && IsPastCandleLighting(a))
             return true;
           if (dayOfMonth == 6 && !IsAfterNightfall(a))
