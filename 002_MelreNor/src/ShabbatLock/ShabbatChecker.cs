@@ -13,62 +13,62 @@ namespace ShabbatLock
         private static bool isScreenOff;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsRestrictedDay(DateTime a)
+        public static bool IsRestrictedDay(DateTime time)
         {
         // The Hebrew month number depends on the year, so the leap flag below selects which number
         // names the same month.
         HebrewCalendar hebrewCalendar = new HebrewCalendar();
-        int year = hebrewCalendar.GetYear(a);
-        int month = hebrewCalendar.GetMonth(a);
-        int dayOfMonth = hebrewCalendar.GetDayOfMonth(a);
+        int year = hebrewCalendar.GetYear(time);
+        int month = hebrewCalendar.GetMonth(time);
+        int dayOfMonth = hebrewCalendar.GetDayOfMonth(time);
         bool isLeapYear = hebrewCalendar.IsLeapYear(year);
         // Each rule holds from 30 minutes before Friday's sunset until nightfall on Saturday.
-        if (a.DayOfWeek == DayOfWeek.Friday && IsPastCandleLighting(a))
+        if (time.DayOfWeek == DayOfWeek.Friday && IsPastCandleLighting(time))
           return true;
-        if (a.DayOfWeek == DayOfWeek.Saturday && !IsAfterNightfall(a))
+        if (time.DayOfWeek == DayOfWeek.Saturday && !IsAfterNightfall(time))
           return true;
         // In a leap year an extra month shifts the later month numbers up by one, so 12 in a
         // common year and 13 in a leap year are the same month.
         if (month == 12 && !isLeapYear || month == 13 & isLeapYear) {
-          if (dayOfMonth == 29 && IsPastCandleLighting(a))
+          if (dayOfMonth == 29 && IsPastCandleLighting(time))
             return true;
         }
         // Each eve is matched from candle lighting, and the day after it until nightfall.
         if (month == 1) {
-          if (dayOfMonth == 1 || (dayOfMonth == 9 || dayOfMonth == 14 || dayOfMonth == 21) && IsPastCandleLighting(a))
+          if (dayOfMonth == 1 || (dayOfMonth == 9 || dayOfMonth == 14 || dayOfMonth == 21) && IsPastCandleLighting(time))
             return true;
-          if ((dayOfMonth == 2 || dayOfMonth == 10 || dayOfMonth == 15 || dayOfMonth == 22) && !IsAfterNightfall(a))
+          if ((dayOfMonth == 2 || dayOfMonth == 10 || dayOfMonth == 15 || dayOfMonth == 22) && !IsAfterNightfall(time))
             return true;
         }
         if (month == 7 && !isLeapYear || month == 8 & isLeapYear) {
-          if ((dayOfMonth == 14 || dayOfMonth == 20) && IsPastCandleLighting(a))
+          if ((dayOfMonth == 14 || dayOfMonth == 20) && IsPastCandleLighting(time))
             return true;
-          if ((dayOfMonth == 15 || dayOfMonth == 21) && !IsAfterNightfall(a))
+          if ((dayOfMonth == 15 || dayOfMonth == 21) && !IsAfterNightfall(time))
             return true;
         }
         if (month == 9 && !isLeapYear || month == 10 & isLeapYear) {
-          if (dayOfMonth == 5 && IsPastCandleLighting(a))
+          if (dayOfMonth == 5 && IsPastCandleLighting(time))
             return true;
-          if (dayOfMonth == 6 && !IsAfterNightfall(a))
+          if (dayOfMonth == 6 && !IsAfterNightfall(time))
             return true;
         }
         return false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsPastCandleLighting(DateTime a)
+        public static bool IsPastCandleLighting(DateTime time)
         {
-          ZmanNew.Astronomy astronomy = new ZmanNew.Astronomy(a, false, 31.788f, 35.127998f, TimeZone.CurrentTimeZone.GetUtcOffset(a).TotalHours, 0.0);
+          ZmanNew.Astronomy astronomy = new ZmanNew.Astronomy(time, false, 31.788f, 35.127998f, TimeZone.CurrentTimeZone.GetUtcOffset(time).TotalHours, 0.0);
           // Candle lighting is taken as 30 minutes before sunset on the date of the given time.
-          return astronomy.GetSunset(false).AddMinutes(-30.0) <= a;
+          return astronomy.GetSunset(false).AddMinutes(-30.0) <= time;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool IsAfterNightfall(DateTime a)
+        public static bool IsAfterNightfall(DateTime time)
         {
-          ZmanNew.Astronomy astronomy = new ZmanNew.Astronomy(a, false, 31.788f, 35.127998f, TimeZone.CurrentTimeZone.GetUtcOffset(a).TotalHours, 0.0);
+          ZmanNew.Astronomy astronomy = new ZmanNew.Astronomy(time, false, 31.788f, 35.127998f, TimeZone.CurrentTimeZone.GetUtcOffset(time).TotalHours, 0.0);
           // True from the computed nightfall until the end of that calendar day.
-          return astronomy.GetTzeis() <= a;
+          return astronomy.GetTzeis() <= time;
         }
 
         /// <summary>
