@@ -108,10 +108,10 @@ namespace ZmanNew
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private DateTime TruncateToSeconds(DateTime a)
+        private DateTime TruncateToSeconds(DateTime time)
         {
             // Drops fractions of a second. The result's Kind is always Unspecified.
-            return new DateTime(a.Year, a.Month, a.Day, a.Hour, a.Minute, a.Second);
+            return new DateTime(time.Year, time.Month, time.Day, time.Hour, time.Minute, time.Second);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -163,8 +163,7 @@ namespace ZmanNew
         public DateTime GetChazot()
         {
             // Solar noon is combined with the calculation date taken from jday.
-            DateTime a = ZmanCacl.JdToDateTime(jday, ZmanCacl.calcSolNoon(jday, Longitude, TimeZoneOffset, SavingDaylightTime));
-            return TruncateToSeconds(a);
+            return TruncateToSeconds(ZmanCacl.JdToDateTime(jday, ZmanCacl.calcSolNoon(jday, Longitude, TimeZoneOffset, SavingDaylightTime)));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
