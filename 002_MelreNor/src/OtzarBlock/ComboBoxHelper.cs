@@ -24,8 +24,8 @@ namespace OtzarBlock
 		public static string GetItemText(IntPtr hWnd, int index)
 		{
 			// CB_GETLBTEXTLEN returns the text length of the item at index.
-			int num = ComboBoxHelper.SendMessage(hWnd, 329, index, null);
-			StringBuilder stringBuilder = new StringBuilder(num);
+			int length = ComboBoxHelper.SendMessage(hWnd, 329, index, null);
+			StringBuilder stringBuilder = new StringBuilder(length);
 			// CB_GETLBTEXT copies that item's text into the builder.
 			ComboBoxHelper.SendMessage(hWnd, 328, index, stringBuilder);
 			return stringBuilder.ToString();
