@@ -10,6 +10,6 @@ namespace WindowEnumerator
         /// Marshal.GetLastWin32Error.
         /// </summary>
         [DllImport("user32.dll", EntryPoint = "GetWindow", SetLastError = true)]
-        public static extern System.IntPtr GetWindow(System.IntPtr hWnd, NativeMethods.GetWindowCommand command);
+        public static extern IntPtr GetWindow(IntPtr hWnd, NativeMethods.GetWindowCommand command);
     }
 }
