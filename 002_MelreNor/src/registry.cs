@@ -9,7 +9,7 @@ public static class registry
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool TryGetRegisteredApplication(string extension, out string registeredApp)
     {
-        // Step 1: get the name of the regsitry entry that will have the application information
+        // Get the name of the registry entry that will have the application information
         string classesRootEntry = GetValue(extension);
 
         if (classesRootEntry == null)
