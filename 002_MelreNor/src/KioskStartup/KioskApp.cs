@@ -206,10 +206,10 @@ namespace KioskStartup
         public static void SendMail(string subject, string body, string destination)
         {
 
-            // The configured address is used as the sender name on the report. The recipient and
-            // the login account are fixed; the account's password comes from the settings.
-            var fromAddress = new System.Net.Mail.MailAddress(destination, "Kiosk Admin");
-            var toAddress = new System.Net.Mail.MailAddress("kiosk.reports@mail.example", "Kiosk Reports");
+            // The report goes to the configured address. The sender and the login account are
+            // fixed; the account's password comes from the settings.
+            var toAddress = new System.Net.Mail.MailAddress(destination, "Kiosk Admin");
+            var fromAddress = new System.Net.Mail.MailAddress("kiosk.reports@mail.example", "Kiosk Reports");
 
             using var smtp = new System.Net.Mail.SmtpClient
             {
@@ -218,11 +218,11 @@ namespace KioskStartup
                 EnableSsl = true,
                 DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network,
                 UseDefaultCredentials = false,
-                Credentials = new System.Net.NetworkCredential(toAddress.Address, AppSettings.EmailPassword)
+                Credentials = new System.Net.NetworkCredential(fromAddress.Address, AppSettings.EmailPassword)
             };
             // The message is disposed after Send. Send throws on failure, and the caller's thread
             // catches and logs it.
-            using (var message = new System.Net.Mail.MailMessage(toAddress, fromAddress)
+            using (var message = new System.Net.Mail.MailMessage(fromAddress, toAddress)
             {
                 Subject = subject,
                 Body = body
