@@ -33,7 +33,7 @@ namespace Services
             MonitorPower.TurnOnMonitor();
         }
 
-        public static void RefreshData()
+        public static void ShowScreen()
         {
             MonitorPower.TurnOnMonitor();
         }

@@ -19,7 +19,7 @@ namespace MelreNor.Forms
             // ConfirmPowerActions runs this on a background thread after hiding the screen, so the
             // screen stays hidden for twenty seconds before the refresh.
             Thread.Sleep(20000);
-            DataRefresher.RefreshData();
+            DataRefresher.ShowScreen();
         }
     }
 }
