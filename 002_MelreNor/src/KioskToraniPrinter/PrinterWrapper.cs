@@ -49,12 +49,12 @@ namespace KioskToraniPrinter
             // Create a new FileSystemWatcher and set its properties.
             m_Watcher = new FileSystemWatcher();
 
-            if (!System.IO.Directory.Exists(tempSpoolDir))
+            if (!Directory.Exists(tempSpoolDir))
             {
                 FileLogger.LogTimestamped("Temp directory not exist, create the directory");
                 try
                 {
-                    System.IO.Directory.CreateDirectory(tempSpoolDir);
+                    Directory.CreateDirectory(tempSpoolDir);
                     FileLogger.LogTimestamped("Temp directory created");
                 }
                 catch (Exception ex)
@@ -64,7 +64,7 @@ namespace KioskToraniPrinter
             }   //end of  if(!Directory.Exists(tempDir))
 
             // Checked again because CreateDirectory above may have failed and only been logged.
-            if (System.IO.Directory.Exists(tempSpoolDir))
+            if (Directory.Exists(tempSpoolDir))
             {
                 FileLogger.LogTimestamped("Start Sniffing directory CREATED and DELETED");
                 m_Watcher.Error += new ErrorEventHandler(OnError);
@@ -84,7 +84,7 @@ namespace KioskToraniPrinter
             FileSystemWatcher ImageWatcher = new FileSystemWatcher();
 
             // The images folder is never created here, so without it no image counts are tracked.
-            if (System.IO.Directory.Exists(tempImagesDir))
+            if (Directory.Exists(tempImagesDir))
             {
                 FileLogger.LogTimestamped("Start Sniffing images directory CREATED");
                 ImageWatcher.Error += new ErrorEventHandler(ImagesWatcher_Error);
@@ -154,10 +154,10 @@ namespace KioskToraniPrinter
         private static void OnImageCreated(object sender, FileSystemEventArgs e)
         {
             FileLogger.LogTimestamped(e.FullPath);
-            System.Threading.Thread.Sleep(200); //because this file was create at the same time then the PrimaryFile.json
+            Thread.Sleep(200); //because this file was create at the same time then the PrimaryFile.json
             // The work runs on a background thread so the watcher callback can return. Events
             // raised here arrive off the UI thread, so Windows Forms handlers must marshal.
-            new System.Threading.Thread(() =>
+            new Thread(() =>
             {
                 // Only the first job whose count changed is updated and announced. The break stops
                 // the scan, and each new image file starts a fresh scan.
@@ -183,8 +183,8 @@ namespace KioskToraniPrinter
         private static void OnCreated(object sender, FileSystemEventArgs e)
         {
             // The pause runs on the watcher's callback thread before the job file is parsed.
-            System.Threading.Thread.Sleep(200); //because this file was create at the same time then the PrimaryFile.json
-            new System.Threading.Thread(() =>
+            Thread.Sleep(200); //because this file was create at the same time then the PrimaryFile.json
+            new Thread(() =>
             {
                 ExtractPrintableJob(e.FullPath);
             }) { IsBackground = true }.Start();
@@ -215,7 +215,7 @@ namespace KioskToraniPrinter
         /// </summary>
         public static void FirstLoadJob()
         {
-            if (System.IO.Directory.Exists(tempSpoolDir))
+            if (Directory.Exists(tempSpoolDir))
             {
                 DirectoryInfo d = new DirectoryInfo(tempSpoolDir);
 
@@ -252,7 +252,7 @@ namespace KioskToraniPrinter
             {
 
                 // Job description files are read as UTF-16 (Encoding.Unicode).
-                string[] content = System.IO.File.ReadAllLines(filePath, Encoding.Unicode);
+                string[] content = File.ReadAllLines(filePath, Encoding.Unicode);
                 foreach (string s in content)
                 {
                     // Only words[1] is kept, so text after a second "=" is dropped:
@@ -316,11 +316,11 @@ namespace KioskToraniPrinter
                 }
 
             }   //end of try
-            catch (System.IO.FileNotFoundException)
+            catch (FileNotFoundException)
             {
                 //it is OK
             }
-            catch (System.IO.IOException)
+            catch (IOException)
             {
                 //it is OK
             }
@@ -345,7 +345,7 @@ namespace KioskToraniPrinter
 
         static int GetTotalPages(string PsFilePath)
         {
-            System.Threading.Thread.Sleep(200);
+            Thread.Sleep(200);
 
             FileInfo info = new FileInfo(PsFilePath);
             // Files under 100 bytes report 0 pages; this also keeps the seek to Length - 45 from
@@ -373,10 +373,10 @@ namespace KioskToraniPrinter
                 }   //end of try
                 catch (IOException)
                 {
-                    System.Threading.Thread.Sleep(100);
+                    Thread.Sleep(100);
                 }   //end of catch (IOException)
             }   //end of for (int j = 0; j < 300; j++)
-            to = System.Text.Encoding.UTF8.GetString(from);
+            to = Encoding.UTF8.GetString(from);
             string[] words = to.Split(new string[] { "\u0004" }, StringSplitOptions.None);
             foreach (string word in words)
             {
