@@ -25,7 +25,7 @@ namespace KioskToraniPrinter
         /// <summary>
         /// PsPrinting.exe is expected next to this application.
         /// </summary>
-        private static string m_PrintCommand = Application.StartupPath;
+        private static string m_PrintCommandDir = Application.StartupPath;
 
         /// <summary>
         /// The spool folder is per user (LocalApplicationData), while the images folder is shared
@@ -383,9 +383,9 @@ namespace KioskToraniPrinter
                 if (word.StartsWith("%%Pages: ("))
                 {
                     string s = word.Substring(word.IndexOf("(") + 1, word.IndexOf(")") - word.IndexOf("(") - 1);
-                    int iCopies = 1;
-                    if (int.TryParse(s, out iCopies))
-                        return iCopies;
+                    int iPages = 1;
+                    if (int.TryParse(s, out iPages))
+                        return iPages;
                     else
                         return 0;
                 }   //end of if (word.StartsWith("%%Pages: ("))
@@ -451,7 +451,7 @@ namespace KioskToraniPrinter
                     // "<path>".
                     string args = "-copies " + copies.ToString() + " -printer \"" + (printerName ?? "").Replace("\"", "") + "\" \"" + shortPath + "\"";
 
-                    ProcessStartInfo psi = new ProcessStartInfo(m_PrintCommand + "\\PsPrinting.exe", args);
+                    ProcessStartInfo psi = new ProcessStartInfo(m_PrintCommandDir + "\\PsPrinting.exe", args);
                     // The print process runs with a hidden window under the named account in the
                     // current user's domain.
                     psi.WindowStyle = ProcessWindowStyle.Hidden;
