@@ -344,13 +344,13 @@ namespace KioskToraniPrinter
             }
             // This listing is outside any try, so a missing images directory makes Delete throw
             // instead of returning. Only top-level PNGs with this job's prefix are removed.
-            string[] array = Directory.GetFiles(PrinterWrapper.tempImagesDir, "*.png", SearchOption.TopDirectoryOnly).Where(IsJobImageFile).ToArray();
-            foreach (string text in array)
+            string[] jobImages = Directory.GetFiles(PrinterWrapper.tempImagesDir, "*.png", SearchOption.TopDirectoryOnly).Where(IsJobImageFile).ToArray();
+            foreach (string jobImage in jobImages)
             {
                 try
                 {
                     // A PNG that cannot be removed is skipped without logging.
-                    File.Delete(text);
+                    File.Delete(jobImage);
                 }
                 catch
                 {
@@ -400,12 +400,12 @@ namespace KioskToraniPrinter
                 // The tool is told to render at 150 dpi as PNG into tempImagesDir, with JobId as
                 // the name prefix. The images are then counted by that prefix. For example, job 42
                 // yields files starting with "42-" in tempImagesDir.
-                string text = "/r=150 /f=png /d=" + PrinterWrapper.tempImagesDir + " /p=" + JobId.ToString() + " ";
-                text = text + PrinterWrapper.tempSpoolDir + SpoolFileName + " ";
+                string arguments = "/r=150 /f=png /d=" + PrinterWrapper.tempImagesDir + " /p=" + JobId.ToString() + " ";
+                arguments = arguments + PrinterWrapper.tempSpoolDir + SpoolFileName + " ";
                 // The Java runtime is looked up in a jre folder beside this process's executable.
                 // If javaw.exe is not there, no conversion is attempted.
-                string text2 = Path.GetDirectoryName(executablePath) + "\\jre\\bin\\javaw.exe";
-                if (!File.Exists(text2))
+                string javaPath = Path.GetDirectoryName(executablePath) + "\\jre\\bin\\javaw.exe";
+                if (!File.Exists(javaPath))
                 {
                     IsPreparing = false;
                     return false;
@@ -416,15 +416,15 @@ namespace KioskToraniPrinter
                 for (int i = 0; i < 10; i++)
                 {
                     FileLogger.LogCategory("preparing");
-                    using Process process = Process.Start(text2, text);
+                    using Process process = Process.Start(javaPath, arguments);
                     process.WaitForExit();
                     FileLogger.LogCategory("finished preparing");
                     // Success means exactly TotalPages images match this job's prefix, with no
                     // more and no fewer. With TotalPages 0 and no images the first pass already
                     // succeeds. Leftover images from an earlier run of the same JobId also count.
-                    int num = Directory.GetFiles(PrinterWrapper.tempImagesDir, "*.png", SearchOption.TopDirectoryOnly).Count(IsJobImagePath);
-                    FileLogger.LogCategory("jobInfo.prepareToPrint preparedPagesCount: " + num.ToString() + " TotalPages: " + TotalPages);
-                    if (num == TotalPages)
+                    int preparedPagesCount = Directory.GetFiles(PrinterWrapper.tempImagesDir, "*.png", SearchOption.TopDirectoryOnly).Count(IsJobImagePath);
+                    FileLogger.LogCategory("jobInfo.prepareToPrint preparedPagesCount: " + preparedPagesCount.ToString() + " TotalPages: " + TotalPages);
+                    if (preparedPagesCount == TotalPages)
                     {
                         IsReadyToPrint = true;
                         IsPreparing = false;
@@ -587,8 +587,8 @@ namespace KioskToraniPrinter
                 string fileName = Application.StartupPath + "\\jre\\bin\\java.exe";
                 // Arguments are positional: JobId, printer, copies, pages per sheet, duplex,
                 // booklet, delete flag, spool file. Booleans go out as "True" or "False".
-                string text = "-Dsun.java2d.d3d=false -jar KioskToraniJava.jar kiosktorani/print " + owner.JobId.ToString() + " " + printerName + " " + copies.ToString() + " " + pagesPerSheet.ToString() + " " + duplex.ToString() + " " + booklet.ToString() + " " + deleteAfterPrinting.ToString() + " " + owner.SpoolFileName + " ";
-                ProcessStartInfo startInfo = new ProcessStartInfo(fileName, text);
+                string arguments = "-Dsun.java2d.d3d=false -jar KioskToraniJava.jar kiosktorani/print " + owner.JobId.ToString() + " " + printerName + " " + copies.ToString() + " " + pagesPerSheet.ToString() + " " + duplex.ToString() + " " + booklet.ToString() + " " + deleteAfterPrinting.ToString() + " " + owner.SpoolFileName + " ";
+                ProcessStartInfo startInfo = new ProcessStartInfo(fileName, arguments);
                 try
                 {
                     Process.Start(startInfo);
@@ -609,9 +609,9 @@ namespace KioskToraniPrinter
                         System.IO.File.Delete(PrinterWrapper.tempSpoolDir + owner.SpoolFileName);
                     }
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    FileLogger.LogException("pringJob.Delete", ex2);
+                    FileLogger.LogException("pringJob.Delete", ex);
                 }
                 string path = PrinterWrapper.tempSpoolDir + owner.SpoolFileName.ToLower().Replace(".oxps", ".pdf");
                 try
@@ -621,9 +621,9 @@ namespace KioskToraniPrinter
                         System.IO.File.Delete(path);
                     }
                 }
-                catch (Exception ex3)
+                catch (Exception ex)
                 {
-                    FileLogger.LogException("Invoke(), error deleting pdf: " + path, ex3);
+                    FileLogger.LogException("Invoke(), error deleting pdf: " + path, ex);
                 }
             }
         }
