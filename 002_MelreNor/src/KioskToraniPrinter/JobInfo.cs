@@ -327,7 +327,7 @@ namespace KioskToraniPrinter
                 Thread.Sleep(100);
                 // The PDF name comes from the spool name, lowercased, with ".oxps" swapped for
                 // ".pdf". For example, "Doc.OXPS" becomes "doc.pdf".
-                System.IO.File.Delete(PrinterWrapper.tempSpoolDir + SpoolFileName.ToLower().Replace(".oxps", ".pdf"));
+                File.Delete(PrinterWrapper.tempSpoolDir + SpoolFileName.ToLower().Replace(".oxps", ".pdf"));
             }
             catch (Exception ex)
             {
@@ -336,7 +336,7 @@ namespace KioskToraniPrinter
             // Each removal has its own try so that a failure on one file does not stop the others.
             try
             {
-                System.IO.File.Delete(PrinterWrapper.tempSpoolDir + SpoolFileName);
+                File.Delete(PrinterWrapper.tempSpoolDir + SpoolFileName);
             }
             catch (Exception ex)
             {
@@ -604,9 +604,9 @@ namespace KioskToraniPrinter
                 }
                 try
                 {
-                    if (System.IO.File.Exists(PrinterWrapper.tempSpoolDir + owner.SpoolFileName))
+                    if (File.Exists(PrinterWrapper.tempSpoolDir + owner.SpoolFileName))
                     {
-                        System.IO.File.Delete(PrinterWrapper.tempSpoolDir + owner.SpoolFileName);
+                        File.Delete(PrinterWrapper.tempSpoolDir + owner.SpoolFileName);
                     }
                 }
                 catch (Exception ex)
@@ -616,9 +616,9 @@ namespace KioskToraniPrinter
                 string path = PrinterWrapper.tempSpoolDir + owner.SpoolFileName.ToLower().Replace(".oxps", ".pdf");
                 try
                 {
-                    if (System.IO.File.Exists(path))
+                    if (File.Exists(path))
                     {
-                        System.IO.File.Delete(path);
+                        File.Delete(path);
                     }
                 }
                 catch (Exception ex)

@@ -638,7 +638,7 @@ namespace KioskSafer.print
                 PrinterSettings printerSettings = new PrinterSettings();
 
                 //Kiosk Safer tmp dir
-                string tmpDir = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName) + @"\tmp";
+                string tmpDir = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName) + @"\tmp";
                 //Timestamp
                 string timestamp = "";
 
