@@ -464,38 +464,37 @@ namespace PrintCatcherV2
         private static void ProcessModificationEvent(object sender, EventArrivedEventArgs e)
         {
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
             // Keeps everything before the first comma of __Path, so "A,B" gives "A". A path with
             // no comma makes IndexOf return -1, and Substring then throws.
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
-            JobInfo jobInfo = PrintApi.GetJobInfo(text, num);
+            JobInfo jobInfo = PrintApi.GetJobInfo(printerName, jobId);
             jobInfo.HostPrintQueue = managementBaseObject["HostPrintQueue"].ToString();
             // Only jobs whose host queue is this machine ("\\" + machine name) are handled. Jobs
             // from other hosts are only logged.
             if (jobInfo.HostPrintQueue == "\\\\" + Environment.MachineName)
             {
-                foreach (JobInfo jobsList in JobsList)
+                foreach (JobInfo storedJob in JobsList)
                 {
-                    if (jobsList.Id == num)
+                    if (storedJob.Id == jobId)
                     {
                         // Counts only ever grow. With 3 pages recorded, a later report of 2 keeps
                         // 3, and a report of 5 raises it to 5, so a partial report cannot shrink
                         // the total.
-                        if (jobInfo.TotalPages > jobsList.TotalPages)
+                        if (jobInfo.TotalPages > storedJob.TotalPages)
                         {
-                            jobsList.TotalPages = jobInfo.TotalPages;
+                            storedJob.TotalPages = jobInfo.TotalPages;
                         }
-                        if (jobInfo.Copies > jobsList.Copies)
+                        if (jobInfo.Copies > storedJob.Copies)
                         {
-                            jobsList.Copies = jobInfo.Copies;
+                            storedJob.Copies = jobInfo.Copies;
                         }
                         try
                         {
                             // A failed BinName read leaves the previous DocumentName in place.
-                            jobsList.DocumentName = managementBaseObject.GetPropertyValue("BinName").ToString();
+                            storedJob.DocumentName = managementBaseObject.GetPropertyValue("BinName").ToString();
                         }
                         catch
                         {
@@ -504,7 +503,7 @@ namespace PrintCatcherV2
                         // fields not merged above keep their stored values.
                         if (jobModifed != null)
                         {
-                            jobModifed(jobsList);
+                            jobModifed(storedJob);
                         }
                         break;
                     }
@@ -535,17 +534,17 @@ namespace PrintCatcherV2
                 try
                 {
                     FileLogger.LogTimestamped("Jobs before");
-                    foreach (JobInfo jobs in JobsList)
+                    foreach (JobInfo listedJob in JobsList)
                     {
-                        FileLogger.LogTimestamped("Job " + jobs.Id);
+                        FileLogger.LogTimestamped("Job " + listedJob.Id);
                     }
                     // The job leaves JobsList before Cancel is attempted, so it is gone from the
                     // list even if the cancel fails.
                     JobsList.RemoveAll((JobInfo a) => a.Id == job.Id);
                     FileLogger.LogTimestamped("Jobs after");
-                    foreach (JobInfo jobs2 in JobsList)
+                    foreach (JobInfo listedJob in JobsList)
                     {
-                        FileLogger.LogTimestamped("Job " + jobs2.Id);
+                        FileLogger.LogTimestamped("Job " + listedJob.Id);
                     }
                     Console.WriteLine("Error canceling job");
                     Console.WriteLine(job.PrinterName + " - " + job.Id);
@@ -564,28 +563,27 @@ namespace PrintCatcherV2
         private static void ProcessCreationEvent(object sender, EventArrivedEventArgs e)
         {
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
             try
             {
-                string text2 = managementBaseObject["Status"].ToString();
-                Console.WriteLine("status " + text2);
-                Console.WriteLine("compare " + string.Compare(text2, "paused").ToString());
+                string status = managementBaseObject["Status"].ToString();
+                Console.WriteLine("status " + status);
+                Console.WriteLine("compare " + string.Compare(status, "paused").ToString());
             }
             catch
             {
             }
-            Console.WriteLine("PrinterName By path " + text);
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
+            Console.WriteLine("PrinterName By path " + printerName);
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
             // Ids are appended here whatever the host, and this class never removes them.
-            lstCreated.Add(num);
-            JobInfo jobInfo = PrintApi.GetJobInfo(text, num);
+            lstCreated.Add(jobId);
+            JobInfo jobInfo = PrintApi.GetJobInfo(printerName, jobId);
             // The user is stamped at the moment the event arrives, not when the job was submitted.
             jobInfo.CurrentUser = CurrentUserClass.CurrentUser;
             jobInfo.Status = managementBaseObject["Status"].ToString();
-            jobInfo.PrinterName = text;
+            jobInfo.PrinterName = printerName;
             jobInfo.DocumentName = managementBaseObject.GetPropertyValue("BinName").ToString();
             jobInfo.HostPrintQueue = managementBaseObject["HostPrintQueue"].ToString();
             // Unlike HandleCreationEvent, this handler does not pause the job or add it to the
@@ -621,23 +619,22 @@ namespace PrintCatcherV2
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
             Console.Write("SinkEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: ", managementBaseObject.GetPropertyValue("JobId"));
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
             string hostPrintQueue = managementBaseObject["HostPrintQueue"].ToString();
             // Only jobs created on this machine and present in JobsList are reported. The stored
             // JobInfo is passed on because the job no longer exists in the queue.
             if (hostPrintQueue == "\\\\" + Environment.MachineName)
             {
-                foreach (JobInfo jobsList in JobsList)
+                foreach (JobInfo storedJob in JobsList)
                 {
-                    if (jobsList.Id == num)
+                    if (storedJob.Id == jobId)
                     {
                         if (jobDeleted != null)
                         {
                             // The entry stays in JobsList; this handler only notifies.
-                            jobDeleted(jobsList);
+                            jobDeleted(storedJob);
                         }
                         break;
                     }
@@ -654,13 +651,12 @@ namespace PrintCatcherV2
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
             Console.Write("SinkEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: ", managementBaseObject.GetPropertyValue("JobId"));
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
             // Looks the job up after deletion and raises JobDeleted for any host, without the
             // local-host check used elsewhere.
-            JobInfo jobInfo = PrintApi.GetJobInfo(text, num);
+            JobInfo jobInfo = PrintApi.GetJobInfo(printerName, jobId);
             if (jobDeleted != null)
             {
                 jobDeleted(jobInfo);
@@ -686,17 +682,17 @@ namespace PrintCatcherV2
         public static void HandleCreationEvent(object sender, EventArrivedEventArgs e)
         {
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
             try
             {
-                string text2 = managementBaseObject["Status"].ToString();
-                Console.WriteLine("status " + text2);
-                Console.WriteLine("compare " + string.Compare(text2, "paused").ToString());
+                string status = managementBaseObject["Status"].ToString();
+                Console.WriteLine("status " + status);
+                Console.WriteLine("compare " + string.Compare(status, "paused").ToString());
                 // Jobs already past the waiting stage are skipped. This is an exact,
                 // case-sensitive match on these four strings. If reading Status throws, the check
                 // is skipped and the job is handled as new.
-                if (text2 == "Printing" || text2 == "Printed" || text2 == "paused" || text2 == "Error")
+                if (status == "Printing" || status == "Printed" || status == "paused" || status == "Error")
                 {
                     return;
                 }
@@ -704,40 +700,39 @@ namespace PrintCatcherV2
             catch
             {
             }
-            Console.WriteLine("PrinterName By path " + text);
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
-            string text3 = managementBaseObject["TimeSubmitted"].ToString();
+            Console.WriteLine("PrinterName By path " + printerName);
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
+            string timeSubmitted = managementBaseObject["TimeSubmitted"].ToString();
             // TimeSubmitted is a WMI datetime string. A value shorter than 14 characters throws
             // here, before the job is recorded.
-            DateTime submittedDate = GetDateFromStirngRubVer1_0(text3);
+            DateTime submittedDate = GetDateFromStirngRubVer1_0(timeSubmitted);
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
-            allCreatedJobs.Add(num);
-            lstCreated.Add(num);
+            allCreatedJobs.Add(jobId);
+            lstCreated.Add(jobId);
             // Added to the held list before the first Pause, so the loop in Start keeps trying to
             // pause it even if this attempt fails.
             lock (listOfCreatedAndPausedJobs)
             listOfCreatedAndPausedJobs.Add(new JobInPrinter
             {
-                ID = num,
-                PrinterName = text
+                ID = jobId,
+                PrinterName = printerName
             });
             try
             {
-                GetJobById(text, num).Pause();
+                GetJobById(printerName, jobId).Pause();
                 Log("Paused");
             }
             catch (Exception)
             {
                 Log("Already Pased");
             }
-            JobInfo jobInfo = PrintApi.GetJobInfo(text, num);
+            JobInfo jobInfo = PrintApi.GetJobInfo(printerName, jobId);
             jobInfo.Status = managementBaseObject["Status"].ToString();
-            jobInfo.PrinterName = text;
+            jobInfo.PrinterName = printerName;
             jobInfo.DocumentName = managementBaseObject.GetPropertyValue("BinName").ToString();
             Console.WriteLine("created " + managementBaseObject.GetPropertyValue("Name").ToString());
             LogJobInfo(jobInfo);
-            PrintMyJobPages(text, num);
+            PrintMyJobPages(printerName, jobId);
             if (jobCreated != null)
             {
                 jobCreated(jobInfo);
@@ -758,22 +753,21 @@ namespace PrintCatcherV2
         public static void HandleModifyEvent2(object sender, EventArrivedEventArgs e)
         {
             ManagementBaseObject managementBaseObject = (ManagementBaseObject)e.NewEvent.GetPropertyValue("TargetInstance");
-            string text = managementBaseObject.GetPropertyValue("__Path").ToString();
-            text = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, text.IndexOf(','));
-            string s = managementBaseObject.GetPropertyValue("JobId").ToString();
-            int num = int.Parse(s);
-            string text2 = managementBaseObject["TimeSubmitted"].ToString();
-            DateTime submittedDate = GetDateFromStirngRubVer1_0(text2);
+            string printerName = managementBaseObject.GetPropertyValue("__Path").ToString();
+            printerName = managementBaseObject.GetPropertyValue("__Path").ToString().Substring(0, printerName.IndexOf(','));
+            int jobId = int.Parse(managementBaseObject.GetPropertyValue("JobId").ToString());
+            string timeSubmitted = managementBaseObject["TimeSubmitted"].ToString();
+            DateTime submittedDate = GetDateFromStirngRubVer1_0(timeSubmitted);
             Log("SendEvent " + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss:fff ") + CryptoHelper.DecryptResourceString(4566) + DateTime.Now.Millisecond + " [EventArrived]: _KioskPrintJobNotifier ___ " + managementBaseObject.GetPropertyValue("__Path")?.ToString() + ", JobId: " + managementBaseObject.GetPropertyValue("JobId")?.ToString() + ", Status: " + managementBaseObject.GetPropertyValue("Status")?.ToString());
             Log("DateTime " + submittedDate);
-            string text3 = "";
+            string status = "";
             // A null Status becomes an empty string, so the Contains checks below pass instead of
             // throwing.
             if (managementBaseObject["Status"] != null)
             {
-                text3 = managementBaseObject["Status"].ToString();
+                status = managementBaseObject["Status"].ToString();
             }
-            if (!text3.Contains("Printing") && !text3.Contains("Printed") && allCreatedJobs.Contains(num))
+            if (!status.Contains("Printing") && !status.Contains("Printed") && allCreatedJobs.Contains(jobId))
             {
                 Log("This is a resumed one by rob");
             }
@@ -781,14 +775,14 @@ namespace PrintCatcherV2
             // not stop the watcher.
             try
             {
-                JobInfo jobInfo = PrintApi.GetJobInfo(text, num);
-                jobInfo.Status = text3;
+                JobInfo jobInfo = PrintApi.GetJobInfo(printerName, jobId);
+                jobInfo.Status = status;
                 jobInfo.DocumentName = managementBaseObject.GetPropertyValue("BinName").ToString();
                 if (jobModifed != null)
                 {
                     jobModifed(jobInfo);
                 }
-                Log("jobId: " + num + ", Copies:" + jobInfo.Copies + ", TotalPages:" + jobInfo.TotalPages + ", PageSize:" + jobInfo.PageSize + ", Color:" + jobInfo.Color + ", Duplex:" + jobInfo.Duplex);
+                Log("jobId: " + jobId + ", Copies:" + jobInfo.Copies + ", TotalPages:" + jobInfo.TotalPages + ", PageSize:" + jobInfo.PageSize + ", Color:" + jobInfo.Color + ", Duplex:" + jobInfo.Duplex);
             }
             catch
             {
