@@ -238,11 +238,11 @@ namespace PrintCatcherV2
             {
                 PrintQueue printQueue = printServer.GetPrintQueue(item.Name);
                 PrintJobInfoCollection printJobInfoCollection = printQueue.GetPrintJobInfoCollection();
-                foreach (PrintSystemJobInfo item2 in printJobInfoCollection)
+                foreach (PrintSystemJobInfo printJob in printJobInfoCollection)
                 {
                     try
                     {
-                        item2.Cancel();
+                        printJob.Cancel();
                     }
                     catch
                     {
@@ -260,14 +260,14 @@ namespace PrintCatcherV2
             {
                 PrintQueue printQueue = printServer.GetPrintQueue(item.Name);
                 PrintJobInfoCollection printJobInfoCollection = printQueue.GetPrintJobInfoCollection();
-                foreach (PrintSystemJobInfo item2 in printJobInfoCollection)
+                foreach (PrintSystemJobInfo printJob in printJobInfoCollection)
                 {
                     try
                     {
                         // The id is recorded before Cancel, so it stays in DeletedJobs even when
                         // Cancel throws.
-                        DeletedJobs.Add(item2.JobIdentifier);
-                        item2.Cancel();
+                        DeletedJobs.Add(printJob.JobIdentifier);
+                        printJob.Cancel();
                     }
                     catch
                     {
@@ -328,17 +328,17 @@ namespace PrintCatcherV2
             {
                 startModificationWatcher();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                FileLogger.LogException("watch for process modification exception", ex2);
+                FileLogger.LogException("watch for process modification exception", ex);
             }
             try
             {
                 startDeletionWatcher();
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                FileLogger.LogException("watch for process deletion exception", ex3);
+                FileLogger.LogException("watch for process deletion exception", ex);
             }
         }
 
@@ -356,17 +356,17 @@ namespace PrintCatcherV2
             {
                 startModificationWatcher();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                FileLogger.LogException("watch for process modification exception", ex2);
+                FileLogger.LogException("watch for process modification exception", ex);
             }
             try
             {
                 startDeletionWatcher();
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                FileLogger.LogException("watch for process deletion exception", ex3);
+                FileLogger.LogException("watch for process deletion exception", ex);
             }
             // Existing jobs are loaded and paused before the pause thread starts, so jobs queued
             // before start-up are also held.
@@ -380,17 +380,17 @@ namespace PrintCatcherV2
                     // held job, so a job resumed from outside is paused again while it is still
                     // listed. The list is locked, as the event handlers and ResumeJob change it.
                     lock (listOfCreatedAndPausedJobs)
-                    for (int num = 0; num < listOfCreatedAndPausedJobs.Count; num++)
+                    for (int i = 0; i < listOfCreatedAndPausedJobs.Count; i++)
                     {
                         try
                         {
-                            PrintSystemJobInfo jobById = GetJobById(listOfCreatedAndPausedJobs[num].PrinterName, listOfCreatedAndPausedJobs[num].ID);
+                            PrintSystemJobInfo jobById = GetJobById(listOfCreatedAndPausedJobs[i].PrinterName, listOfCreatedAndPausedJobs[i].ID);
                             jobById.Pause();
                         }
                         catch (Exception ex)
                         {
                             Log("Failed To Pause a job, maybe it's started or deleted");
-                            listOfCreatedAndPausedJobs.Remove(listOfCreatedAndPausedJobs.First((JobInPrinter a) => a.ID == listOfCreatedAndPausedJobs[num].ID));
+                            listOfCreatedAndPausedJobs.Remove(listOfCreatedAndPausedJobs.First((JobInPrinter a) => a.ID == listOfCreatedAndPausedJobs[i].ID));
                             Log(ex.Message);
                         }
                     }
@@ -413,23 +413,23 @@ namespace PrintCatcherV2
                 {
                     PrintQueue printQueue = printServer.GetPrintQueue(item.Name);
                     PrintJobInfoCollection printJobInfoCollection = printQueue.GetPrintJobInfoCollection();
-                    foreach (PrintSystemJobInfo item2 in printJobInfoCollection)
+                    foreach (PrintSystemJobInfo printJob in printJobInfoCollection)
                     {
                         try
                         {
                             // Paused before it is recorded. If Pause throws, the job is neither
                             // added to the held list nor reported, and the error is only logged.
-                            item2.Pause();
+                            printJob.Pause();
                             lock (listOfCreatedAndPausedJobs)
                             listOfCreatedAndPausedJobs.Add(new JobInPrinter
                             {
-                                ID = item2.JobIdentifier,
+                                ID = printJob.JobIdentifier,
                                 PrinterName = printQueue.Name
                             });
-                            JobInfo jobInfo = PrintApi.GetJobInfo(printQueue.Name, item2.JobIdentifier);
-                            jobInfo.Status = item2.JobStatus.ToString();
+                            JobInfo jobInfo = PrintApi.GetJobInfo(printQueue.Name, printJob.JobIdentifier);
+                            jobInfo.Status = printJob.JobStatus.ToString();
                             jobInfo.PrinterName = printQueue.Name;
-                            jobInfo.DocumentName = item2.Name;
+                            jobInfo.DocumentName = printJob.Name;
                             // Each job already queued at load time is announced through JobCreated
                             // just like a new one.
                             if (jobCreated != null)
@@ -444,9 +444,9 @@ namespace PrintCatcherV2
                     }
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                FileLogger.LogException(CryptoHelper.DecryptResourceString(9588), ex2);
+                FileLogger.LogException(CryptoHelper.DecryptResourceString(9588), ex);
             }
         }
 
