@@ -27,7 +27,7 @@ namespace MelreNor.UserControls
     private string barcodeString = "";
     private DateTime startBarcodeTime;
     private Thread changeProfileThread;
-    private IContainer components = (IContainer) null;
+    private IContainer components = null;
     private Label label31;
     private Label lPlus;
     private Button btnRedarim;
@@ -110,8 +110,8 @@ namespace MelreNor.UserControls
       // This opens the short window for card scans. The casts below need Parent to be a Form, so
       // that Enter maps to btnOK and Escape to btnChooseOtherKiosk.
       this.timer2.Enabled = true;
-      ((Form) this.Parent).AcceptButton = (IButtonControl) this.btnOK;
-      ((Form) this.Parent).CancelButton = (IButtonControl) this.btnChooseOtherKiosk;
+      ((Form) this.Parent).AcceptButton = this.btnOK;
+      ((Form) this.Parent).CancelButton = this.btnChooseOtherKiosk;
       this.pbUserTypeSelectedL.BackgroundImage = this.useCompany ? this.btnRedarim.BackgroundImage : this.PBoX.BackgroundImage;
       this.pnlLogoTogetherX.Visible = false;
       this.pnlLoginTogether.Visible = true;
@@ -146,7 +146,7 @@ namespace MelreNor.UserControls
           {
             // This keeps only the rows with ProfileSpecial=1, with the cheapest MinuteCost first.
             DataView dataView = new DataView(KioskApp.SaferServer.GetProfiles(), "ProfileSpecial=1", "MinuteCost", DataViewRowState.CurrentRows);
-            this.cmbProfiles.DataSource = (object) dataView;
+            this.cmbProfiles.DataSource = dataView;
             this.cmbProfiles.DisplayMember = "ProfileName";
             this.cmbProfiles.ValueMember = "rowid";
             if (this.cmbProfiles.Items.Count > 0)
@@ -160,8 +160,8 @@ namespace MelreNor.UserControls
         // The console, shutdown and restart buttons appear only for SuperUser and Admin.
         this.button44.Visible = userDetails.LoginUserDetails.UserType == UserType.SuperUser || userDetails.LoginUserDetails.UserType == UserType.Admin;
         this.button3.Visible = this.button16.Visible = userDetails.LoginUserDetails.UserType == UserType.SuperUser || userDetails.LoginUserDetails.UserType == UserType.Admin;
-        ((Form) this.Parent).AcceptButton = (IButtonControl) this.btnBuy;
-        ((Form) this.Parent).CancelButton = (IButtonControl) this.buttonCancel;
+        ((Form) this.Parent).AcceptButton = this.btnBuy;
+        ((Form) this.Parent).CancelButton = this.buttonCancel;
         try
         {
           this.pnlLogoTogetherX.Visible = false;
@@ -238,10 +238,10 @@ namespace MelreNor.UserControls
             return;
           LocalSaferUserDetails userDetails = new LocalSaferUserDetails(loginUserDetails);
           userDetails.UserType = UserTypeEnum.Local;
-          this.CurrentUserDetails = (UserDetails) userDetails;
+          this.CurrentUserDetails = userDetails;
           if (returnCode <= 0)
             return;
-          this.ShowLogin((UserDetails) userDetails);
+          this.ShowLogin(userDetails);
         }
         catch (Exception ex)
         {
@@ -269,7 +269,7 @@ namespace MelreNor.UserControls
         switch (userDetails.LoginUser())
         {
           case UserLoginState.Success:
-            this.CurrentUserDetails = (UserDetails) userDetails;
+            this.CurrentUserDetails = userDetails;
             this.ShowLogin(this.CurrentUserDetails);
             return;
           case UserLoginState.InValid:
@@ -286,14 +286,14 @@ namespace MelreNor.UserControls
         // on after any outcome, including caught exceptions.
         this.txtUserName.Enabled = this.btnOK.Enabled = this.txtUserPassword.Enabled = false;
         this.pbLoginWait.Visible = true;
-        this.startWorkThread = new Thread((ThreadStart) (() =>
+        this.startWorkThread = new Thread(() =>
         {
           try
           {
             UserDetails userDetails;
             if (this.useCompany)
             {
-              userDetails = (UserDetails) new NedarimPlus.NedarimPlusUserDetails()
+              userDetails = new NedarimPlus.NedarimPlusUserDetails()
               {
                 UserName = this.txtUserName.Text,
                 UserPassword = this.txtUserPassword.Text
@@ -301,7 +301,7 @@ namespace MelreNor.UserControls
               userDetails.UserType = UserTypeEnum.NedarimPlus;
             }
             else
-              userDetails = (UserDetails) new LocalSaferUserDetails()
+              userDetails = new LocalSaferUserDetails()
               {
                 UserName = this.txtUserName.Text,
                 UserPassword = this.txtUserPassword.Text
@@ -350,7 +350,7 @@ namespace MelreNor.UserControls
             this.pbLoginWait.Visible = false;
             this.txtUserName.Enabled = this.btnOK.Enabled = this.txtUserPassword.Enabled = true;
           }));
-        }));
+        });
         // A background thread does not keep the process alive when the kiosk exits.
         this.startWorkThread.IsBackground = true;
         this.startWorkThread.Start();
@@ -385,7 +385,7 @@ namespace MelreNor.UserControls
       // user.
       if (this.UserLoginSeccess == null)
         return;
-      this.UserLoginSeccess((object) this, this.CurrentUserDetails);
+      this.UserLoginSeccess(this, this.CurrentUserDetails);
     }
 
     private void timer2_Tick(object sender, EventArgs e)
@@ -407,7 +407,7 @@ namespace MelreNor.UserControls
         // btnBuy.
         if (this.UserLoginSeccess == null)
           return;
-        this.UserLoginSeccess((object) this, this.CurrentUserDetails);
+        this.UserLoginSeccess(this, this.CurrentUserDetails);
       }
       catch (Exception ex)
       {
@@ -451,7 +451,7 @@ namespace MelreNor.UserControls
           MessageBox.Show(ex.Message);
         }
         this.pbLoginWait.Visible = true;
-        this.changeProfileThread = new Thread((ThreadStart) (() =>
+        this.changeProfileThread = new Thread(() =>
         {
           // The order matters here. The cost is added as Debit before LogoutUser, and Debit is
           // zeroed after it. LoginUser then reloads the account, so ShowLogin shows the new
@@ -473,7 +473,7 @@ namespace MelreNor.UserControls
             this.pbLoginWait.Visible = false;
             this.pnlChooseSpecialUser.Visible = false;
           }));
-        }))
+        })
         {
           IsBackground = true
         };
@@ -495,7 +495,7 @@ namespace MelreNor.UserControls
         // The expiry shown is today plus ProfileDays, so a ProfileDays of 30 gives the date 30
         // days from today. The casts need ProfileDays to be an int column and ProfileCost a double
         // column.
-        this.lblProfileCost.Text = "׳×׳₪׳•׳’׳× ׳₪׳¨׳•׳₪׳™׳ ׳‘׳¢׳׳•׳×  " + num.ToString("C") + " ׳‘׳×׳•׳§׳£ ׳¢׳“ " + DateTime.Today.AddDays((double) days).ToShortDateString();
+        this.lblProfileCost.Text = "׳×׳₪׳•׳’׳× ׳₪׳¨׳•׳₪׳™׳ ׳‘׳¢׳׳•׳×  " + num.ToString("C") + " ׳‘׳×׳•׳§׳£ ׳¢׳“ " + DateTime.Today.AddDays(days).ToShortDateString();
       }
       catch (Exception ex)
       {
