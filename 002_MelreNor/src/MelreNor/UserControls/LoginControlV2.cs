@@ -435,11 +435,11 @@ namespace MelreNor.UserControls
         try
         {
           DataRowView selectedItem = (DataRowView) this.cmbProfiles.SelectedItem;
-          decimal num = (decimal) (double) selectedItem["ProfileCost"];
-          int num2 = (int) selectedItem["ProfileDays"];
+          decimal profileCost = (decimal) (double) selectedItem["ProfileCost"];
+          int profileDays = (int) selectedItem["ProfileDays"];
           // For example, a ProfileCost of 30 against a credit of 25 is refused here and the button
           // is enabled again.
-          if (num > this.loggedUserDetails.Credit)
+          if (profileCost > this.loggedUserDetails.Credit)
           {
             MessageBox.Show("׳׳™׳ ׳™׳×׳¨׳•׳×  ׳׳¨׳›׳™׳©׳× ׳₪׳¨׳•׳₪׳™׳");
             this.Invoke(new Action(() => this.btnActivateProfile.Enabled = true));
@@ -491,11 +491,11 @@ namespace MelreNor.UserControls
       {
         DataRowView selectedItem = (DataRowView) this.cmbProfiles.SelectedItem;
         int days = (int) selectedItem["ProfileDays"];
-        double num = (double) selectedItem["ProfileCost"];
+        double profileCost = (double) selectedItem["ProfileCost"];
         // The expiry shown is today plus ProfileDays, so a ProfileDays of 30 gives the date 30
         // days from today. The casts need ProfileDays to be an int column and ProfileCost a double
         // column.
-        this.lblProfileCost.Text = "׳×׳₪׳•׳’׳× ׳₪׳¨׳•׳₪׳™׳ ׳‘׳¢׳׳•׳×  " + num.ToString("C") + " ׳‘׳×׳•׳§׳£ ׳¢׳“ " + DateTime.Today.AddDays(days).ToShortDateString();
+        this.lblProfileCost.Text = "׳×׳₪׳•׳’׳× ׳₪׳¨׳•׳₪׳™׳ ׳‘׳¢׳׳•׳×  " + profileCost.ToString("C") + " ׳‘׳×׳•׳§׳£ ׳¢׳“ " + DateTime.Today.AddDays(days).ToShortDateString();
       }
       catch (Exception ex)
       {
