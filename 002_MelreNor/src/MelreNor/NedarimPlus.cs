@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using MelreNor;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
@@ -36,7 +35,7 @@ namespace MelreNor
             FileLogger.LogTimestamped("IsNedarimPlusServerAlive - התחלה");
             try
             {
-                using (TcpClient tcpClient = new System.Net.Sockets.TcpClient())
+                using (TcpClient tcpClient = new TcpClient())
                 {
                     // A TCP connect to port 443 serves as the reachability check. It blocks, and
                     // any failure yields false.
@@ -45,12 +44,12 @@ namespace MelreNor
                     return true;
                 }
             }
-            catch (System.Net.Sockets.SocketException)
+            catch (SocketException)
             {
                 FileLogger.LogTimestamped("IsNedarimPlusServerAlive - לא ניתן להתחבר לשרת נדרים פלוס");
                 return false;
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 FileLogger.LogTimestamped("IsNedarimPlusServerAlive - לא ניתן להתחבר לשרת נדרים פלוס");
                 FileLogger.LogException("IsNedarimPlusServerAlive - Exception", ex);
@@ -84,7 +83,7 @@ namespace MelreNor
                         return true;
                     }
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     FileLogger.LogException("SendGetRequest - Exception: " + MaskPassword(args), ex);
                     return false;
@@ -308,7 +307,7 @@ namespace MelreNor
 
                             }
                         }
-                        catch (System.Exception ex)
+                        catch (Exception ex)
                         {
                             FileLogger.LogException("MoCNCU - Exception", ex);
                         }
