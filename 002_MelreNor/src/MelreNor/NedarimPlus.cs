@@ -182,7 +182,7 @@ namespace MelreNor
             // current TimeLeft unchanged. Example: a Cost of 3 at a MinuteCost of 2 gives 90
             // seconds, truncated.
             if (CurrentUserClass.CurrentUser.UserProfile.MinuteCost == 0) return CurrentUserClass.CurrentUser.TimeLeft;
-            return (int)(Cost / (decimal)CurrentUserClass.CurrentUser.UserProfile.MinuteCost * (decimal)60);
+            return (int)(Cost / (decimal)CurrentUserClass.CurrentUser.UserProfile.MinuteCost * 60);
         }
 
        
@@ -340,25 +340,25 @@ namespace MelreNor
                     //save user details
                     if (dict.Keys.Contains("UserFirstName"))
                         UserFirstName = dict["UserFirstName"].ToString();
-                    int val1 = 0;
+                    int reportedCredit = 0;
                     if (dict.Keys.Contains("Credit"))
-                        int.TryParse(dict["Credit"].ToString(), out val1);
+                        int.TryParse(dict["Credit"].ToString(), out reportedCredit);
                     // The service reports credit as an integer 200 times the kiosk's unit; a
-                    // missing or non-integer "Credit" leaves val1 at 0. Example: "1500" gives a
+                    // missing or non-integer "Credit" leaves reportedCredit at 0. Example: "1500" gives a
                     // Credit of 7.5.
-                    Credit = (decimal)val1 / (decimal)200;
+                    Credit = (decimal)reportedCredit / 200;
 
                     FileLogger.LogTimestamped("NedarimPlus.LoginUser - יתרת כשקלים - " + Credit.ToString());
                     FileLogger.LogTimestamped("NedarimPlus.LoginUser - רישום המשתמש בשרת ");
 
-                    int cc = 0;
+                    int loginState = 0;
 
-                    // Registers the user with the local server. Only cc == 1 loads the profile and
+                    // Registers the user with the local server. Only loginState == 1 loads the profile and
                     // sets LoginUserDetails and TimeLeft; otherwise login still succeeds without
                     // them.
-                    LoginUserDetails luser = KioskApp.SaferServer.LoginNedarimUser(out cc, UserName, UserFirstName);
+                    LoginUserDetails luser = KioskApp.SaferServer.LoginNedarimUser(out loginState, UserName, UserFirstName);
                     FileLogger.LogTimestamped("אשראי שקיבלתי מהשרת" + luser?.Credit.ToString());
-                    if (cc == 1)
+                    if (loginState == 1)
                     {
                         UserProfiles prof = KioskApp.SaferServer.GetProfile(luser.Profile);
                         LoginUserDetails = luser;
@@ -368,8 +368,8 @@ namespace MelreNor
                         // truncated.
                         if (UserProfile.MinuteCost > 0 && KioskApp.IsPaidUsageNow())
                         {
-                            decimal val = Credit / (decimal)UserProfile.MinuteCost;
-                            TimeLeft = (int)(val * (decimal)60);
+                            decimal minutes = Credit / (decimal)UserProfile.MinuteCost;
+                            TimeLeft = (int)(minutes * 60);
                         }
                         else if (UserProfile.MinuteCost == 0)
                             TimeLeft = KioskApp.AppSettings.TimeOut * 60;
@@ -398,7 +398,7 @@ namespace MelreNor
                 {
                     // Test and free users get nothing sent back; the amount is only logged, as
                     // Debit times 2.
-                    FileLogger.LogDaily(DateTime.Now.ToString() + " - NedarimPlus.LogoutUser - משתמש בדיקה עליו אשראי מוחזר - " + Convert.ToInt32((Debit * (decimal)2)).ToString());
+                    FileLogger.LogDaily(DateTime.Now.ToString() + " - NedarimPlus.LogoutUser - משתמש בדיקה עליו אשראי מוחזר - " + Convert.ToInt32(Debit * 2).ToString());
                     return true;
                 }
 
@@ -408,7 +408,7 @@ namespace MelreNor
                 // Amount is Debit times 200, the inverse of the division at login. Example: a
                 // Debit of 7.5 sends 1500. Convert.ToInt32 rounds to the nearest integer, with
                 // ties to even.
-                string args = "&ActionType=RechargeKav&user=" + Uri.EscapeDataString(UserName ?? "") + "&Password=" + Uri.EscapeDataString(UserPassword ?? "") + "&Amount=" + (Convert.ToInt32(Debit * (decimal)2 * (decimal)100)).ToString() + "&mosad=" +
+                string args = "&ActionType=RechargeKav&user=" + Uri.EscapeDataString(UserName ?? "") + "&Password=" + Uri.EscapeDataString(UserPassword ?? "") + "&Amount=" + Convert.ToInt32(Debit * 2 * 100).ToString() + "&mosad=" +
                     KioskApp.AppSettings.MosadCode;
 
                 // The refund runs on its own thread after this method has already returned true,
