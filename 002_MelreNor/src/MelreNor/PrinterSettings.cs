@@ -1,17 +1,3 @@
-using System.Runtime.CompilerServices;
-using MelreNor;
-using Microsoft.CSharp.RuntimeBinder;
-using System.Drawing.Printing;
-using System.Windows.Forms;
-using System.ServiceModel;
-using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
-using CallSiteBinder = Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags;
-using System.Xml.Serialization;
-using System.Dynamic;
-using Microsoft.CSharp;
-using System.Reflection;
-using System.Net.NetworkInformation;
-
 namespace MelreNor
 {
   /// <summary>

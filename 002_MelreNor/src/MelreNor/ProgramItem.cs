@@ -1,19 +1,8 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.Diagnostics;
-using MelreNor;
-using Microsoft.CSharp.RuntimeBinder;
-using System.IO;
 using System.Windows.Forms;
-using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
-using CallSiteBinder = Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags;
 using System.Xml.Serialization;
-
-using System.Dynamic;
-using Microsoft.CSharp;
-using System.Reflection;
-using System.Net.NetworkInformation;
 
 namespace MelreNor
 {
