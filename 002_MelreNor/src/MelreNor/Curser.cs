@@ -9,14 +9,14 @@ namespace MelreNor
 	public abstract class Curser
 	{
 		[DllImport("user32.dll", EntryPoint = "GetCursorPos")]
-		public static extern bool GetCursorPos(out Curser.POINT lpPoint);
+		public static extern bool GetCursorPos(out POINT lpPoint);
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Point GetCursorPosition()
 		{
-			Curser.POINT pt;
+			POINT pt;
 			// The return value is ignored, so on failure whatever ends up in pt is returned.
-			Curser.GetCursorPos(out pt);
+			GetCursorPos(out pt);
 			return pt;
 		}
 
@@ -30,7 +30,7 @@ namespace MelreNor
 			public int Y;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public static implicit operator Point(Curser.POINT point)
+			public static implicit operator Point(POINT point)
 			{
 				return new Point(point.X, point.Y);
 			}
