@@ -120,7 +120,7 @@ namespace MelreNor.Helpers
         {
             try
             {
-                IntPtr mainWindowHandle = WindowTreeWalker.GetMenu(window);
+                IntPtr menuHandle = WindowTreeWalker.GetMenu(window);
 
                 // Each caption removes at most one top-level item, and a top-level hit ends the
                 // search for that caption before that item's submenu is scanned. Otherwise the
@@ -130,22 +130,22 @@ namespace MelreNor.Helpers
                 {
                     // Walks from the last position down to 0, so the last matching item is the one
                     // removed.
-                    for (int index = (WindowTreeWalker.GetMenuItemCount(mainWindowHandle)) - 1; index >= 0; index--)
+                    for (int index = WindowTreeWalker.GetMenuItemCount(menuHandle) - 1; index >= 0; index--)
                     {
                         // The whole caption is compared after ToLower, so spaces must match
                         // exactly.
-                        if (WindowTreeWalker.MenuTextToString(WindowTreeWalker.GetMenuString(mainWindowHandle, (uint)index)).ToLower() == menuItemToRemove.ToLower())
+                        if (WindowTreeWalker.MenuTextToString(WindowTreeWalker.GetMenuString(menuHandle, (uint)index)).ToLower() == menuItemToRemove.ToLower())
                         {
                             // Invoke blocks until RemoveMenu has run on the owner's UI thread, so
                             // the captured index still holds the matched position. It throws if
                             // the owner has no window handle yet, and the catch below then ends
                             // the whole pass.
-                            owner.Invoke(new Action(() => WindowTreeWalker.RemoveMenu(mainWindowHandle, (uint)index, WindowTreeWalker.MF_BYPOSITION | WindowTreeWalker.MF_REMOVE)));
+                            owner.Invoke(new Action(() => WindowTreeWalker.RemoveMenu(menuHandle, (uint)index, WindowTreeWalker.MF_BYPOSITION | WindowTreeWalker.MF_REMOVE)));
                             WindowTreeWalker.DrawMenuBar(window);
                             break;
                         }
-                        IntPtr subMenuHandle = WindowTreeWalker.GetSubMenu(mainWindowHandle, index);
-                        for (int subIndex = (WindowTreeWalker.GetMenuItemCount(subMenuHandle)) - 1; subIndex >= 0; subIndex--)
+                        IntPtr subMenuHandle = WindowTreeWalker.GetSubMenu(menuHandle, index);
+                        for (int subIndex = WindowTreeWalker.GetMenuItemCount(subMenuHandle) - 1; subIndex >= 0; subIndex--)
                         {
                             if (WindowTreeWalker.MenuTextToString(WindowTreeWalker.GetMenuString(subMenuHandle, (uint)subIndex)).ToLower() == menuItemToRemove.ToLower())
                             {
