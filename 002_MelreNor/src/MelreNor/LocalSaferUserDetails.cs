@@ -32,8 +32,8 @@ namespace MelreNor
             if (UserProfile.MinuteCost > 0 && KioskApp.IsPaidUsageNow())
             {
                 var minuteCost = (decimal) UserProfile.MinuteCost;
-                var timeLeft = (Credit/minuteCost);
-                TimeLeft = (int) (timeLeft*60.0m);
+                var minutes = (Credit/minuteCost);
+                TimeLeft = (int) (minutes*60.0m);
             }
             else if(UserProfile.MinuteCost == 0)
             {
@@ -93,8 +93,8 @@ namespace MelreNor
                         if (UserProfile.MinuteCost > 0 && KioskApp.IsPaidUsageNow())
                         {
                             var minuteCost = (decimal) UserProfile.MinuteCost;
-                            var timeLeft = (Credit/minuteCost);
-                            TimeLeft = (int) (timeLeft*60.0m);
+                            var minutes = (Credit/minuteCost);
+                            TimeLeft = (int) (minutes*60.0m);
                         }
                         else if (UserProfile.MinuteCost == 0)
                         {
