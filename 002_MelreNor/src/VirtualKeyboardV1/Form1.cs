@@ -152,7 +152,7 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Form1_Load(object a, EventArgs b)
+		private void Form1_Load(object sender, EventArgs e)
 		{
             Form1.KeyEntry firstLayout = new KeyEntry();
             firstLayout.Name = DecryptResourceString(2854);
@@ -196,27 +196,27 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SendKeyA_Click(object a, EventArgs b)
+		private void SendKeyA_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3104));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SendKeyPair_Click(object a, EventArgs b)
+		private void SendKeyPair_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3114));
 			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3136));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void KeyButton_Click(object a, EventArgs b)
+		private void KeyButton_Click(object sender, EventArgs e)
 		{
-			if (((Button)a).Tag != null)
+			if (((Button)sender).Tag != null)
 			{
                 // True when Ctrl, Shift or Alt is held. Plain keys take the else branch.
                 if (!(!this.ctrlPressed && !Shift) || this.altPressed)
 				{
-					string text = ((Button)a).Tag.ToString();
+					string text = ((Button)sender).Tag.ToString();
 					if (text != DecryptResourceString(992))
 					{
 						text = DecryptResourceString(3146) + text.ToLower() + DecryptResourceString(3152);
@@ -240,7 +240,7 @@ namespace VirtualKeyboardV1
 				}
 				else
 				{
-					string text2 = ((Button)a).Tag.ToString();
+					string text2 = ((Button)sender).Tag.ToString();
 					// Multi-character tags are wrapped before sending, except those with the
 					// function-key prefix.
 					if (text2.Length > 1 && !text2.StartsWith(DecryptResourceString(3182)))
@@ -250,13 +250,13 @@ namespace VirtualKeyboardV1
 					}
 					// Sends the visible label rather than the tag, so the character of the current
 					// layout is typed.
-					System.Windows.Forms.SendKeys.Send(((Button)a).Text);
+					System.Windows.Forms.SendKeys.Send(((Button)sender).Text);
 				}
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void SendKeyB_Click(object a, EventArgs b)
+		private void SendKeyB_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3188));
 		}
@@ -284,7 +284,7 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RightAltCheckBox_CheckedChanged(object a, EventArgs b)
+		private void RightAltCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			this.altPressed = this.rightAltCheckBox.Checked;
 			// CheckBox raises CheckedChanged only when the value actually changes. Mirroring the
@@ -380,34 +380,34 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ShowCodesCheckBox_CheckedChanged(object a, EventArgs b)
+		private void ShowCodesCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			this.showKeyCodes = this.showCodesCheckBox.Checked;
 			this.UpdateFunctionKeyLabels(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RightCtrlCheckBox_CheckedChanged(object a, EventArgs b)
+		private void RightCtrlCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			this.ctrlPressed = this.rightCtrlCheckBox.Checked;
 			this.leftCtrlCheckBox.Checked = this.ctrlPressed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LeftCtrlCheckBox_CheckedChanged(object a, EventArgs b)
+		private void LeftCtrlCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			this.ctrlPressed = this.leftCtrlCheckBox.Checked;
 			this.rightCtrlCheckBox.Checked = this.ctrlPressed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RefreshLabels_Click(object a, EventArgs b)
+		private void RefreshLabels_Click(object sender, EventArgs e)
 		{
 			this.UpdateFunctionKeyLabels(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LeftAltCheckBox_CheckedChanged(object a, EventArgs b)
+		private void LeftAltCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			this.altPressed = this.leftAltCheckBox.Checked;
 			this.rightAltCheckBox.Checked = this.altPressed;
@@ -495,13 +495,13 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LanguageButton_Click(object a, EventArgs b)
+		private void LanguageButton_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3352));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LanguageTimer_Tick(object a, EventArgs b)
+		private void LanguageTimer_Tick(object sender, EventArgs e)
 		{
 			HotKey.CurrentCultureInfo.GetKeyboardLayoutIdAtTime();
 			// Work happens only when the input language changes, not on every tick.
@@ -527,7 +527,7 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ForegroundTimer_Tick(object a, EventArgs b)
+		private void ForegroundTimer_Tick(object sender, EventArgs e)
 		{
 			IntPtr foregroundWindow = APIv2.GetForegroundWindow();
 			// Ignores a null handle and this form's own handle. lastForegroundWindow then holds
@@ -539,36 +539,36 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void KeyButton_MouseDown(object a, MouseEventArgs b)
+		private void KeyButton_MouseDown(object sender, MouseEventArgs e)
 		{
-			((Button)a).BackColor = Color.White;
+			((Button)sender).BackColor = Color.White;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void KeyButton_MouseHover(object a, EventArgs b)
+		private void KeyButton_MouseHover(object sender, EventArgs e)
 		{
-			((Button)a).BackColor = Color.Gray;
+			((Button)sender).BackColor = Color.Gray;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void KeyButton_MouseLeave(object a, EventArgs b)
+		private void KeyButton_MouseLeave(object sender, EventArgs e)
 		{
-			((Button)a).BackColor = Color.Black;
+			((Button)sender).BackColor = Color.Black;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ShiftButton_Click(object a, EventArgs b)
+		private void ShiftButton_Click(object sender, EventArgs e)
 		{
 			this.Shift = !this.Shift;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void RefreshTimer_Tick(object a, EventArgs b)
+		private void RefreshTimer_Tick(object sender, EventArgs e)
 		{
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CapsLockButton_Click(object a, EventArgs b)
+		private void CapsLockButton_Click(object sender, EventArgs e)
 		{
 			this.SetCapsLock(!this.IsCapsLock());
 			// Turning Caps Lock on also latches Shift. Turning it off releases Shift, which clears
@@ -577,20 +577,20 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Form1_FormClosing(object a, FormClosingEventArgs b)
+		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// A user close only hides the form and stops refreshTimer. Shutdown and other close
 			// reasons proceed normally.
-			if (b.CloseReason == CloseReason.UserClosing)
+			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				b.Cancel = true;
+				e.Cancel = true;
 				this.refreshTimer.Enabled = false;
 				this.Hide();
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void Form1_Shown(object a, EventArgs b)
+		private void Form1_Shown(object sender, EventArgs e)
 		{
 			// Restarts the timer that FormClosing stops when the form is hidden.
 			this.refreshTimer.Enabled = true;
