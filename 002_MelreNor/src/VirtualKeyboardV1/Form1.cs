@@ -216,16 +216,16 @@ namespace VirtualKeyboardV1
                 // True when Ctrl, Shift or Alt is held. Plain keys take the else branch.
                 if (!(!this.ctrlPressed && !Shift) || this.altPressed)
 				{
-					string text = ((Button)sender).Tag.ToString();
-					if (text != DecryptResourceString(992))
+					string key = ((Button)sender).Tag.ToString();
+					if (key != DecryptResourceString(992))
 					{
-						text = DecryptResourceString(3146) + text.ToLower() + DecryptResourceString(3152);
+						key = DecryptResourceString(3146) + key.ToLower() + DecryptResourceString(3152);
 					}
 					// The title bar shows the last key sent with modifiers.
-					this.Text = text;
+					this.Text = key;
 					// The modifier prefixes come before the key so SendKeys applies them to that
 					// key only.
-					System.Windows.Forms.SendKeys.Send((this.ctrlPressed ? DecryptResourceString(3158) : "") + (Shift ? DecryptResourceString(2564) : "") + (this.altPressed ? DecryptResourceString(3164) : "") + DecryptResourceString(3170) + text + DecryptResourceString(3176));
+					System.Windows.Forms.SendKeys.Send((this.ctrlPressed ? DecryptResourceString(3158) : "") + (Shift ? DecryptResourceString(2564) : "") + (this.altPressed ? DecryptResourceString(3164) : "") + DecryptResourceString(3170) + key + DecryptResourceString(3176));
 					// Unchecking the left boxes also clears the right ones and the flags through
 					// their CheckedChanged handlers. This makes Ctrl and Alt one-shot.
 					this.leftCtrlCheckBox.Checked = false;
@@ -240,12 +240,12 @@ namespace VirtualKeyboardV1
 				}
 				else
 				{
-					string text2 = ((Button)sender).Tag.ToString();
+					string tag = ((Button)sender).Tag.ToString();
 					// Multi-character tags are wrapped before sending, except those with the
 					// function-key prefix.
-					if (text2.Length > 1 && !text2.StartsWith(DecryptResourceString(3182)))
+					if (tag.Length > 1 && !tag.StartsWith(DecryptResourceString(3182)))
 					{
-						System.Windows.Forms.SendKeys.Send(DecryptResourceString(3146) + text2 + DecryptResourceString(3152));
+						System.Windows.Forms.SendKeys.Send(DecryptResourceString(3146) + tag + DecryptResourceString(3152));
 						return;
 					}
 					// Sends the visible label rather than the tag, so the character of the current
@@ -293,85 +293,84 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void UpdateFunctionKeyLabels(Control a)
+		private void UpdateFunctionKeyLabels(Control control)
 		{
-			this.UpdateFunctionKeyLabel(a);
-			foreach (Control control in a.Controls)
+			this.UpdateFunctionKeyLabel(control);
+			foreach (Control child in control.Controls)
 			{
-				this.UpdateFunctionKeyLabels(control);
+				this.UpdateFunctionKeyLabels(child);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void UpdateFunctionKeyLabel(Control a)
+		private void UpdateFunctionKeyLabel(Control control)
 		{
 			// Matches Button exactly. Subclasses and check boxes are skipped even if tagged.
-			if (a.GetType() == typeof(Button) && a.Tag != null)
+			if (control.GetType() == typeof(Button) && control.Tag != null)
 			{
-				string text = a.Tag.ToString();
+				string tag = control.Tag.ToString();
                 // Only tags that start with the function-key prefix and are longer than one
                 // character get a friendly label.
-                if (text.StartsWith(DecryptResourceString(3182)) && text.Length > 1)
+                if (tag.StartsWith(DecryptResourceString(3182)) && tag.Length > 1)
 				{
 					if (this.showKeyCodes)
 					{
-						a.Text = text;
+						control.Text = tag;
 						return;
 					}
-					a.Text = this.GetFunctionKeyLabel(text);
+					control.Text = this.GetFunctionKeyLabel(tag);
 				}
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private string GetFunctionKeyLabel(string a)
+		private string GetFunctionKeyLabel(string tag)
 		{
-			string text = a;
-			if (text == DecryptResourceString(3196))
+			if (tag == DecryptResourceString(3196))
 			{
 				return DecryptResourceString(830);
 			}
-			if (text == DecryptResourceString(3204))
+			if (tag == DecryptResourceString(3204))
 			{
 				return DecryptResourceString(3290);
 			}
-			if (text == DecryptResourceString(3212))
+			if (tag == DecryptResourceString(3212))
 			{
 				return DecryptResourceString(3296);
 			}
-			if (text == DecryptResourceString(3220))
+			if (tag == DecryptResourceString(3220))
 			{
 				return DecryptResourceString(3302);
 			}
-			if (text == DecryptResourceString(3228))
+			if (tag == DecryptResourceString(3228))
 			{
 				return DecryptResourceString(3308);
 			}
-			if (text == DecryptResourceString(3236))
+			if (tag == DecryptResourceString(3236))
 			{
 				return DecryptResourceString(3314);
 			}
-			if (text == DecryptResourceString(3244))
+			if (tag == DecryptResourceString(3244))
 			{
 				return DecryptResourceString(3320);
 			}
-			if (text == DecryptResourceString(1458))
+			if (tag == DecryptResourceString(1458))
 			{
 				return DecryptResourceString(3326);
 			}
-			if (text == DecryptResourceString(3252))
+			if (tag == DecryptResourceString(3252))
 			{
 				return DecryptResourceString(3332);
 			}
-			if (text == DecryptResourceString(3260))
+			if (tag == DecryptResourceString(3260))
 			{
 				return DecryptResourceString(3338);
 			}
-			if (text == DecryptResourceString(3270))
+			if (tag == DecryptResourceString(3270))
 			{
 				return DecryptResourceString(384);
 			}
-			if (text == DecryptResourceString(3280))
+			if (tag == DecryptResourceString(3280))
 			{
 				return DecryptResourceString(3346);
 			}
@@ -423,20 +422,19 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyMappedLayoutLabels(Control a)
+		private void ApplyMappedLayoutLabels(Control control)
 		{
-			if (a.Tag != null)
+			if (control.Tag != null)
 			{
-				string text = a.Tag.ToString();
-				if (text.Length == 1)
+				string tag = control.Tag.ToString();
+				if (tag.Length == 1)
 				{
-					((Button)a).Text = this.currentLayoutChars[this.baseLayoutChars.IndexOf(text[0])].ToString();
+					((Button)control).Text = this.currentLayoutChars[this.baseLayoutChars.IndexOf(tag[0])].ToString();
 				}
 			}
-			foreach (object obj in a.Controls)
+			foreach (Control child in control.Controls)
 			{
-				Control a2 = (Control)obj;
-				this.ApplyMappedLayoutLabels(a2);
+				this.ApplyMappedLayoutLabels(child);
 			}
 		}
 
@@ -463,34 +461,33 @@ namespace VirtualKeyboardV1
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplyLayoutLabels(Control a)
+		private void ApplyLayoutLabels(Control control)
 		{
-			if (a.Tag != null)
+			if (control.Tag != null)
 			{
-				string text = a.Tag.ToString();
+				string tag = control.Tag.ToString();
 				// Single-character tags are character keys. Such a control must be a Button and
 				// its tag must occur in keyLayouts[0]'s shifted string. Otherwise IndexOf gives -1
 				// and the indexer throws.
-				if (text.Length == 1)
+				if (tag.Length == 1)
 				{
 					// The key's position in the reference shifted string indexes both the normal
 					// and shifted strings of the current layout. All label strings must therefore
 					// share one character order.
-					char c = text[0];
+					char c = tag[0];
 					if (Shift)
 					{
-						((Button)a).Text = this.keyLayouts[this.currentLayoutIndex].GetShiftedLabel()[this.keyLayouts[0].GetShiftedLabel().IndexOf(c)].ToString();
+						((Button)control).Text = this.keyLayouts[this.currentLayoutIndex].GetShiftedLabel()[this.keyLayouts[0].GetShiftedLabel().IndexOf(c)].ToString();
 					}
 					else
 					{
-						((Button)a).Text = this.keyLayouts[this.currentLayoutIndex].GetNormalLabel()[this.keyLayouts[0].GetShiftedLabel().IndexOf(c)].ToString();
+						((Button)control).Text = this.keyLayouts[this.currentLayoutIndex].GetNormalLabel()[this.keyLayouts[0].GetShiftedLabel().IndexOf(c)].ToString();
 					}
 				}
 			}
-			foreach (object obj in a.Controls)
+			foreach (Control child in control.Controls)
 			{
-				Control a2 = (Control)obj;
-				this.ApplyLayoutLabels(a2);
+				this.ApplyLayoutLabels(child);
 			}
 		}
 
@@ -508,15 +505,14 @@ namespace VirtualKeyboardV1
 			if (this.currentInputLanguage != HotKey.CurrentCultureInfo.InputLangThreeLetterWindowsLanguageName)
 			{
 				this.currentInputLanguage = HotKey.CurrentCultureInfo.InputLangThreeLetterWindowsLanguageName;
-				string text = this.currentInputLanguage;
-				if (text == DecryptResourceString(3360))
+				if (this.currentInputLanguage == DecryptResourceString(3360))
 				{
 					// An unrecognised language keeps the current layout index. It is still
 					// recorded, so it is not checked again until it changes.
 					this.currentLayoutIndex = 0;
 					this.languageButton.Text = DecryptResourceString(3380);
 				}
-				else if (text == DecryptResourceString(3370))
+				else if (this.currentInputLanguage == DecryptResourceString(3370))
 				{
 					this.currentLayoutIndex = 1;
 					this.languageButton.Text = DecryptResourceString(3396);
@@ -602,10 +598,9 @@ namespace VirtualKeyboardV1
 			if (disposing)
 			{
 				// components owns the three timers, so disposing it stops and frees them.
-				IContainer icontainer = this.components;
-				if (icontainer != null)
+				if (this.components != null)
 				{
-					icontainer.Dispose();
+					this.components.Dispose();
 				}
 			}
 			base.Dispose(disposing);
@@ -1741,9 +1736,9 @@ namespace VirtualKeyboardV1
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetNormalLabel(string a)
+			public void SetNormalLabel(string value)
 			{
-				this.normalLabel = a;
+				this.normalLabel = value;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1753,9 +1748,9 @@ namespace VirtualKeyboardV1
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			public void SetShiftedLabel(string a)
+			public void SetShiftedLabel(string value)
 			{
-				this.shiftedLabel = a;
+				this.shiftedLabel = value;
 			}
 
 			public string Name
