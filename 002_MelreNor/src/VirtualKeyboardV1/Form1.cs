@@ -18,7 +18,7 @@ namespace VirtualKeyboardV1
 	public class Form1 : Form
 	{
 		private bool capsLockOn;
-		private List<Form1.KeyEntry> keyLayouts;
+		private List<KeyEntry> keyLayouts;
 		private bool ctrlPressed;
 		private bool shiftPressed;
 		private bool altPressed;
@@ -154,14 +154,14 @@ namespace VirtualKeyboardV1
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void Form1_Load(object sender, EventArgs e)
 		{
-            Form1.KeyEntry firstLayout = new KeyEntry();
+            KeyEntry firstLayout = new KeyEntry();
             firstLayout.Name = DecryptResourceString(2854);
             firstLayout.SetNormalLabel(DecryptResourceString(2872));
             firstLayout.SetShiftedLabel(DecryptResourceString(2946));
 			// Entry 0 is the reference layout: ApplyLayoutLabels finds every key's position in its
 			// shifted string.
 			this.keyLayouts.Add(firstLayout);
-			Form1.KeyEntry secondLayout = new Form1.KeyEntry();
+			KeyEntry secondLayout = new KeyEntry();
             secondLayout.Name = DecryptResourceString(3020);
             secondLayout.SetNormalLabel(DecryptResourceString(3030));
             // Both layouts are given the same shifted string.
@@ -198,14 +198,14 @@ namespace VirtualKeyboardV1
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SendKeyA_Click(object sender, EventArgs e)
 		{
-			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3104));
+			SendKeys.Send(DecryptResourceString(3104));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SendKeyPair_Click(object sender, EventArgs e)
 		{
-			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3114));
-			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3136));
+			SendKeys.Send(DecryptResourceString(3114));
+			SendKeys.Send(DecryptResourceString(3136));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -214,7 +214,7 @@ namespace VirtualKeyboardV1
 			if (((Button)sender).Tag != null)
 			{
                 // True when Ctrl, Shift or Alt is held. Plain keys take the else branch.
-                if (!(!this.ctrlPressed && !Shift) || this.altPressed)
+                if (this.ctrlPressed || Shift || this.altPressed)
 				{
 					string key = ((Button)sender).Tag.ToString();
 					if (key != DecryptResourceString(992))
@@ -225,7 +225,7 @@ namespace VirtualKeyboardV1
 					this.Text = key;
 					// The modifier prefixes come before the key so SendKeys applies them to that
 					// key only.
-					System.Windows.Forms.SendKeys.Send((this.ctrlPressed ? DecryptResourceString(3158) : "") + (Shift ? DecryptResourceString(2564) : "") + (this.altPressed ? DecryptResourceString(3164) : "") + DecryptResourceString(3170) + key + DecryptResourceString(3176));
+					SendKeys.Send((this.ctrlPressed ? DecryptResourceString(3158) : "") + (Shift ? DecryptResourceString(2564) : "") + (this.altPressed ? DecryptResourceString(3164) : "") + DecryptResourceString(3170) + key + DecryptResourceString(3176));
 					// Unchecking the left boxes also clears the right ones and the flags through
 					// their CheckedChanged handlers. This makes Ctrl and Alt one-shot.
 					this.leftCtrlCheckBox.Checked = false;
@@ -245,12 +245,12 @@ namespace VirtualKeyboardV1
 					// function-key prefix.
 					if (tag.Length > 1 && !tag.StartsWith(DecryptResourceString(3182)))
 					{
-						System.Windows.Forms.SendKeys.Send(DecryptResourceString(3146) + tag + DecryptResourceString(3152));
+						SendKeys.Send(DecryptResourceString(3146) + tag + DecryptResourceString(3152));
 						return;
 					}
 					// Sends the visible label rather than the tag, so the character of the current
 					// layout is typed.
-					System.Windows.Forms.SendKeys.Send(((Button)sender).Text);
+					SendKeys.Send(((Button)sender).Text);
 				}
 			}
 		}
@@ -258,7 +258,7 @@ namespace VirtualKeyboardV1
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SendKeyB_Click(object sender, EventArgs e)
 		{
-			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3188));
+			SendKeys.Send(DecryptResourceString(3188));
 		}
 
 		private bool Shift
@@ -416,7 +416,7 @@ namespace VirtualKeyboardV1
 		private void ApplyMappedLayout()
 		{
 			this.Text = this.layoutMapIndex.ToString();
-			this.layoutMapIndex %= this.layoutMap.Count<KeyValuePair<string, string>>();
+			this.layoutMapIndex %= this.layoutMap.Count;
 			this.currentLayoutChars = this.layoutMap.ElementAt(this.layoutMapIndex).Value;
 			this.ApplyMappedLayoutLabels(this);
 		}
@@ -494,7 +494,7 @@ namespace VirtualKeyboardV1
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void LanguageButton_Click(object sender, EventArgs e)
 		{
-			System.Windows.Forms.SendKeys.Send(DecryptResourceString(3352));
+			SendKeys.Send(DecryptResourceString(3352));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -528,7 +528,7 @@ namespace VirtualKeyboardV1
 			IntPtr foregroundWindow = APIv2.GetForegroundWindow();
 			// Ignores a null handle and this form's own handle. lastForegroundWindow then holds
 			// the last other window that had focus.
-			if (foregroundWindow != IntPtr.Zero && foregroundWindow != this.Handle && !(foregroundWindow == this.lastForegroundWindow))
+			if (foregroundWindow != IntPtr.Zero && foregroundWindow != this.Handle && foregroundWindow != this.lastForegroundWindow)
 			{
 				this.lastForegroundWindow = foregroundWindow;
 			}
