@@ -56,20 +56,20 @@ namespace DrareRen
             {
                 // Runs only when editing. The caller must set IsNew to false and set rowId before
                 // the form loads, because this handler reads both once.
-                var t = Globals.saferClient.GetProfile(rowId);
-                txtName.Text = t.ProfileName;
+                var profile = Globals.saferClient.GetProfile(rowId);
+                txtName.Text = profile.ProfileName;
                 // NumericUpDown.Value throws ArgumentOutOfRangeException for anything outside the
                 // control's 0 to 100000 range, so a stored price or day count beyond it stops the
                 // load at that field.
-                txtMinuteCost.Value = (decimal)t.MinuteCost;
-                txtPageBWCost.Value = (decimal)t.PageBwCost;
-                txtPageColorCost.Value = (decimal)t.PageColorCost;
-                txtDuplexBWCost.Value = (decimal)t.DuplexBwCost;
-                txtDuplexColorCost.Value = (decimal)t.DuplexColorCost;
-                txtDefaultCost.Value = (decimal)t.ProfileCost;
-                txtTotalDays.Value = t.TotalDays;
-                chkActive.Checked = t.Allowed;
-                chkSelfBuy.Checked = t.AllowSelfBuy;
+                txtMinuteCost.Value = (decimal)profile.MinuteCost;
+                txtPageBWCost.Value = (decimal)profile.PageBwCost;
+                txtPageColorCost.Value = (decimal)profile.PageColorCost;
+                txtDuplexBWCost.Value = (decimal)profile.DuplexBwCost;
+                txtDuplexColorCost.Value = (decimal)profile.DuplexColorCost;
+                txtDefaultCost.Value = (decimal)profile.ProfileCost;
+                txtTotalDays.Value = profile.TotalDays;
+                chkActive.Checked = profile.Allowed;
+                chkSelfBuy.Checked = profile.AllowSelfBuy;
             }
         }
 
@@ -90,8 +90,8 @@ namespace DrareRen
 
             if (IsNew)
             {
-                var r = Globals.saferClient.CreateProfile(newItem);
-                MessageBox.Show("شماره پروفایل ایجاد شده عدد زیر می باشد:\n" + r);
+                var profileId = Globals.saferClient.CreateProfile(newItem);
+                MessageBox.Show("شماره پروفایل ایجاد شده عدد زیر می باشد:\n" + profileId);
                 DialogResult = DialogResult.OK;
             }
             else
