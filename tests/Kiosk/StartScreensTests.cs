@@ -319,7 +319,7 @@ namespace Tests.Kiosk
                 {
                     Call(console, "btnSqlViewer_Click");
                     SqlViewer viewer = Application.OpenForms.OfType<SqlViewer>().Single();
-                    ((TextBox)Field(viewer, "tbxConn")).Text = "SELECT 6 * 7 AS Answer";
+                    ((TextBox)Field(viewer, "tbxSql")).Text = "SELECT 6 * 7 AS Answer";
                     Call(viewer, "btnRun_Click");
 
                     DataTable table = (DataTable)((DataGridView)Field(viewer, "dgvSql")).DataSource;

@@ -8,7 +8,7 @@ namespace SaferManagerConsole
     public class SqlViewer : Form
     {
         private IContainer components = null;
-        private TextBox tbxConn;
+        private TextBox tbxSql;
         private Button btnRun;
         private DataGridView dgvSql;
 
@@ -21,7 +21,7 @@ namespace SaferManagerConsole
         {
             try
             {
-                dgvSql.DataSource = Globals.saferClient.GetDataTable(tbxConn.Text);
+                dgvSql.DataSource = Globals.saferClient.GetDataTable(tbxSql.Text);
             }
             catch (Exception ex)
             {
@@ -40,19 +40,19 @@ namespace SaferManagerConsole
 
         private void InitializeComponent()
         {
-            this.tbxConn = new TextBox();
+            this.tbxSql = new TextBox();
             this.btnRun = new Button();
             this.dgvSql = new DataGridView();
             ((ISupportInitialize)(this.dgvSql)).BeginInit();
             this.SuspendLayout();
             // 
-            // tbxConn
+            // tbxSql
             // 
-            this.tbxConn.Location = new Point(56, 24);
-            this.tbxConn.Multiline = true;
-            this.tbxConn.Name = "tbxConn";
-            this.tbxConn.Size = new Size(397, 83);
-            this.tbxConn.TabIndex = 0;
+            this.tbxSql.Location = new Point(56, 24);
+            this.tbxSql.Multiline = true;
+            this.tbxSql.Name = "tbxSql";
+            this.tbxSql.Size = new Size(397, 83);
+            this.tbxSql.TabIndex = 0;
             // 
             // btnRun
             // 
@@ -79,7 +79,7 @@ namespace SaferManagerConsole
             this.ClientSize = new Size(616, 567);
             this.Controls.Add(this.dgvSql);
             this.Controls.Add(this.btnRun);
-            this.Controls.Add(this.tbxConn);
+            this.Controls.Add(this.tbxSql);
             this.Name = "SqlViewer";
             this.Text = "SqlViewer";
             ((ISupportInitialize)(this.dgvSql)).EndInit();
