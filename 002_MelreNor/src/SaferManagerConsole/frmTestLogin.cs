@@ -70,16 +70,16 @@ namespace SaferManagerConsole
             tbxResult.Text += txt.ToString() + "\r\n";
         }
 
-        private void LoginResult(LoginUserDetails LoginResult)
+        private void LoginResult(LoginUserDetails userDetails)
         {
-            AddToLog(LoginResult.LastName);
-            AddToLog("UserId: " + LoginResult.rowid.ToString());
-            UserProfiles Profile = Globals.saferClient.GetProfile(LoginResult.Profile);
+            AddToLog(userDetails.LastName);
+            AddToLog("UserId: " + userDetails.rowid.ToString());
+            UserProfiles Profile = Globals.saferClient.GetProfile(userDetails.Profile);
             AddToLog("ProfileMinutes: " + Profile.MinuteCost.ToString());
             AddToLog("Profile Name: " + Profile.ProfileName);
             AddToLog("ProfileCost: " + Profile.ProfileCost.ToString());
-            AddToLog("Account type: " + LoginResult.AccountType.ToString());
-            AddToLog("User Type: " + LoginResult.UserType.ToString());
+            AddToLog("Account type: " + userDetails.AccountType.ToString());
+            AddToLog("User Type: " + userDetails.UserType.ToString());
         
         }
 
