@@ -211,7 +211,7 @@ namespace Tests.Kiosk
                         return;
                     timer.Dispose();
                     ((TextBox)Field(prompt, "textBoxPassword")).Text = password;
-                    prompt.GetType().GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(prompt, new object[] { null, EventArgs.Empty });
+                    prompt.GetType().GetMethod("btnOk_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(prompt, new object[] { null, EventArgs.Empty });
                 }
                 catch (Exception ex)
                 {

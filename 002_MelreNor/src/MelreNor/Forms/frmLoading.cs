@@ -23,7 +23,7 @@ namespace MelreNor.Forms
     /// </summary>
     public StringParamaterDel LogEvent;
 
-    private void Form1_Load(object a, EventArgs b)
+    private void frmLoading_Load(object sender, EventArgs e)
     {
       LogEvent = delegate (string log)
       {
@@ -69,7 +69,7 @@ namespace MelreNor.Forms
       Name = Licensing.Crypto.CryptoHelper.DecryptResourceString(35564);
       RightToLeft = RightToLeft.Yes;
       Text = Licensing.Crypto.CryptoHelper.DecryptResourceString(35564);
-      Load += Form1_Load;
+      Load += frmLoading_Load;
       ResumeLayout(false);
     }
 

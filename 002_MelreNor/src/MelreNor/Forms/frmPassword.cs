@@ -17,7 +17,7 @@ namespace MelreNor.Forms
 
     public string Password { get; private set; }
 
-    private void button2_Click(object a, EventArgs b)
+    private void btnCancel_Click(object sender, EventArgs e)
     {
       // Cancel leaves Password untouched, so a reused dialog still holds the last accepted value;
       // check DialogResult first.
@@ -25,7 +25,7 @@ namespace MelreNor.Forms
       Close();
     }
 
-    private void button1_Click(object a, EventArgs b)
+    private void btnOk_Click(object sender, EventArgs e)
     {
       // Password keeps the typed text, and the box is cleared so a reused dialog opens empty.
       Password = textBoxPassword.Text;
@@ -34,7 +34,7 @@ namespace MelreNor.Forms
       Close();
     }
 
-    private void Form2_Load(object a, EventArgs b)
+    private void frmPassword_Load(object sender, EventArgs e)
     {
     }
 
@@ -61,7 +61,7 @@ namespace MelreNor.Forms
       btnOk.TabIndex = 1;
       btnOk.Text = Licensing.Crypto.CryptoHelper.DecryptResourceString(31048);
       btnOk.UseVisualStyleBackColor = true;
-      btnOk.Click += button1_Click;
+      btnOk.Click += btnOk_Click;
       btnCancel.DialogResult = DialogResult.Cancel;
       btnCancel.Location = new System.Drawing.Point(34, 88);
       btnCancel.Margin = new Padding(3, 4, 3, 4);
@@ -70,7 +70,7 @@ namespace MelreNor.Forms
       btnCancel.TabIndex = 2;
       btnCancel.Text = Licensing.Crypto.CryptoHelper.DecryptResourceString(14928);
       btnCancel.UseVisualStyleBackColor = true;
-      btnCancel.Click += button2_Click;
+      btnCancel.Click += btnCancel_Click;
       textBoxPassword.Location = new System.Drawing.Point(35, 44);
       textBoxPassword.Margin = new Padding(3, 4, 3, 4);
       textBoxPassword.Name = Licensing.Crypto.CryptoHelper.DecryptResourceString(35588);
@@ -104,7 +104,7 @@ namespace MelreNor.Forms
       ShowInTaskbar = false;
       StartPosition = FormStartPosition.CenterScreen;
       Text = Licensing.Crypto.CryptoHelper.DecryptResourceString(30934);
-      Load += Form2_Load;
+      Load += frmPassword_Load;
       ResumeLayout(false);
       PerformLayout();
     }
