@@ -82,7 +82,7 @@ namespace MelreNor.Forms
             }
         }
 
-        private void Button1_Click(object sender, EventArgs e)
+        private void BTrefresh_Click(object sender, EventArgs e)
         {
 
             LoadProcesses();
@@ -90,7 +90,7 @@ namespace MelreNor.Forms
 
         }
 
-        private void Button2_Click(object sender, EventArgs e)
+        private void LVprocesses_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
@@ -191,7 +191,7 @@ namespace MelreNor.Forms
                 { Tag = t });
         }
 
-        private void BTrefreshTreeview_Click(object sender, EventArgs e)
+        private void frmSearchElements_Load(object sender, EventArgs e)
         {
             LoadProcesses();
         }
@@ -235,7 +235,7 @@ namespace MelreNor.Forms
             TreeViewprocess.SelectedNode.Remove();
         }
 
-        private void Button3_Click(object sender, EventArgs e)
+        private void LVelements_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
 
@@ -256,9 +256,9 @@ namespace MelreNor.Forms
             CBmin.Enabled = selectedElement != CBmin.Handle;
             // The checkbox only shows the element's state here, so its handler, which changes the
             // window state, is detached while Checked is set.
-            CBmin.CheckedChanged -= cbTOP_CheckedChanged;
+            CBmin.CheckedChanged -= CBmin_CheckedChanged;
             CBmin.Checked = WindowEnumerator.NativeMethods.IsMinimized(selectedElement);
-            CBmin.CheckedChanged += cbTOP_CheckedChanged;
+            CBmin.CheckedChanged += CBmin_CheckedChanged;
             Text = APIv2.GetText.GetWindowText(selectedElement);
         }
 
@@ -289,7 +289,7 @@ namespace MelreNor.Forms
         /// Checked passes 2, the value btMIN uses, and unchecked passes 9, which restores the
         /// window.
         /// </summary>
-        private void cbTOP_CheckedChanged(object sender, EventArgs e)
+        private void CBmin_CheckedChanged(object sender, EventArgs e)
         {
             if (selectedElement == IntPtr.Zero)
                 return;
@@ -303,7 +303,7 @@ namespace MelreNor.Forms
             KilProcess();
         }
 
-        private void LVwindows_KeyPress(object sender, KeyPressEventArgs e)
+        private void LVprocesses_KeyPress(object sender, KeyPressEventArgs e)
         {
 
 
@@ -392,7 +392,7 @@ namespace MelreNor.Forms
         /// <summary>
         /// Acts on the window from LVwindows or the search, not on selectedElement.
         /// </summary>
-        private void Button1_Click_1(object sender, EventArgs e)
+        private void BTminimize_Click(object sender, EventArgs e)
         {
             APIv2.ShowWindow(globalPointer, APIv2.ShowWindowState.Minimize);
         }
@@ -474,9 +474,9 @@ namespace MelreNor.Forms
             LVprocesses.UseCompatibleStateImageBehavior = false;
             LVprocesses.View = View.Details;
             LVprocesses.ItemSelectionChanged += LVprocesses_ItemSelectionChanged;
-            LVprocesses.SelectedIndexChanged += Button2_Click;
+            LVprocesses.SelectedIndexChanged += LVprocesses_SelectedIndexChanged;
             LVprocesses.KeyDown += LVprocesses_KeyDown;
-            LVprocesses.KeyPress += LVwindows_KeyPress;
+            LVprocesses.KeyPress += LVprocesses_KeyPress;
 
             colProcessName.Text = "";
             colProcessName.Width = 89;
@@ -576,7 +576,7 @@ namespace MelreNor.Forms
             LVelements.UseCompatibleStateImageBehavior = false;
             LVelements.View = View.Details;
             LVelements.ItemSelectionChanged += LVelements_ItemSelectionChanged;
-            LVelements.SelectedIndexChanged += Button3_Click;
+            LVelements.SelectedIndexChanged += LVelements_SelectedIndexChanged;
 
             colElementTitle.Text = "";
             colElementTitle.Width = 97;
@@ -612,7 +612,7 @@ namespace MelreNor.Forms
             CBmin.TabIndex = 1;
             CBmin.Text = "";
             CBmin.UseVisualStyleBackColor = true;
-            CBmin.CheckedChanged += cbTOP_CheckedChanged;
+            CBmin.CheckedChanged += CBmin_CheckedChanged;
 
             btMAX.Location = new Point(205, 5);
             btMAX.Name = "btMAX";
@@ -705,7 +705,7 @@ namespace MelreNor.Forms
             BTrefresh.TabIndex = 4;
             BTrefresh.Text = "";
             BTrefresh.UseVisualStyleBackColor = true;
-            BTrefresh.Click += Button1_Click;
+            BTrefresh.Click += BTrefresh_Click;
 
             labelProcesses.AutoSize = true;
             labelProcesses.Dock = DockStyle.Fill;
@@ -775,7 +775,7 @@ namespace MelreNor.Forms
             BTminimize.TabIndex = 21;
             BTminimize.Text = "";
             BTminimize.UseVisualStyleBackColor = true;
-            BTminimize.Click += Button1_Click_1;
+            BTminimize.Click += BTminimize_Click;
 
             AutoScaleDimensions = new SizeF(7f, 16f);
             AutoScaleMode = AutoScaleMode.Font;
@@ -789,7 +789,7 @@ namespace MelreNor.Forms
             StartPosition = FormStartPosition.CenterScreen;
             Text = "";
             TopMost = true;
-            Load += BTrefreshTreeview_Click;
+            Load += frmSearchElements_Load;
 
             tableMain.ResumeLayout(false);
             tableMain.PerformLayout();
