@@ -13,7 +13,7 @@ namespace MelreNor.Forms
         /// This is the window that the tree, element list, removal and minimize act on. It is zero
         /// until a window is picked or a search succeeds.
         /// </summary>
-        private IntPtr globalPointer;
+        private IntPtr selectedWindow;
         private IContainer components = null;
         private ListView LVprocesses;
         private ColumnHeader colProcessName;
@@ -131,14 +131,12 @@ namespace MelreNor.Forms
                 PopulateTree(child, i);
 
             }
-            var node = new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(element, (uint)index) + " {" +
+            return new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(element, (uint)index) + " {" +
                                     WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(element, (uint)index) + " ")
             )
             {
                 Tag = index
             };
-
-            return node;
 
         }
 
@@ -149,7 +147,7 @@ namespace MelreNor.Forms
             TBtitle.Text = e.Item.SubItems[0].Text;
             // Subitem indexes follow the column order: title, handle, class.
             TBClass.Text = e.Item.SubItems[2].Text;
-            globalPointer = (IntPtr)e.Item.Tag;
+            selectedWindow = (IntPtr)e.Item.Tag;
             UpdateTreeView();
         }
 
@@ -164,31 +162,30 @@ namespace MelreNor.Forms
             LVelements.Items.Clear();
 
             // Kept in a field because BTremoveelement_Click walks the same element.
-            mainElement = WindowEnumerator.NativeMethods.WindowTreeWalker.GetMainElement(globalPointer);
+            mainElement = WindowEnumerator.NativeMethods.WindowTreeWalker.GetMainElement(selectedWindow);
 
             for (int i = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChildCount(mainElement) - 1; i >= 0; i--)
             {
-                var e = new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i))) { Tag = WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i)) };
-                IntPtr cc = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChild(mainElement, i);
+                var node = new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i))) { Tag = WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i)) };
+                IntPtr child = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChild(mainElement, i);
 
-                for (int j = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChildCount(cc) - 1; j >= 0; j--)
+                for (int j = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChildCount(child) - 1; j >= 0; j--)
                 {
-                    e.Nodes.Add(new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(cc, (uint)j))) { Tag = WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(cc, (uint)j)) });
+                    node.Nodes.Add(new TreeNode(WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(child, (uint)j))) { Tag = WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(child, (uint)j)) });
                 }
 
-                TreeViewprocess.Nodes.Add(e);
+                TreeViewprocess.Nodes.Add(node);
             }
 
 
-            var allobjectss = WindowEnumerator.NativeMethods.GetAllElements(globalPointer);
-            foreach (IntPtr t in allobjectss)
+            foreach (IntPtr element in WindowEnumerator.NativeMethods.GetAllElements(selectedWindow))
                 LVelements.Items.Add(new ListViewItem(new[]
                 {
-                            WindowEnumerator.NativeMethods.WindowText.GetWindowText(t),
-                            t.ToString(),
-                            WindowEnumerator.NativeMethods.GetWindowClass((int)t)
+                            WindowEnumerator.NativeMethods.WindowText.GetWindowText(element),
+                            element.ToString(),
+                            WindowEnumerator.NativeMethods.GetWindowClass((int)element)
                         })
-                { Tag = t });
+                { Tag = element });
         }
 
         private void frmSearchElements_Load(object sender, EventArgs e)
@@ -202,15 +199,15 @@ namespace MelreNor.Forms
         private void BTremoveelement_Click(object sender, EventArgs e)
         {
             // Nothing to hide until a window is chosen and a tree node is selected.
-            if (globalPointer == IntPtr.Zero || mainElement == IntPtr.Zero || TreeViewprocess.SelectedNode == null)
+            if (selectedWindow == IntPtr.Zero || mainElement == IntPtr.Zero || TreeViewprocess.SelectedNode == null)
                 return;
-            string ss = TreeViewprocess.SelectedNode.Text;
+            string selectedName = TreeViewprocess.SelectedNode.Text;
             for (int i = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChildCount(mainElement) - 1; i >= 0; i--)
             {
                 // Matching is by normalized name and ignores case, so with duplicate names the
                 // first match from the highest index wins. A match at this level ends the whole
                 // search.
-                if (WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i)).ToLower() == ss.ToLower())
+                if (WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(mainElement, (uint)i)).ToLower() == selectedName.ToLower())
                 {
                     WindowEnumerator.NativeMethods.WindowTreeWalker.SetState(mainElement, (uint)i, WindowEnumerator.NativeMethods.WindowTreeWalker.StateInvisible | WindowEnumerator.NativeMethods.WindowTreeWalker.StateOffscreen);
                     break;
@@ -220,7 +217,7 @@ namespace MelreNor.Forms
                 var child = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChild(mainElement, i);
                 for (int j = WindowEnumerator.NativeMethods.WindowTreeWalker.GetChildCount(child) - 1; j >= 0; j--)
                 {
-                    if (WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(child, (uint)j)).ToLower() == ss.ToLower())
+                    if (WindowEnumerator.NativeMethods.WindowTreeWalker.NormalizeName(WindowEnumerator.NativeMethods.WindowTreeWalker.GetName(child, (uint)j)).ToLower() == selectedName.ToLower())
                     {
                         WindowEnumerator.NativeMethods.WindowTreeWalker.SetState(child, (uint)j, WindowEnumerator.NativeMethods.WindowTreeWalker.StateInvisible | WindowEnumerator.NativeMethods.WindowTreeWalker.StateOffscreen);
                         // This break only ends the scan of this child's children, so later
@@ -231,7 +228,7 @@ namespace MelreNor.Forms
                 }
             }
             // Reset and the removal below run whether or not any name matched.
-            WindowEnumerator.NativeMethods.WindowTreeWalker.Reset(globalPointer);
+            WindowEnumerator.NativeMethods.WindowTreeWalker.Reset(selectedWindow);
             TreeViewprocess.SelectedNode.Remove();
         }
 
@@ -348,22 +345,22 @@ namespace MelreNor.Forms
             // With both boxes empty there is nothing to search for.
             if (TBClass.Text == "" && TBtitle.Text == "")
                 return;
-            int num = 0;
+            int handle = 0;
             // An empty box is passed as null rather than an empty string.
             if (TBClass.Text == "")
-                num = WindowEnumerator.NativeMethods.GetHandle(null, TBtitle.Text);
+                handle = WindowEnumerator.NativeMethods.GetHandle(null, TBtitle.Text);
             else
             {
                 if (TBtitle.Text == "")
-                    num = WindowEnumerator.NativeMethods.GetHandle(TBClass.Text, null);
+                    handle = WindowEnumerator.NativeMethods.GetHandle(TBClass.Text, null);
                 else
-                    num = WindowEnumerator.NativeMethods.GetHandle(TBClass.Text, TBtitle.Text);
+                    handle = WindowEnumerator.NativeMethods.GetHandle(TBClass.Text, TBtitle.Text);
             }
 
             // Zero means no match, and the current window and tree stay as they were.
-            if (num != 0)
+            if (handle != 0)
             {
-                globalPointer = (IntPtr)num;
+                selectedWindow = (IntPtr)handle;
                 UpdateTreeView();
             }
         }
@@ -394,7 +391,7 @@ namespace MelreNor.Forms
         /// </summary>
         private void BTminimize_Click(object sender, EventArgs e)
         {
-            APIv2.ShowWindow(globalPointer, APIv2.ShowWindowState.Minimize);
+            APIv2.ShowWindow(selectedWindow, APIv2.ShowWindowState.Minimize);
         }
 
         protected override void Dispose(bool disposing)
