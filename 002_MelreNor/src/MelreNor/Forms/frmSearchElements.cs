@@ -267,8 +267,8 @@ namespace MelreNor.Forms
         {
             if (selectedElement == IntPtr.Zero)
                 return;
-            // 3 maximizes the window, from minimized too.
-            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 3);
+            // Maximizes the window, from minimized too.
+            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, (int)APIv2.ShowWindowState.ShowMaximized);
 
         }
 
@@ -276,23 +276,21 @@ namespace MelreNor.Forms
         {
             if (selectedElement == IntPtr.Zero)
                 return;
-            // 2 shows the window minimized.
-            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 2);
+            WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, (int)APIv2.ShowWindowState.ShowMinimized);
         }
 
 
 
         /// <summary>
-        /// Checked passes 2, the value btMIN uses, and unchecked passes 9, which restores the
-        /// window.
+        /// Checked minimizes the window as btMIN does, and unchecked restores it.
         /// </summary>
         private void CBmin_CheckedChanged(object sender, EventArgs e)
         {
             if (selectedElement == IntPtr.Zero)
                 return;
             if (CBmin.Checked)
-                WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 2);
-            else WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, 9);
+                WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, (int)APIv2.ShowWindowState.ShowMinimized);
+            else WindowEnumerator.NativeMethods.ShowWindow((int)selectedElement, (int)APIv2.ShowWindowState.Restore);
         }
 
         private void BTkill_Click(object sender, EventArgs e)
