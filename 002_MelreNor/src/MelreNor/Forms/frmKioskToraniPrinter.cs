@@ -65,37 +65,37 @@ namespace MelreNor.Forms
         /// </summary>
         private double CountTotal(int totalpages, int copies, int pagespersheet = 1, bool duplex = false, bool iscolor = false, bool booklet = false)
         {
-            double a = 0;
-            int b = 0;
+            double total = 0;
+            int sheets = 0;
             if (booklet)
             {
                 // In booklet mode each sheet carries four pages and is charged at the duplex rate.
                 // The duplex and pages-per-sheet settings are ignored.
-                int c = totalpages / 4;
-                a = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * c * copies;
-                if ((totalpages % 4) > 0 && (totalpages % 4) < 3) a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
-                else if ((totalpages % 4) == 3) a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
+                int bookletSheets = totalpages / 4;
+                total = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * bookletSheets * copies;
+                if ((totalpages % 4) > 0 && (totalpages % 4) < 3) total += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
+                else if ((totalpages % 4) == 3) total += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * copies;
             }
             else
             {
-                b = totalpages / pagespersheet;
+                sheets = totalpages / pagespersheet;
                 // Rounds up, so a partly filled last sheet is still charged.
-                b += ((totalpages % pagespersheet) > 0) ? 1 : 0;
+                sheets += ((totalpages % pagespersheet) > 0) ? 1 : 0;
                 if (!duplex)
                 {
-                    a = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.PageColorCost : CurrentUserClass.CurrentUser.UserProfile.PageBwCost) * b * copies;
+                    total = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.PageColorCost : CurrentUserClass.CurrentUser.UserProfile.PageBwCost) * sheets * copies;
                 }
                 else
                 {
-                    int c = b / 2;
-                    a = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * c * copies;
-                    if ((b % 2) > 0)
+                    int duplexSheets = sheets / 2;
+                    total = ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.DuplexColorCost : CurrentUserClass.CurrentUser.UserProfile.DuplexBwCost) * duplexSheets * copies;
+                    if ((sheets % 2) > 0)
                     {
-                        a += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.PageColorCost : CurrentUserClass.CurrentUser.UserProfile.PageBwCost) * copies;
+                        total += ((iscolor) ? CurrentUserClass.CurrentUser.UserProfile.PageColorCost : CurrentUserClass.CurrentUser.UserProfile.PageBwCost) * copies;
                     }
                 }
             }
-            return a;
+            return total;
         }
 
         /// <summary>
@@ -308,9 +308,9 @@ namespace MelreNor.Forms
             }
         }
 
-        private void ChangeCost(KioskToraniPrinter.JobInfo j_i)
+        private void ChangeCost(KioskToraniPrinter.JobInfo jobInfo)
         {
-            labelTotalCost.Text = ((decimal)(j_i.TotalPages * NedarimPlus.CurrentMosad.PageCost) * numericUpDownCopies.Value).ToString();
+            labelTotalCost.Text = (jobInfo.TotalPages * NedarimPlus.CurrentMosad.PageCost * numericUpDownCopies.Value).ToString();
         }
 
         private void listViewJobs_SelectedIndexChanged(object sender, EventArgs e)
@@ -438,9 +438,9 @@ namespace MelreNor.Forms
                 // for one job give a single row.
                 if (listBoxJobs.Items.OfType<ListViewItem>().Count(x => x.Tag.ToString() == jobInfo.SpoolFileName) == 0)
                 {
-                    ListViewItem l = new ListViewItem(new string[] { jobInfo.DocumentTitle, jobInfo.TotalPages.ToString(), jobInfo.TotalConvertedPages.ToString() });
-                    l.Tag = jobInfo;
-                    listBoxJobs.Items.Add(l);
+                    ListViewItem item = new ListViewItem(new string[] { jobInfo.DocumentTitle, jobInfo.TotalPages.ToString(), jobInfo.TotalConvertedPages.ToString() });
+                    item.Tag = jobInfo;
+                    listBoxJobs.Items.Add(item);
                     // Showing the window before selecting brings it up as soon as the first job
                     // arrives.
                     SetWindowsState();
@@ -553,7 +553,7 @@ namespace MelreNor.Forms
         {
             // First() throws if no printer has this title. The titles come from
             // AppSettings.Printers in Load, so a match is expected.
-            realPrinter = KioskApp.AppSettings.Printers.Where(pwrp => pwrp.PrinterTitle == comboBoxPrinter.Text).First();
+            realPrinter = KioskApp.AppSettings.Printers.Where(printer => printer.PrinterTitle == comboBoxPrinter.Text).First();
             checkBoxDuplex.Enabled = radioButtonBooklet.Enabled = realPrinter.CanDuplex;
             // A printer that cannot duplex forces page mode, because booklet printing depends on
             // duplex.
