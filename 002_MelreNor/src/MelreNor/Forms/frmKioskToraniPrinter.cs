@@ -21,8 +21,8 @@ namespace MelreNor.Forms
     /// </summary>
     public class frmKioskToraniPrinter : Form
     {
-        KioskToraniPrinter.JobInfo selectedJobInfo;
-        List<KioskToraniPrinter.JobInfo> jobInfoList = new List<KioskToraniPrinter.JobInfo>();
+        JobInfo selectedJobInfo;
+        List<JobInfo> jobInfoList = new List<JobInfo>();
         int lastJobCount = 0;
         bool lastVisible = false;
 
@@ -125,7 +125,7 @@ namespace MelreNor.Forms
         {
             if (listBoxJobs.SelectedItems.Count == 0) return;
 
-            selectedJobInfo = (KioskToraniPrinter.JobInfo)listBoxJobs.SelectedItems[0].Tag;
+            selectedJobInfo = (JobInfo)listBoxJobs.SelectedItems[0].Tag;
             // The designer limits copies to 1–20, so Copies is never zero.
             selectedJobInfo.Copies = (int)numericUpDownCopies.Value;
             selectedJobInfo.Duplex = checkBoxDuplex.Checked;
@@ -308,7 +308,7 @@ namespace MelreNor.Forms
             }
         }
 
-        private void ChangeCost(KioskToraniPrinter.JobInfo jobInfo)
+        private void ChangeCost(JobInfo jobInfo)
         {
             labelTotalCost.Text = (jobInfo.TotalPages * NedarimPlus.CurrentMosad.PageCost * numericUpDownCopies.Value).ToString();
         }
@@ -320,7 +320,7 @@ namespace MelreNor.Forms
             {
                 try
                 {
-                    selectedJobInfo = (KioskToraniPrinter.JobInfo)listBoxJobs.SelectedItems[0].Tag;
+                    selectedJobInfo = (JobInfo)listBoxJobs.SelectedItems[0].Tag;
                     numericUpDownCopies.Value = selectedJobInfo.Copies;
                     // Every selection turns delete-after back on, whatever was chosen for the
                     // previous job.
@@ -381,9 +381,9 @@ namespace MelreNor.Forms
 
             // Handlers are attached before FirstLoadJob and StartWatcher, so any event those raise
             // reaches the list.
-            KioskToraniPrinter.PrinterWrapper.JobCreated += PrinterWrapper_JobCreatedOrWaiting;
-            KioskToraniPrinter.PrinterWrapper.JobDeleted += PrinterWrapper_JobDeletedOrPrinted;
-            KioskToraniPrinter.PrinterWrapper.TotalConvertedPagesChanged += PrinterWrapper_TotalConvertedPagesChanged;
+            PrinterWrapper.JobCreated += PrinterWrapper_JobCreatedOrWaiting;
+            PrinterWrapper.JobDeleted += PrinterWrapper_JobDeletedOrPrinted;
+            PrinterWrapper.TotalConvertedPagesChanged += PrinterWrapper_TotalConvertedPagesChanged;
             PrinterWrapper.FirstLoadJob();
             PrinterWrapper.StartWatcher();
             // Replaces the designer's string items with ints, which the print path casts directly.
@@ -394,7 +394,7 @@ namespace MelreNor.Forms
             comboBoxPagesnumber.SelectedIndex = 0;
         }
 
-        private void PrinterWrapper_TotalConvertedPagesChanged(KioskToraniPrinter.JobInfo jobInfo)
+        private void PrinterWrapper_TotalConvertedPagesChanged(JobInfo jobInfo)
         {
             try
             {
@@ -429,7 +429,7 @@ namespace MelreNor.Forms
 
         }
 
-        private void PrinterWrapper_JobCreatedOrWaiting(KioskToraniPrinter.JobInfo jobInfo)
+        private void PrinterWrapper_JobCreatedOrWaiting(JobInfo jobInfo)
         {
             Invoke(new Action(() =>
             {
@@ -451,7 +451,7 @@ namespace MelreNor.Forms
             }));
         }
 
-        private void PrinterWrapper_JobDeletedOrPrinted(KioskToraniPrinter.JobInfo jobInfo)
+        private void PrinterWrapper_JobDeletedOrPrinted(JobInfo jobInfo)
         {
             try
             {
@@ -490,8 +490,8 @@ namespace MelreNor.Forms
             {
                 // Deletion runs on a background thread so the UI stays responsive, on the job that
                 // was confirmed. The row itself disappears only when JobDeleted fires.
-                KioskToraniPrinter.JobInfo job = selectedJobInfo;
-                new Thread((ThreadStart)(() =>
+                JobInfo job = selectedJobInfo;
+                new Thread(() =>
                 {
                     try
                     {
@@ -505,14 +505,14 @@ namespace MelreNor.Forms
                     {
                         FileLogger.LogException("0185", ex);
                     }
-                })) { IsBackground = true }.Start();
+                }) { IsBackground = true }.Start();
             }
         }
 
         private void ButtonDeleteAllJobs_Click(object sender, EventArgs e)
         {
             // Same pattern as single delete: rows are removed by the JobDeleted handler, not here.
-            new Thread((ThreadStart)(() =>
+            new Thread(() =>
             {
                 try
                 {
@@ -526,7 +526,7 @@ namespace MelreNor.Forms
                 {
                     FileLogger.LogException("0201", ex);
                 }
-            })) { IsBackground = true }.Start();
+            }) { IsBackground = true }.Start();
         }
 
         private void FormKioskToraniPrinter_FormClosing(object sender, FormClosingEventArgs e)
