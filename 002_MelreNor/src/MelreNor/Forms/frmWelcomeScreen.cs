@@ -23,7 +23,7 @@ namespace MelreNor.Forms
         //global variables
         private bool PaidModeActive;
         private int count = 20;//sec
-        private bool PreviewKeyDownSendCommand = false;
+        private bool ScreenTurnedOff = false;
         private Point LastCurserPosition;
         //end global variables
 
@@ -163,13 +163,13 @@ namespace MelreNor.Forms
             }
         }
 
-        private void Label1_Load(object sender, EventArgs e)
+        private void frmWelcomeScreen_Load(object sender, EventArgs e)
         {
             // Appends the code to the label's designer prefix text.
             lblMosadCode.Text += KioskApp.AppSettings.MosadCode;
         }
 
-        private void Form1_Shown(object sender, EventArgs e)
+        private void frmWelcomeScreen_Shown(object sender, EventArgs e)
         {
             LogingToSystem();
         }
@@ -204,7 +204,7 @@ namespace MelreNor.Forms
                 KioskApp.LogoutAndExit();
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void SendStartMessage_Click(object sender, EventArgs e)
         {
             button1.Enabled = false;
             // The button stays disabled only if the send returns true.
@@ -231,7 +231,7 @@ namespace MelreNor.Forms
                     {
                         // Records that the screen was turned off so it is unlocked once the
                         // restricted day ends.
-                        PreviewKeyDownSendCommand = true;
+                        ScreenTurnedOff = true;
                         Services.DataRefresher.TurnOffMonitor();
                     }
                     else if (KioskApp.AppSettings.HibernateInShabet)
@@ -246,10 +246,10 @@ namespace MelreNor.Forms
                 }
                 else
                 {
-                    if (PreviewKeyDownSendCommand)
+                    if (ScreenTurnedOff)
                     {
                         Services.DataRefresher.Unlock();
-                        PreviewKeyDownSendCommand = false;
+                        ScreenTurnedOff = false;
                     }
                 }
             }
@@ -307,10 +307,8 @@ namespace MelreNor.Forms
                 }
                 // Any single key reported by the checker resets the idle clock, and the scan stops
                 // at the first match.
-                foreach (var item in Enum.GetValues(typeof(Keys)))
+                foreach (Keys key in Enum.GetValues(typeof(Keys)))
                 {
-                    var key = (Keys)item;
-
                     if (Input.KeyMonitoring.KeyActivityChecker.IsKeyPressed(key))
                     {
                         KioskApp.StartTime = DateTime.Now;
@@ -445,7 +443,7 @@ namespace MelreNor.Forms
             this.button1.Text = "button1";
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Visible = false;
-            this.button1.Click += new EventHandler(this.button1_Click_1);
+            this.button1.Click += new EventHandler(this.SendStartMessage_Click);
             // 
             // timer2
             // 
@@ -492,8 +490,8 @@ namespace MelreNor.Forms
             this.Text = "frmWelcomeScreen";
             this.TopMost = true;
             this.WindowState = FormWindowState.Maximized;
-            this.Load += new EventHandler(this.Label1_Load);
-            this.Shown += new EventHandler(this.Form1_Shown);
+            this.Load += new EventHandler(this.frmWelcomeScreen_Load);
+            this.Shown += new EventHandler(this.frmWelcomeScreen_Shown);
             this.KeyDown += new KeyEventHandler(this.frmWelcomeScreen_KeyDown);
             this.ResumeLayout(false);
             this.PerformLayout();
