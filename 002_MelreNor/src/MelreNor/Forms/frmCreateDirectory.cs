@@ -93,19 +93,19 @@ namespace MelreNor.Forms
 
 		private void frmCreateDirectory_Load(object sender, EventArgs e)
 		{
-			string text = "גזרה חדשה";
-			int num = 2;
+			string name = "גזרה חדשה";
+			int suffix = 2;
 			// PathToCreate must be set before Load. If the base name exists, suffixes (2), (3)...
 			// are tried until a folder is absent; e.g. base and (2) taken gives (3).
-			if (Directory.Exists(PathToCreate + "\\" + text))
+			if (Directory.Exists(PathToCreate + "\\" + name))
 			{
-				while (Directory.Exists(PathToCreate + "\\" + text + " (" + num + ")"))
+				while (Directory.Exists(PathToCreate + "\\" + name + " (" + suffix + ")"))
 				{
-					num++;
+					suffix++;
 				}
-				text = text + " (" + num + ")";
+				name = name + " (" + suffix + ")";
 			}
-			txtDirectoryName.Text = text;
+			txtDirectoryName.Text = name;
 		}
 
 		protected override void Dispose(bool disposing)
