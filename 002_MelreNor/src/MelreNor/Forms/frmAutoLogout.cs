@@ -36,7 +36,7 @@ namespace MelreNor.Forms
             pnlButtons.Left = this.Width / 2 - pnlButtons.Width / 2;
         }
 
-        private void frmAutoLogout_Load(Object sender, System.EventArgs e)
+        private void frmAutoLogout_Load(object sender, EventArgs e)
         {
             lblSecondsToRemain.Text = "המשך התנתקות אוטומטית בעוד " + remaindedTime.ToString() + " שניות";
         }

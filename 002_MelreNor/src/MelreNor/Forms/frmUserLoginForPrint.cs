@@ -35,8 +35,8 @@ namespace MelreNor.Forms
 
             KioskApp.TaskBarForm.ViewUserBudget();
             KioskApp.TaskBarForm.labelCost.Visible = KioskApp.TaskBarForm.labelCredit.Visible = KioskApp.TaskBarForm.btnLock.Visible = true;
-                // A ShowDialog caller sees OK only on sign-in.
-                DialogResult = DialogResult.OK;
+            // A ShowDialog caller sees OK only on sign-in.
+            DialogResult = DialogResult.OK;
             Close();
         }
 
