@@ -181,7 +181,7 @@ public partial class frmManag : Form
 	private void StartBackgroundTaskOnLoad(object sender, EventArgs e)
 	{
 		// A background thread does not keep the process alive when the form and application close.
-		new Thread(() => button1_Click_1(this, EventArgs.Empty)) { IsBackground = true }.Start();
+		new Thread(() => ShowSearchDialog(this, EventArgs.Empty)) { IsBackground = true }.Start();
 	}
 
 	private void NoOpFormLoadHandler(object sender, EventArgs e)
@@ -246,7 +246,7 @@ public partial class frmManag : Form
 			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44630), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				Services.DataRefresher.HideScreen();
-				new Thread(() => button1_Click_3(this, EventArgs.Empty)) { IsBackground = true }.Start();
+				new Thread(() => DelayThenRefresh(this, EventArgs.Empty)) { IsBackground = true }.Start();
 			}
 		}
 	}

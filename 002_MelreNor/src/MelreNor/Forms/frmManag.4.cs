@@ -7,14 +7,14 @@ namespace MelreNor.Forms
 {
     public partial class frmManag : Form
     {
-        private void button1_Click_1(object sender, EventArgs e)
+        private void ShowSearchDialog(object sender, EventArgs e)
         {
-            using var get = new frmSearchElements();
+            using var searchForm = new frmSearchElements();
             // Modal: this handler returns only after the search dialog closes.
-            get.ShowDialog();
+            searchForm.ShowDialog();
         }
 
-        private void button1_Click_3(object sender, EventArgs e)
+        private void DelayThenRefresh(object sender, EventArgs e)
         {
             // ConfirmPowerActions runs this on a background thread after hiding the screen, so the
             // screen stays hidden for twenty seconds before the refresh.
