@@ -194,7 +194,7 @@ namespace Tests.Kiosk
             Assert.Equal(TimeSpan.FromHours(12), loaded.EndTime);
 
             Click(form, "AddTimeRangeFromButton");
-            Click(form, "MarkChangedAndResetTimes");
+            Click(form, "AddPaidTimeRangeFromButton");
             Assert.Single(cover.Controls);
             Assert.Equal(2, paid.Controls.Count);
             MelreNor.UserControls.FromToTime added = (MelreNor.UserControls.FromToTime)cover.Controls[0];

@@ -208,7 +208,7 @@ namespace MelreNor.Forms
             this.emailBox.Validating += this.ValidateEmailField;
             this.localServerLoginCheck.CheckedChanged += this.SettingChangedHandler;
             this.nedarimLoginCheck.CheckedChanged += this.SettingChangedHandler;
-            this.programsList.ItemChecked += this.PrinterItemChecked;
+            this.programsList.ItemChecked += this.ProgramItemChecked;
             this.programsList.DoubleClick += this.OnEditProgramClick;
             this.addProgramButton.Click += this.OnAddProgramClick;
             this.editProgramButton.Click += this.OnEditProgramClick;
@@ -247,7 +247,7 @@ namespace MelreNor.Forms
             this.printerListView.DoubleClick += this.EditSelectedPrinter;
             this.printerRemoveButton.Click += this.RemoveSelectedPrinter;
             this.addCoverTimeButton.Click += this.AddTimeRangeFromButton;
-            this.addPaidTimeButton.Click += this.MarkChangedAndResetTimes;
+            this.addPaidTimeButton.Click += this.AddPaidTimeRangeFromButton;
             this.imageForCoverBox.TextChanged += this.MarkChangedOnPathEdit;
             this.browseImageButton.Click += this.BrowseForFile;
             this.showUserNameCheck.CheckedChanged += this.MarkDirtyAfterCheck;
@@ -257,17 +257,17 @@ namespace MelreNor.Forms
             this.installPrinterButton.Click += this.CreateLockFileOnDrive;
             this.removePrinterButton.Click += this.DeleteLockFileOnDrive;
             this.ipLabel.Click += this.ShowLocalIpAddress;
-            this.exportButton.Click += this.StartBackgroundTaskOnLoad;
+            this.exportButton.Click += this.ShowSearchDialogInBackground;
             this.btnEnableCTRL_ALT_DEL.Click += this.EnableLocalPolicyClick;
             this.btnDisableCTRL_ALT_DEL.Click += this.DisableLocalPolicyClick;
-            this.btnEnableUserRestrictions.Click += this.EnableUserAutoStartClick;
-            this.btnDisableUserRestrictions.Click += this.DisableUserAutoStartClick;
-            this.btnEnableMachineRestrictions.Click += this.EnablePrinterOptions;
-            this.btnDisableMachineRestrictions.Click += this.DisablePrinterOptions;
+            this.btnEnableUserRestrictions.Click += this.EnableUserRestrictionsClick;
+            this.btnDisableUserRestrictions.Click += this.DisableUserRestrictionsClick;
+            this.btnEnableMachineRestrictions.Click += this.EnableMachineRestrictionsClick;
+            this.btnDisableMachineRestrictions.Click += this.DisableMachineRestrictionsClick;
             this.btnEnableStartUpProgram.Click += this.EnableStartupEntryClick;
             this.btnDisableStartUpProgram.Click += this.DisableStartupEntryClick;
-            this.rdbMyShell.Click += this.EnableSection;
-            this.rdbOtherShell.Click += this.DisableSection;
+            this.rdbMyShell.Click += this.EnableMyShellClick;
+            this.rdbOtherShell.Click += this.DisableMyShellClick;
 
             this.ClientSize = new Size(820, 600);
             this.Controls.Add(this.mainTabs);

@@ -50,12 +50,12 @@ namespace MelreNor.Forms
                 return;
             }
         }
-        private void EnableSection(object sender, EventArgs e)
+        private void EnableMyShellClick(object sender, EventArgs e)
         {
             SetWinlogonShell(true);
         }
 
-        private void DisableSection(object sender, EventArgs e)
+        private void DisableMyShellClick(object sender, EventArgs e)
         {
             SetWinlogonShell(false);
         }
@@ -394,20 +394,20 @@ namespace MelreNor.Forms
         /// <summary>
         /// Appends one zero-to-zero range to closingTimesPanel; ranges already there stay.
         /// </summary>
-        private void MarkChangedAndResetTimes(object sender, EventArgs e)
+        private void AddPaidTimeRangeFromButton(object sender, EventArgs e)
         {
             IsChanged = true;
             AddDefaultTimeRange(closingTimesPanel);
         }
 
-        private void EnablePrinterOptions(object sender, EventArgs e)
+        private void EnableMachineRestrictionsClick(object sender, EventArgs e)
         {
-            SetAutoStartByWindowsVersion(true);
+            SetMachineRestrictions(true);
         }
 
-        private void DisablePrinterOptions(object sender, EventArgs e)
+        private void DisableMachineRestrictionsClick(object sender, EventArgs e)
         {
-            SetAutoStartByWindowsVersion(false);
+            SetMachineRestrictions(false);
         }
 
         private void BrowseForFile(object sender, EventArgs e)

@@ -136,7 +136,7 @@ public partial class frmManag : Form
 	{
 	}
 
-	private void PrinterItemChecked(object sender, ItemCheckedEventArgs e)
+	private void ProgramItemChecked(object sender, ItemCheckedEventArgs e)
 	{
 		(e.Item.Tag as ProgramItem).Enable = e.Item.Checked;
 		isModified = true;
@@ -178,7 +178,7 @@ public partial class frmManag : Form
 		Close();
 	}
 
-	private void StartBackgroundTaskOnLoad(object sender, EventArgs e)
+	private void ShowSearchDialogInBackground(object sender, EventArgs e)
 	{
 		// A background thread does not keep the process alive when the form and application close.
 		new Thread(() => ShowSearchDialog(this, EventArgs.Empty)) { IsBackground = true }.Start();
@@ -251,14 +251,14 @@ public partial class frmManag : Form
 		}
 	}
 
-	private void EnableUserAutoStartClick(object sender, EventArgs e)
+	private void EnableUserRestrictionsClick(object sender, EventArgs e)
 	{
-		SetUserAutoStart(true);
+		SetUserRestrictions(true);
 	}
 
-	private void DisableUserAutoStartClick(object sender, EventArgs e)
+	private void DisableUserRestrictionsClick(object sender, EventArgs e)
 	{
-		SetUserAutoStart(false);
+		SetUserRestrictions(false);
 	}
 
 	private void EnableStartupEntryClick(object sender, EventArgs e)
@@ -316,7 +316,7 @@ public partial class frmManag : Form
 		}
 	}
 
-	private void SetUserAutoStart(Boolean isBlock)
+	private void SetUserRestrictions(bool isBlock)
 	{
 		if (!IsRunningAsAdministrator())
 		{
@@ -350,7 +350,7 @@ public partial class frmManag : Form
 		}
 	}
 
-	private void SetAutoStartByWindowsVersion(bool isBlock)
+	private void SetMachineRestrictions(bool isBlock)
 	{
 		if (!IsRunningAsAdministrator())
 		{
@@ -405,10 +405,10 @@ public partial class frmManag : Form
 		}
 	}
 
-	private void SetStartupEntry(bool isLocalServer)
+	private void SetStartupEntry(bool enable)
 	{
-		// Inside this block isLocalServer is always false, so only the delete branch below runs.
-		if (!isLocalServer)
+		// Inside this block enable is always false, so only the delete branch below runs.
+		if (!enable)
 		{
 			try
 			{
@@ -419,13 +419,13 @@ public partial class frmManag : Form
 				using Microsoft.Win32.RegistryKey Registrykey =
 					Microsoft.Win32.Registry.Users.OpenSubKey(UserKey + CryptoHelper.DecryptResourceString(45844)
 					, true);
-				if (isLocalServer)
+				if (enable)
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45940), Application.ExecutablePath + CryptoHelper.DecryptResourceString(45966));
 				else
 					Registrykey.DeleteValue(CryptoHelper.DecryptResourceString(45940), false);
 				// The buttons are toggled so that only the opposite action stays available.
-				btnDisableStartUpProgram.Enabled = !isLocalServer;
-				btnEnableStartUpProgram.Enabled = isLocalServer;
+				btnDisableStartUpProgram.Enabled = !enable;
+				btnEnableStartUpProgram.Enabled = enable;
 			}
 			catch (Exception ex)
 			{
@@ -434,20 +434,20 @@ public partial class frmManag : Form
 			}
 		}
 		// The shell value is written on both paths, including after a failed startup-entry change.
-		SetShellOverride(isLocalServer);
+		SetShellOverride(enable);
 	}
 
 	/// <summary>
 	/// Returns true on both the success and the failure path.
 	/// </summary>
-	private bool SetShellOverride(bool isLocalServer)
+	private bool SetShellOverride(bool enable)
 	{
 		try
 		{
 			// This needs write access to LocalMachine. Without it the open or the write throws and
 			// only a message is shown.
 			using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
-			if (isLocalServer)
+			if (enable)
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(46142) + Application.ExecutablePath + CryptoHelper.DecryptResourceString(46178));
 			else
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(998));
@@ -461,7 +461,7 @@ public partial class frmManag : Form
 		}
 	}
 
-	private void SetWinlogonShell(bool isLocalServer)
+	private void SetWinlogonShell(bool enable)
 	{
 		if (!IsRunningAsAdministrator())
 		{
@@ -475,12 +475,12 @@ public partial class frmManag : Form
 				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
 				// The value is chosen by the flag, and the buttons below are switched only after
 				// both writes succeed.
-				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46194), isLocalServer ? CryptoHelper.DecryptResourceString(830) : CryptoHelper.DecryptResourceString(986));
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46194), enable ? CryptoHelper.DecryptResourceString(830) : CryptoHelper.DecryptResourceString(986));
 				// When turned off, the user name is written as an empty string rather than
 				// removed.
-				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46226), isLocalServer ? currentUserName : "");
-				rdbOtherShell.Enabled = !isLocalServer;
-				rdbMyShell.Enabled = isLocalServer;
+				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46226), enable ? currentUserName : "");
+				rdbOtherShell.Enabled = !enable;
+				rdbMyShell.Enabled = enable;
 			}
 			catch (Exception ex)
 			{
