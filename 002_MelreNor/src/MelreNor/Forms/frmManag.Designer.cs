@@ -116,8 +116,8 @@ namespace MelreNor.Forms
             this.printerSelectList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
             this.printerSelectGroup.Controls.Add(this.printerSelectList);
             this.printersGroup = new GroupBox { Text = "מדפסות מוסתרות", Size = new Size(250, 120) };
-            this.coverDaysList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-            this.printersGroup.Controls.Add(this.coverDaysList);
+            this.hiddenPrintersList = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+            this.printersGroup.Controls.Add(this.hiddenPrintersList);
             this.reloadButton = new Button { Text = "רענן מדפסות" };
             this.printerListView = new ListView { View = View.Details, FullRowSelect = true, MultiSelect = false, Size = new Size(480, 120) };
             this.printerNameColumn = new ColumnHeader { Text = "מדפסת", Width = 150 };
@@ -125,13 +125,13 @@ namespace MelreNor.Forms
             this.printerDuplexColumn = new ColumnHeader { Text = "דו צדדי", Width = 80 };
             this.printerColorColumn = new ColumnHeader { Text = "צבע", Width = 80 };
             this.printerListView.Columns.AddRange(new ColumnHeader[] { this.printerNameColumn, this.printerTitleColumn, this.printerDuplexColumn, this.printerColorColumn });
-            this.printerUpButton = new Button { Text = "הוסף מדפסת" };
-            this.printerDownButton = new Button { Text = "ערוך מדפסת" };
+            this.addPrinterButton = new Button { Text = "הוסף מדפסת" };
+            this.editPrinterButton = new Button { Text = "ערוך מדפסת" };
             this.printerRemoveButton = new Button { Text = "הסר מדפסת" };
             AddFlow(this.printGroup, this.pageCostLabel, this.pageCostBox, this.printerTypeGroup, this.realPrinterLabel,
                 this.defaultPrinterComboBox, this.virtualPrinterLabel, this.secondaryPrinterComboBox, this.useLprCheck,
                 this.newPrintMethodCheck, this.printerListGroup, this.printerSelectGroup, this.printersGroup, this.reloadButton,
-                this.printerListView, this.printerUpButton, this.printerDownButton, this.printerRemoveButton);
+                this.printerListView, this.addPrinterButton, this.editPrinterButton, this.printerRemoveButton);
             AddFlow(this.printerTab, this.enablePrintCheck, this.printGroup).FlowDirection = FlowDirection.LeftToRight;
 
             // Cover and paid-usage time windows, and the cover image
@@ -166,7 +166,7 @@ namespace MelreNor.Forms
             this.installPrinterButton = new Button { Text = "כתוב קובץ רישום בכונן" };
             this.removePrinterButton = new Button { Text = "מחק קובץ רישום מהכונן" };
             this.ipLabel = new Label();
-            this.exportButton = new Button { Text = "חיפוש רכיבי חלון" };
+            this.searchWindowsButton = new Button { Text = "חיפוש רכיבי חלון" };
             this.btnEnableCTRL_ALT_DEL = new Button { Text = "חסום Ctrl+Alt+Del" };
             this.btnDisableCTRL_ALT_DEL = new Button { Text = "בטל חסימת Ctrl+Alt+Del" };
             this.btnEnableUserRestrictions = new Button { Text = "הגבלות משתמש" };
@@ -177,7 +177,7 @@ namespace MelreNor.Forms
             this.btnDisableStartUpProgram = new Button { Text = "בטל הפעלה עם הכניסה" };
             this.rdbMyShell = new RadioButton { Text = "מעטפת: תוכנה זו" };
             this.rdbOtherShell = new RadioButton { Text = "מעטפת: Explorer" };
-            AddFlow(this.toolsTab, this.driveComboBox, this.installPrinterButton, this.removePrinterButton, this.ipLabel, this.exportButton,
+            AddFlow(this.toolsTab, this.driveComboBox, this.installPrinterButton, this.removePrinterButton, this.ipLabel, this.searchWindowsButton,
                 this.btnEnableCTRL_ALT_DEL, this.btnDisableCTRL_ALT_DEL, this.btnEnableUserRestrictions, this.btnDisableUserRestrictions,
                 this.btnEnableMachineRestrictions, this.btnDisableMachineRestrictions, this.btnEnableStartUpProgram,
                 this.btnDisableStartUpProgram, this.rdbMyShell, this.rdbOtherShell);
@@ -240,10 +240,10 @@ namespace MelreNor.Forms
             this.newPrintMethodCheck.CheckedChanged += this.MarkDirtyAfterToggle;
             this.allowedPrintersList.ItemCheck += this.MarkChangedOnAllowedList;
             this.printerSelectList.ItemCheck += this.MarkChangedOnPrinterCheck;
-            this.coverDaysList.ItemCheck += this.MarkChangedOnHiddenList;
+            this.hiddenPrintersList.ItemCheck += this.MarkChangedOnHiddenList;
             this.reloadButton.Click += this.ReloadPrinterLists;
-            this.printerUpButton.Click += this.AddPrinterSetting;
-            this.printerDownButton.Click += this.EditSelectedPrinter;
+            this.addPrinterButton.Click += this.AddPrinterSetting;
+            this.editPrinterButton.Click += this.EditSelectedPrinter;
             this.printerListView.DoubleClick += this.EditSelectedPrinter;
             this.printerRemoveButton.Click += this.RemoveSelectedPrinter;
             this.addCoverTimeButton.Click += this.AddTimeRangeFromButton;
@@ -257,7 +257,7 @@ namespace MelreNor.Forms
             this.installPrinterButton.Click += this.CreateLockFileOnDrive;
             this.removePrinterButton.Click += this.DeleteLockFileOnDrive;
             this.ipLabel.Click += this.ShowLocalIpAddress;
-            this.exportButton.Click += this.ShowSearchDialogInBackground;
+            this.searchWindowsButton.Click += this.ShowSearchDialogInBackground;
             this.btnEnableCTRL_ALT_DEL.Click += this.EnableLocalPolicyClick;
             this.btnDisableCTRL_ALT_DEL.Click += this.DisableLocalPolicyClick;
             this.btnEnableUserRestrictions.Click += this.EnableUserRestrictionsClick;

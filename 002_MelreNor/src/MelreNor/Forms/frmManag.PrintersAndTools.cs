@@ -219,7 +219,7 @@ namespace MelreNor.Forms
         void LoadValues()
         {
             allowedPrintersList.Items.Clear();
-            coverDaysList.Items.Clear();
+            hiddenPrintersList.Items.Clear();
             printerSelectList.Items.Clear();
             defaultPrinterComboBox.Items.Clear();
             secondaryPrinterComboBox.Items.Clear();
@@ -230,7 +230,7 @@ namespace MelreNor.Forms
             foreach (PrintQueue printer in printQueues)
             {
                 allowedPrintersList.Items.Add(printer.Name, KioskApp.AppSettings.AllowedPrinters.Contains(printer.Name));
-                coverDaysList.Items.Add(printer.Name, KioskApp.AppSettings.HiddenPrinters.Contains(printer.Name));
+                hiddenPrintersList.Items.Add(printer.Name, KioskApp.AppSettings.HiddenPrinters.Contains(printer.Name));
                 printerSelectList.Items.Add(printer.Name, KioskApp.AppSettings.RealPrinters.Contains(printer.Name));
                 defaultPrinterComboBox.Items.Add(printer.Name);
                 secondaryPrinterComboBox.Items.Add(printer.Name);

@@ -56,7 +56,7 @@ public partial class frmManag : Form
 		}
 
 		KioskApp.AppSettings.HiddenPrinters.Clear();
-		foreach (var item in coverDaysList.CheckedItems)
+		foreach (var item in hiddenPrintersList.CheckedItems)
 		{
 			KioskApp.AppSettings.HiddenPrinters.Add(item.ToString());
 		}

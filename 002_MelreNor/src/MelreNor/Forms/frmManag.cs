@@ -115,7 +115,7 @@ namespace MelreNor.Forms
         private CheckBox localServerLoginCheck;
         private TabPage coverTab;
         private GroupBox coverGroup;
-        private CheckedListBox coverDaysList;
+        private CheckedListBox hiddenPrintersList;
         private FlowLayoutPanel coverTimesPanel;
         private Button addCoverTimeButton;
         private GroupBox printerTypeGroup;
@@ -131,8 +131,8 @@ namespace MelreNor.Forms
         private GroupBox printerSelectGroup;
         private CheckedListBox printerSelectList;
         private GroupBox printersViewGroup;
-        private Button printerUpButton;
-        private Button printerDownButton;
+        private Button addPrinterButton;
+        private Button editPrinterButton;
         private Button printerRemoveButton;
         private ListView printerListView;
         private ColumnHeader printerNameColumn;
@@ -168,7 +168,7 @@ namespace MelreNor.Forms
         private TextBox saferServerUrlBox;
         private TabPage toolsTab;
         private Button reloadButton;
-        private Button exportButton;
+        private Button searchWindowsButton;
         private Label ipLabel;
         private Button restartAppButton;
         private Button btnEnableCTRL_ALT_DEL;
