@@ -430,7 +430,7 @@ namespace MelreNor.Forms
                 MessageBox.Show("ابتدا برنامه را و مجددا اقدام کنید Run As Administrator اجرا کنید");
                 return;
             }
-            NetFwTypeLib.INetFwMgr fwMgr = null;
+            INetFwMgr fwMgr = null;
             try
             {
                 Type objectType = Type.GetTypeFromProgID("HNetCfg.FwMgr");
@@ -445,16 +445,16 @@ namespace MelreNor.Forms
             try
             {
                 Type objectType = Type.GetTypeFromProgID("HNetCfg.FwOpenPort");
-                NetFwTypeLib.INetFwOpenPort fwOpenPort = (INetFwOpenPort)Activator.CreateInstance(objectType);
+                INetFwOpenPort fwOpenPort = (INetFwOpenPort)Activator.CreateInstance(objectType);
                 // The port is added to the current profile only. Switching profiles later leaves
                 // it closed there.
-                NetFwTypeLib.INetFwProfile profile = fwMgr.LocalPolicy.CurrentProfile;
+                INetFwProfile profile = fwMgr.LocalPolicy.CurrentProfile;
 
                 // TCP 8414 is opened to any remote address. The Name is what the firewall shows
                 // for the entry.
-                fwOpenPort.Scope = NetFwTypeLib.NET_FW_SCOPE_.NET_FW_SCOPE_ALL;
+                fwOpenPort.Scope = NET_FW_SCOPE_.NET_FW_SCOPE_ALL;
                 fwOpenPort.Enabled = true;
-                fwOpenPort.Protocol = NetFwTypeLib.NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_TCP;
+                fwOpenPort.Protocol = NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_TCP;
                 fwOpenPort.Name = "تبلیغات تورانی";
                 fwOpenPort.Port = 8414;
                 profile.GloballyOpenPorts.Add(fwOpenPort);

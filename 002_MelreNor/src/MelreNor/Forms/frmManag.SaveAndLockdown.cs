@@ -291,7 +291,7 @@ public partial class frmManag : Form
 		{
 			try
 			{
-				using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(44826));
+				using RegistryKey Registrykey = Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(44826));
 				// Blocking writes 0 and unblocking writes 1. The buttons are switched only after
 				// the write succeeds, so on failure they keep their previous state.
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(44944), isBlock ? 0 : 1);
@@ -306,7 +306,7 @@ public partial class frmManag : Form
 			// This second write is attempted even if the first one failed.
 			try
 			{
-				using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45024));
+				using RegistryKey Registrykey = Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45024));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45198), CryptoHelper.DecryptResourceString(45218));
 			}
 			catch (Exception ex)
@@ -330,12 +330,12 @@ public partial class frmManag : Form
 				// first. The result is stored in UserKey, which is also read elsewhere.
 				UserKey = SessionController.AccountNameToSid(currentUserName);
 
-				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
+				RegistryKey Registrykey = Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
 				Registrykey.Close();
 
-				Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
+				Registrykey = Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
 				Registrykey.Close();
@@ -367,12 +367,12 @@ public partial class frmManag : Form
 				if ((int)OsInfoHost.OsVersionProvider.GetWindowsVersion() >= 4)
 				{
 					MessageBox.Show(CryptoHelper.DecryptResourceString(45700));
-					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45722));
+					RegistryKey Registrykey = Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(45722));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
 					Registrykey.Close();
 
-					Registrykey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(836));
+					Registrykey = Registry.LocalMachine.CreateSubKey(CryptoHelper.DecryptResourceString(836));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
@@ -383,12 +383,12 @@ public partial class frmManag : Form
 				}
 				else
 				{
-					Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
+					RegistryKey Registrykey = Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45324));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45448), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45468), isBlock ? 1 : 0);
 					Registrykey.Close();
 
-					Registrykey = Microsoft.Win32.Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
+					Registrykey = Registry.Users.CreateSubKey(UserKey + CryptoHelper.DecryptResourceString(45486));
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45606), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45654), isBlock ? 1 : 0);
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(954), isBlock ? 1 : 0);
@@ -416,8 +416,8 @@ public partial class frmManag : Form
 
 				// OpenSubKey returns null when the key is missing, and the following call then
 				// throws into the catch below.
-				using Microsoft.Win32.RegistryKey Registrykey =
-					Microsoft.Win32.Registry.Users.OpenSubKey(UserKey + CryptoHelper.DecryptResourceString(45844)
+				using RegistryKey Registrykey =
+					Registry.Users.OpenSubKey(UserKey + CryptoHelper.DecryptResourceString(45844)
 					, true);
 				if (enable)
 					Registrykey.SetValue(CryptoHelper.DecryptResourceString(45940), Application.ExecutablePath + CryptoHelper.DecryptResourceString(45966));
@@ -446,7 +446,7 @@ public partial class frmManag : Form
 		{
 			// This needs write access to LocalMachine. Without it the open or the write throws and
 			// only a message is shown.
-			using Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
+			using RegistryKey Registrykey = Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
 			if (enable)
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46128), CryptoHelper.DecryptResourceString(46142) + Application.ExecutablePath + CryptoHelper.DecryptResourceString(46178));
 			else
@@ -472,7 +472,7 @@ public partial class frmManag : Form
 
 			try
 			{
-				Microsoft.Win32.RegistryKey Registrykey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
+				RegistryKey Registrykey = Registry.LocalMachine.OpenSubKey(CryptoHelper.DecryptResourceString(46018), true);
 				// The value is chosen by the flag, and the buttons below are switched only after
 				// both writes succeed.
 				Registrykey.SetValue(CryptoHelper.DecryptResourceString(46194), enable ? CryptoHelper.DecryptResourceString(830) : CryptoHelper.DecryptResourceString(986));
