@@ -295,7 +295,7 @@ namespace MelreNor.Forms
             IsChanged = true;
 
             UserControls.FromToTime ftt = (UserControls.FromToTime)sender;
-            ((UserControls.FromToTime)sender).Parent.Controls.Remove(ftt);
+            ftt.Parent.Controls.Remove(ftt);
         }
 
         private void MarkChangedOnTimeChange(object sender, EventArgs e)

@@ -41,7 +41,7 @@ public partial class frmManag : Form
 		KioskApp.AppSettings.LocalServerAddress = serverAddressBox.Text;
 		// If the port text is not a whole number, the previously stored port stays unchanged and
 		// no error is shown.
-		if (int.TryParse(serverPortBox.Text, out int n0)) KioskApp.AppSettings.LocalServerPort = n0;
+		if (int.TryParse(serverPortBox.Text, out int port)) KioskApp.AppSettings.LocalServerPort = port;
 		KioskApp.AppSettings.AllowedPrinters.Clear();
 
 		foreach (var item in allowedPrintersList.CheckedItems)
