@@ -240,7 +240,7 @@ namespace MelreNor.Forms
 			InitializeComponent();
 		}
 
-		private void btnExit_Click(object a, EventArgs b)
+		private void btnExit_Click(object sender, EventArgs e)
 		{
 			KioskApp.LogoutAndExit();
 		}
@@ -290,7 +290,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void SystemEvents_DisplaySettingsChanged(object a, EventArgs b)
+		private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs e)
 		{
 			FileLogger.LogConsole(CryptoHelper.DecryptResourceString(55584) + Screen.PrimaryScreen.Bounds.Width.ToString());
 		}
@@ -301,7 +301,7 @@ namespace MelreNor.Forms
 			base.Width = Screen.PrimaryScreen.WorkingArea.Width;
 		}
 
-		private void frmTaskBar_Load(object a, EventArgs b)
+		private void frmTaskBar_Load(object sender, EventArgs e)
 		{
 			lblUserName.Visible = KioskApp.AppSettings.ShowUserName;
 			lblClock.Visible = KioskApp.AppSettings.ShowClock;
@@ -530,7 +530,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void timerCountdown_Tick(object a, EventArgs b)
+		private void timerCountdown_Tick(object sender, EventArgs e)
 		{
 			try
 			{
@@ -565,12 +565,12 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void btnLock_Click(object a, EventArgs b)
+		private void btnLock_Click(object sender, EventArgs e)
 		{
 			LogOut();
 		}
 
-		private void btnSwitchDesktop_Click(object a, EventArgs b)
+		private void btnSwitchDesktop_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -583,11 +583,11 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void ProgramButton_Click(object a, EventArgs b)
+		private void ProgramButton_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				ProgramItem programItem = (ProgramItem)(a as Button).Tag;
+				ProgramItem programItem = (ProgramItem)(sender as Button).Tag;
 				// One-second debounce per program, so a double click cannot start two launches.
 				if (programItem.LastClick.AddMilliseconds(1000.0) > DateTime.Now)
 				{
@@ -834,7 +834,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void monitorWorker_DoWork(object a, DoWorkEventArgs b)
+		private void monitorWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
 			try
 			{
@@ -1069,7 +1069,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void timerOtherWindows_Tick(object a, EventArgs b)
+		private void timerOtherWindows_Tick(object sender, EventArgs e)
 		{
 			try
 			{
@@ -1147,12 +1147,12 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void ShowDefaultDesktop(object a, EventArgs b)
+		private void ShowDefaultDesktop(object sender, EventArgs e)
 		{
 			Desktop.Default.Show();
 		}
 
-		private void btnPrint_Click(object a, EventArgs b)
+		private void btnPrint_Click(object sender, EventArgs e)
 		{
 			if (KioskApp.AppSettings.UseNewPrintMethod)
 			{
@@ -1192,7 +1192,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void btnKeyboard_Click(object a, EventArgs b)
+		private void btnKeyboard_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -1213,11 +1213,11 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void frmTaskBar_KeyDown(object a, KeyEventArgs b)
+		private void frmTaskBar_KeyDown(object sender, KeyEventArgs e)
 		{
 			// F8 opens the exit form with or without Alt. KeyPreview lets the form see the key
 			// before child controls do.
-			if ((b.Alt && b.KeyCode == Keys.F8) || b.KeyCode == Keys.F8)
+			if ((e.Alt && e.KeyCode == Keys.F8) || e.KeyCode == Keys.F8)
 			{
 				KioskApp.OpenExitForm(this);
 			}
@@ -1246,12 +1246,12 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void btnOtherWindows_Click(object a, EventArgs b)
+		private void btnOtherWindows_Click(object sender, EventArgs e)
 		{
 			menuOtherWindows.Show(btnOtherWindows, Point.Empty, ToolStripDropDownDirection.AboveRight);
 		}
 
-		private void timerDialogs_Tick(object a, EventArgs b)
+		private void timerDialogs_Tick(object sender, EventArgs e)
 		{
 			try
 			{
@@ -1299,21 +1299,21 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void btnTest_Click(object a, EventArgs b)
+		private void btnTest_Click(object sender, EventArgs e)
 		{
 		}
 
-		private void frmTaskBar_FormClosing(object a, FormClosingEventArgs b)
+		private void frmTaskBar_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Only user-initiated closes are refused; system shutdown and programmatic exits still
 			// close the bar.
-			if (b.CloseReason == CloseReason.UserClosing)
+			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				b.Cancel = true;
+				e.Cancel = true;
 			}
 		}
 
-		private void frmTaskBar_LocationChanged(object a, EventArgs b)
+		private void frmTaskBar_LocationChanged(object sender, EventArgs e)
 		{
 			// Setting Top raises LocationChanged again, so the comparison prevents endless
 			// re-entry.
@@ -1323,7 +1323,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void timerCover_Tick(object a, EventArgs b)
+		private void timerCover_Tick(object sender, EventArgs e)
 		{
 			// Every 5 seconds, shows the cover in secure mode when SecuredOutOfTime is set,
 			// reusing the form unless it was disposed.
@@ -1337,17 +1337,17 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void btnResetPrograms_Click(object a, EventArgs b)
+		private void btnResetPrograms_Click(object sender, EventArgs e)
 		{
 			ResetPrograms();
 		}
 
-		private void btnShutdownOff_Click(object a, EventArgs b)
+		private void btnShutdownOff_Click(object sender, EventArgs e)
 		{
 			KioskApp.IsShuttingDown = false;
 		}
 
-		private void btnShutdownOn_Click(object a, EventArgs b)
+		private void btnShutdownOn_Click(object sender, EventArgs e)
 		{
 			KioskApp.IsShuttingDown = true;
 		}
@@ -1364,20 +1364,20 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void frmTaskBar_SizeChanged(object a, EventArgs b)
+		private void frmTaskBar_SizeChanged(object sender, EventArgs e)
 		{
 		}
 
-		private void frmTaskBar_ClientSizeChanged(object a, EventArgs b)
+		private void frmTaskBar_ClientSizeChanged(object sender, EventArgs e)
 		{
 		}
 
-		private void frmTaskBar_Click(object a, EventArgs b)
+		private void frmTaskBar_Click(object sender, EventArgs e)
 		{
 			base.Width = Screen.PrimaryScreen.WorkingArea.Width;
 		}
 
-		private void frmTaskBar_Shown(object a, EventArgs b)
+		private void frmTaskBar_Shown(object sender, EventArgs e)
 		{
 		}
 
