@@ -1114,7 +1114,7 @@ namespace MelreNor.Forms
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem();
 					toolStripMenuItem.Text = item.MainWindowTitle;
 					toolStripMenuItem.Tag = item.Id;
-					toolStripMenuItem.Click += m_Click;
+					toolStripMenuItem.Click += OtherWindowItem_Click;
 					menuOtherWindows.Items.Add(toolStripMenuItem);
 				}
 				// Stale entries are dropped from both the menu and knownProcessIds, so the same id
@@ -1223,7 +1223,7 @@ namespace MelreNor.Forms
 			}
 		}
 
-		private void m_Click(object sender, EventArgs e)
+		private void OtherWindowItem_Click(object sender, EventArgs e)
 		{
 			try
 			{
