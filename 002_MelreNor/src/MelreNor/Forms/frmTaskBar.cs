@@ -132,11 +132,11 @@ namespace MelreNor.Forms
 			{
 				return;
 			}
-			int num = KioskApp.AppSettings.ProgramsSettings.IndexOf(KioskApp.SelectedProgram);
+			int selectedIndex = KioskApp.AppSettings.ProgramsSettings.IndexOf(KioskApp.SelectedProgram);
 			// Moves to the next running program after the selected one, wrapping around. If no
 			// other program runs, the selected one is picked again. If the selection is not in the
 			// list, IndexOf gives -1 and the scan starts at 0.
-			for (int i = num + 1; i < KioskApp.AppSettings.ProgramsSettings.Count; i++)
+			for (int i = selectedIndex + 1; i < KioskApp.AppSettings.ProgramsSettings.Count; i++)
 			{
 				if (KioskApp.AppSettings.ProgramsSettings[i].IsRunning)
 				{
@@ -144,7 +144,7 @@ namespace MelreNor.Forms
 					return;
 				}
 			}
-			for (int j = 0; j < num + 1; j++)
+			for (int j = 0; j < selectedIndex + 1; j++)
 			{
 				if (KioskApp.AppSettings.ProgramsSettings[j].IsRunning)
 				{
@@ -162,7 +162,7 @@ namespace MelreNor.Forms
 				{
 					return;
 				}
-				bool flag = false;
+				bool closeRequested = false;
 				foreach (ProgramItem programSetting in KioskApp.AppSettings.ProgramsSettings)
 				{
 					if (programSetting.Proc == null || programSetting.Proc.HasExited)
@@ -172,14 +172,14 @@ namespace MelreNor.Forms
 					try
 					{
 						programSetting.Proc.CloseMainWindow();
-						flag = true;
+						closeRequested = true;
 					}
 					catch (Exception ex)
 					{
 						FileLogger.LogException(CryptoHelper.DecryptResourceString(55400) + programSetting.Title, ex);
 					}
 				}
-				if (flag)
+				if (closeRequested)
 				{
 					// Two steps: CloseMainWindow gives programs a chance to exit on their own, and
 					// after 2 seconds this thread kills any that are still running. It runs off
@@ -723,8 +723,8 @@ namespace MelreNor.Forms
 							{
 								foreach (nint item in NativeMethods.EnumChildWindows(windowHandle))
 								{
-									string windowClassName2 = APIv2.GetWindowClassName(item);
-									if (windowClassName2 == CryptoHelper.DecryptResourceString(61790))
+									string childClassName = APIv2.GetWindowClassName(item);
+									if (childClassName == CryptoHelper.DecryptResourceString(61790))
 									{
 										APIv2.ShowWindow(item, APIv2.ShowWindowState.Hide);
 										break;
@@ -743,22 +743,22 @@ namespace MelreNor.Forms
 						{
 							new Thread((ThreadStart)delegate
 							{
-								string text = "";
+								string previousClassName = "";
 								foreach (nint item in NativeMethods.EnumChildWindows(windowHandle))
 								{
 									try
 									{
-										string windowClassName3 = APIv2.GetWindowClassName(item);
-										if (windowClassName3 == CryptoHelper.DecryptResourceString(61872))
+										string childClassName = APIv2.GetWindowClassName(item);
+										if (childClassName == CryptoHelper.DecryptResourceString(61872))
 										{
-											// 326 is the Win32 CB_GETCOUNT message, so num is the
+											// 326 is the Win32 CB_GETCOUNT message, so itemCount is the
 											// item count of this combo box.
-											int num = APIv2.SendMessage(item, 326u, 0, 0);
+											int itemCount = APIv2.SendMessage(item, 326u, 0, 0);
 											string comboText = OtzarBlock.ComboBoxHelper.GetItemText(item, OtzarBlock.ComboBoxHelper.GetSelectedIndex(item));
 											// A combo box with items and this text is disabled.
 											// Finding one already disabled ends the whole walk,
 											// taken as handled on an earlier pass.
-											if (num > 0 && comboText == CryptoHelper.DecryptResourceString(61950))
+											if (itemCount > 0 && comboText == CryptoHelper.DecryptResourceString(61950))
 											{
 												if (APIv2.IsWindowEnabled(item))
 												{
@@ -770,7 +770,7 @@ namespace MelreNor.Forms
 												}
 											}
 										}
-										else if (windowClassName3 == CryptoHelper.DecryptResourceString(61926) && text == CryptoHelper.DecryptResourceString(61980))
+										else if (childClassName == CryptoHelper.DecryptResourceString(61926) && previousClassName == CryptoHelper.DecryptResourceString(61980))
 										{
 											// Offset of the control's top from its root window's
 											// top. Example: root at 100 and control at 164 gives
@@ -782,7 +782,7 @@ namespace MelreNor.Forms
 												APIv2.EnableWindow(item, false);
 											}
 										}
-										text = windowClassName3;
+										previousClassName = childClassName;
 									}
 									catch (Exception ex)
 									{
@@ -840,7 +840,7 @@ namespace MelreNor.Forms
 			{
 				nint foregroundHandle = default(nint);
 				Process process = new Process();
-				bool flag = false;
+				bool matched = false;
 				while (!KioskApp.IsLoggingOut)
 				{
 					foreach (ProgramItem programItem in KioskApp.AppSettings.ProgramsSettings)
@@ -880,17 +880,17 @@ namespace MelreNor.Forms
 										Console.WriteLine(CryptoHelper.DecryptResourceString(56984) + programItem.Version?.ToString());
 										// Searches every process of this name for the first window
 										// with the fixed title. That window becomes hWnd and its
-										// owner replaces Proc; flag2 stops the search after the
+										// owner replaces Proc; found stops the search after the
 										// first hit.
 										if (programItem.Version != null && programItem.Version >= new Version(CryptoHelper.DecryptResourceString(55794)))
 										{
 											Console.WriteLine(CryptoHelper.DecryptResourceString(57004) + programItem.Proc.Id.ToString());
-											bool flag2 = false;
+											bool found = false;
 											Process[] processesByName = Process.GetProcessesByName(CryptoHelper.DecryptResourceString(56422));
 											foreach (Process process2 in processesByName)
 											{
 												Console.WriteLine(CryptoHelper.DecryptResourceString(57026) + process2.Id.ToString());
-												if (flag2)
+												if (found)
 												{
 													continue;
 												}
@@ -902,7 +902,7 @@ namespace MelreNor.Forms
 													{
 														programItem.hWnd = item;
 														programItem.Proc = process2;
-														flag2 = true;
+														found = true;
 														break;
 													}
 												}
@@ -965,7 +965,7 @@ namespace MelreNor.Forms
 						{
 							continue;
 						}
-						flag = false;
+						matched = false;
 						if (programItem2.Proc != null)
 						{
 							// The foreground process has this program's name but not its tracked
@@ -996,7 +996,7 @@ namespace MelreNor.Forms
 											{
 											}
 										}
-										flag = true;
+										matched = true;
 										break;
 									}
 								}
@@ -1022,7 +1022,7 @@ namespace MelreNor.Forms
 									// mode.
 									HandleForegroundWindow(process, foregroundHandle);
 								}
-								flag = true;
+								matched = true;
 								break;
 							}
 						}
@@ -1031,7 +1031,7 @@ namespace MelreNor.Forms
 					// and the fixed names in the next test are left alone. Anything else is killed
 					// only while IsReady is false and its window is visible (or it has name
 					// 26268); otherwise it is only logged.
-					if (!flag)
+					if (!matched)
 					{
 						string lowerName = process.ProcessName.ToLower();
 						if (lowerName == CryptoHelper.DecryptResourceString(55430))
@@ -1073,11 +1073,11 @@ namespace MelreNor.Forms
 		{
 			try
 			{
-				List<Process> list = new List<Process>();
-				// list2 starts as every known id. Ids still seen below are removed from it, so
+				List<Process> newProcesses = new List<Process>();
+				// staleIds starts as every known id. Ids still seen below are removed from it, so
 				// what remains are processes that exited or lost their main window; their menu
 				// entries are removed further down.
-				List<int> list2 = knownProcessIds.ToList();
+				List<int> staleIds = knownProcessIds.ToList();
 				Process[] processesByName = Process.GetProcessesByName(CryptoHelper.DecryptResourceString(55430));
 				foreach (Process process in processesByName)
 				{
@@ -1087,12 +1087,12 @@ namespace MelreNor.Forms
 					}
 					if (knownProcessIds.Contains(process.Id))
 					{
-						list2.Remove(process.Id);
+						staleIds.Remove(process.Id);
 					}
 					else
 					{
 						knownProcessIds.Add(process.Id);
-						list.Add(process);
+						newProcesses.Add(process);
 					}
 					// Only the first icon that loads is used; it is never replaced.
 					if (btnOtherWindows.Image != null)
@@ -1109,7 +1109,7 @@ namespace MelreNor.Forms
 					{
 					}
 				}
-				foreach (Process item in list)
+				foreach (Process item in newProcesses)
 				{
 					ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem();
 					toolStripMenuItem.Text = item.MainWindowTitle;
@@ -1122,7 +1122,7 @@ namespace MelreNor.Forms
 				// Walked from the end, so disposing an entry does not skip the one after it.
 				for (int j = menuOtherWindows.Items.Count - 1; j >= 0; j--)
 				{
-					if (list2.Contains((int)menuOtherWindows.Items[j].Tag))
+					if (staleIds.Contains((int)menuOtherWindows.Items[j].Tag))
 					{
 						knownProcessIds.Remove((int)menuOtherWindows.Items[j].Tag);
 						menuOtherWindows.Items[j].Dispose();
