@@ -276,14 +276,10 @@ namespace MelreNor.Forms
 
 		public void SetPaidModeControls(bool lockMode)
 		{
-			Button obj = btnLock;
-			Label obj2 = labelTimeLeft;
 			// Cost, credit, lock button and time label are shown only when the bar is secure and
 			// lockMode is set. Turning lockMode off also stops the countdown; turning it on does
 			// not start it, ResetTimeOut does.
-			bool flag = (labelCost.Visible = (labelCredit.Visible = IsSecure & lockMode));
-			bool flag3 = (obj.Visible = flag);
-			obj2.Visible = flag3;
+			labelTimeLeft.Visible = btnLock.Visible = labelCost.Visible = labelCredit.Visible = IsSecure & lockMode;
 			if (!lockMode)
 			{
 				timerCountdown.Enabled = false;
@@ -494,11 +490,7 @@ namespace MelreNor.Forms
 				}
 				else
 				{
-					Button obj = btnLock;
-					Label obj2 = labelCredit;
-					bool flag3 = (labelCost.Visible = false);
-					bool flag5 = (obj.Visible = flag3);
-					obj2.Visible = flag5;
+					labelCredit.Visible = btnLock.Visible = labelCost.Visible = false;
 					new frmTansks
 					{
 						labelMasseage = 
