@@ -345,7 +345,7 @@ namespace MelreNor.Forms
 			{
 				// Shown whenever any enabled program is not secured, in either mode.
 				btnSwitchDesktop.Visible = KioskApp.AppSettings.ProgramsSettings.Where((ProgramItem item) => item.Enable && !item.Secured).Count() > 0;
-				btnSwitchDesktop.BackgroundImage = (Image)(IsSecure ? Resources.GetBitmap09() : Resources.GetBitmap12());
+				btnSwitchDesktop.BackgroundImage = IsSecure ? Resources.GetBitmap09() : Resources.GetBitmap12();
 			}
 			catch (Exception ex4)
 			{
@@ -1408,7 +1408,7 @@ namespace MelreNor.Forms
 			flowPrograms = new FlowLayoutPanel();
 			btnOtherWindows = new Button();
 			menuOtherWindows = new ContextMenuStrip(components);
-			monitorWorker = new System.ComponentModel.BackgroundWorker();
+			monitorWorker = new BackgroundWorker();
 			timerCountdown = new System.Windows.Forms.Timer(components);
 			timerOtherWindows = new System.Windows.Forms.Timer(components);
 			timerDialogs = new System.Windows.Forms.Timer(components);
@@ -1439,7 +1439,7 @@ namespace MelreNor.Forms
 			flowControls.RightToLeft = RightToLeft.Yes;
 			flowControls.Size = new Size(614, 46);
 			flowControls.TabIndex = 3;
-			btnSwitchDesktop.BackgroundImage = (Image)Resources.GetBitmap09();
+			btnSwitchDesktop.BackgroundImage = Resources.GetBitmap09();
 			btnSwitchDesktop.BackgroundImageLayout = ImageLayout.Zoom;
 			btnSwitchDesktop.DialogResult = DialogResult.Cancel;
 			btnSwitchDesktop.FlatAppearance.BorderSize = 0;
@@ -1452,7 +1452,7 @@ namespace MelreNor.Forms
 			toolTip.SetToolTip(btnSwitchDesktop, CryptoHelper.DecryptResourceString(43012));
 			btnSwitchDesktop.UseVisualStyleBackColor = true;
 			btnSwitchDesktop.Click += btnSwitchDesktop_Click;
-			btnLock.BackgroundImage = (Image)Resources.GetBitmap04();
+			btnLock.BackgroundImage = Resources.GetBitmap04();
 			btnLock.BackgroundImageLayout = ImageLayout.Stretch;
 			btnLock.DialogResult = DialogResult.Cancel;
 			btnLock.FlatAppearance.BorderSize = 0;
@@ -1466,7 +1466,7 @@ namespace MelreNor.Forms
 			toolTip.SetToolTip(btnLock, CryptoHelper.DecryptResourceString(57800));
 			btnLock.UseVisualStyleBackColor = true;
 			btnLock.Click += btnLock_Click;
-			btnPrint.BackgroundImage = (Image)Resources.GetBitmap03();
+			btnPrint.BackgroundImage = Resources.GetBitmap03();
 			btnPrint.BackgroundImageLayout = ImageLayout.Zoom;
 			btnPrint.DialogResult = DialogResult.Cancel;
 			btnPrint.FlatAppearance.BorderSize = 0;
@@ -1479,7 +1479,7 @@ namespace MelreNor.Forms
 			toolTip.SetToolTip(btnPrint, CryptoHelper.DecryptResourceString(57848));
 			btnPrint.UseVisualStyleBackColor = true;
 			btnPrint.Click += btnPrint_Click;
-			btnResetPrograms.BackgroundImage = (Image)Resources.GetBitmap02();
+			btnResetPrograms.BackgroundImage = Resources.GetBitmap02();
 			btnResetPrograms.BackgroundImageLayout = ImageLayout.Zoom;
 			btnResetPrograms.DialogResult = DialogResult.Cancel;
 			btnResetPrograms.FlatAppearance.BorderSize = 0;
@@ -1535,7 +1535,7 @@ namespace MelreNor.Forms
 			labelCredit.Text = CryptoHelper.DecryptResourceString(58040);
 			labelCredit.TextAlign = ContentAlignment.BottomCenter;
 			toolTip.SetToolTip(labelCredit, CryptoHelper.DecryptResourceString(16672));
-			btnKeyboard.BackgroundImage = (Image)Resources.GetBitmap08();
+			btnKeyboard.BackgroundImage = Resources.GetBitmap08();
 			btnKeyboard.BackgroundImageLayout = ImageLayout.Zoom;
 			btnKeyboard.Location = new Point(376, 2);
 			btnKeyboard.Margin = new Padding(2);
