@@ -14,10 +14,10 @@ namespace MelreNor.Forms
             searchForm.ShowDialog();
         }
 
-        private void DelayThenRefresh(object sender, EventArgs e)
+        private void DelayThenShowScreen(object sender, EventArgs e)
         {
             // ConfirmPowerActions runs this on a background thread after hiding the screen, so the
-            // screen stays hidden for twenty seconds before the refresh.
+            // screen stays hidden for twenty seconds before it is turned back on.
             Thread.Sleep(20000);
             DataRefresher.ShowScreen();
         }

@@ -246,7 +246,7 @@ public partial class frmManag : Form
 			if (MessageBox.Show(CryptoHelper.DecryptResourceString(44630), "", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				Services.DataRefresher.HideScreen();
-				new Thread(() => DelayThenRefresh(this, EventArgs.Empty)) { IsBackground = true }.Start();
+				new Thread(() => DelayThenShowScreen(this, EventArgs.Empty)) { IsBackground = true }.Start();
 			}
 		}
 	}
